@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class MoveableAsset : MonoBehaviour
+{
+    void Start()
+    {
+        
+    }
+
+    void Update()
+    {
+        
+    }
+}

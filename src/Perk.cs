@@ -1,0 +1,96 @@
+using UnityEngine;
+
+public class Perk : GameClass
+{
+    public PerkID perkID;
+    public string perkName;
+    public string perkDesc;
+    public Sprite perkIcon;
+    public BonusID bonusID;
+    public double effectValue;
+
+    public double GetEffectValue()
+    {
+        return effectValue;
+    }
+
+    /// <summary>
+    /// Unlock state is saved separately per side, under perkID + "Unlocked" + "Good"/"Evil"; only a
+    /// saved value of 1 counts as unlocked.
+    /// </summary>
+    public bool IsUnlocked(bool evil)
+    {
+        string extraText = "Good";
+
+        if (evil)
+        {
+            extraText = "Evil";
+        }
+
+        if (GetSaveManager().GetSaveData(perkID.ToString() + "Unlocked" + extraText) == 1)
+        {
+            return true;
+        }
+
+        return false;
+    }
+
+    public void ReLock(bool evil)
+    {
+        string extraText = "Good";
+
+        if (evil)
+        {
+            extraText = "Evil";
+        }
+
+        GetSaveManager().SaveData(perkID.ToString() + "Unlocked" + extraText, 0);
+    }
+
+    public void Unlock(bool evil)
+    {
+        if (IsMainLocation())
+        {
+            string extraText = "Good";
+
+            if (evil)
+            {
+                extraText = "Evil";
+            }
+
+            // Picking a perk ends the perk stop: the enemy dies, movement resumes and both
+            // proposed slots clear so the next stop rolls a fresh pair.
+            GetSaveManager().SaveData(perkID.ToString() + "Unlocked" + extraText, 1);
+            GetUIManager().ShowCoreUI();
+
+            GetLevelManager().StartMoving();
+            GetEntityManager().GetFirstActiveEnemy().SetDead();
+
+            GetPerkManager().SaveProposedPerk(PerkID.None, 1);
+            GetPerkManager().SaveProposedPerk(PerkID.None, 2);
+
+            GetEntityManager().PositionMascot(InVillainMode());
+
+            // Bonuses are recalculated last, after the unlock is saved, so the new perk counts.
+            GetLevelManager().CalculateBonuses();
+        }
+    }
+
+    public string GetDesc()
+    {
+        return perkDesc;
+    }
+
+    /// <summary>
+    /// Locked perks contribute 0, so every perk can be summed safely.
+    /// </summary>
+    public double GetBonusAmount(bool evil)
+    {
+        if (IsUnlocked(evil))
+        {
+            return effectValue;
+        }
+
+        return 0;
+    }
+}
