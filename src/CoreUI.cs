@@ -836,7 +836,7 @@ public class CoreUI : UIMaster
     /// A null tab hides the main panel as well as every tab. SwitchTab dereferences the tab right
     /// after, so a null is only usable when this is called directly.
     /// </summary>
-    public void HideTabs(UITab tabToShow)
+    public void HideTabs(UITab tabToShow = null)
     {
         if (tabToShow == null)
         {

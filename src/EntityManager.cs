@@ -775,7 +775,7 @@ public class EntityManager : GameClass {
 		// A position of exactly 0 marks an empty slot, as written by LateUpdate. An enemy really
 		// standing at x = 0 would not be restored.
 		if (xPosition != 0) {
-			if (restoreType == (int)EntityID.GoodQuestGiver) {
+			if (restoreType == (int)EnemyID.QuestGiver) {
 				if (GetQuestManager().IsQuestActive()) {
 					// A quest giver cannot return while a quest is running, so a regular enemy
 					// takes its place.
@@ -783,7 +783,7 @@ public class EntityManager : GameClass {
 				} else {
 					AddQuestGiver(new Vector3(xPosition, 0, 0));
 				}
-			} else if (restoreType == (int)EntityID.GoodTower) {
+			} else if (restoreType == (int)EnemyID.Tower) {
 				if (GetPerkManager().GetPerkCount() > 1) {
 					AddTower(new Vector3(xPosition, 0, 0));
 				} else {

@@ -691,7 +691,7 @@ public class GameManager : GameClass
     /// Builds rich-text time showing only the non-zero units. An input of 0, or seconds alone with
     /// showSeconds false, gives an empty string.
     /// </summary>
-    public string ConvertIntToTime(int intToConvert, int size, bool showSeconds)
+    public string ConvertIntToTime(int intToConvert, int size, bool showSeconds = true)
     {
         System.TimeSpan t = System.TimeSpan.FromSeconds(intToConvert);
 

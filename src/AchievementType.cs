@@ -1,0 +1,14 @@
+public enum AchievementType
+{
+    AchievementBattles,
+    AchievementBossesKilled,
+    AchievementCharacterLevels,
+    AchievementDistance,
+    AchievementEnemiesKilled,
+    AchievementEvilTotal,
+    AchievementGold,
+    AchievementGoodTotal,
+    AchievementLocation,
+    AchievementResearch,
+    AchievementSpell
+}

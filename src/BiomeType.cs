@@ -1,0 +1,7 @@
+public enum BiomeType
+{
+    Grassland,
+    Forest,
+    Snow,
+    Desert
+}

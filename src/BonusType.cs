@@ -1,0 +1,6 @@
+public enum BonusType
+{
+    GoodArmy,
+    EvilArmy,
+    BothArmies
+}

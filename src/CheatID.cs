@@ -1,0 +1,11 @@
+public enum CheatID
+{
+    CheatBigHead,
+    CheatCheekyMode,
+    CheatCrown,
+    CheatFurries,
+    CheatSheep,
+    CheatStarwars,
+    CheatTiny,
+    CheatUpsideDown
+}

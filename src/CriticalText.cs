@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class CriticalText : GameClass
+{
+    private double damage;
+
+    public void Initalize(double newDamage)
+    {
+        damage = newDamage;
+    }
+}

@@ -1,0 +1,6 @@
+public enum ItemRarity
+{
+    Common,
+    Rare,
+    Epic
+}

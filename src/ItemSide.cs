@@ -1,0 +1,6 @@
+public enum ItemSide
+{
+    Good,
+    Evil,
+    Both
+}

@@ -1,0 +1,6 @@
+public enum ItemType
+{
+    Active,
+    Consumable,
+    Passive
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class NewsUI : UIMaster
+{
+    public Expandable expandable;
+}

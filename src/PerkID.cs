@@ -1,0 +1,21 @@
+/// <summary>
+/// None is 0. PerkManager saves the proposed pair as these values and clears a slot with None.
+/// </summary>
+public enum PerkID
+{
+    None,
+
+    // Shared
+    PerkGold,
+    PerkDPS,
+    PerkTapDamage,
+    PerkCriticalChance,
+
+    // Good
+    PerkGoodArcherDamage,
+    PerkGoodFireball,
+
+    // Evil
+    PerkEvilGoblinDamage,
+    PerkEvilSoulSplit
+}

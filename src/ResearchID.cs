@@ -1,0 +1,36 @@
+public enum ResearchID
+{
+    // Good
+    GoodSpellFireBall,
+    GoodSpellFrost,
+    GoodSpellThunder,
+    GoodArmyArchers,
+    GoodArmyPotioneers,
+    GoodArmyCatapulteers,
+    GoodLabResearch,
+    GoodLabSpellCooldown,
+    GoodLabBossTime,
+    GoodHomeGreatHall,
+    GoodHomeKitchens,
+    GoodHomeTreasury,
+    GoodHomeThroneRoom,
+    GoodHomeCourtyard,
+    GoodHomePortal,
+
+    // Evil
+    EvilSpellAutoTap,
+    EvilSpellSoulBlast,
+    EvilSpellGiant,
+    EvilCursesPoison,
+    EvilCursesSheep,
+    EvilCursesFreeze,
+    EvilHomeDungeons,
+    EvilHomeCrypts,
+    EvilHomeAltar,
+    EvilHomeSecretChamber,
+    EvilHomeSpikeTrap,
+    EvilHomeBattleArena,
+    EvilPitsMineGold,
+    EvilPitsEnemyGold,
+    EvilPitsMineSpeed
+}
