@@ -17,21 +17,19 @@ public static partial class MainScene
     {
         Managers();
         Interface();
-        Locations();
-        Biomes();
+        World();
         Heroes();
-        Cheats();
         Fighting();
         SpellsAndResearch();
-        World();
         Economy();
         Events();
         Services();
     }
 
+    static partial void World();
+    static partial void Heroes();
     static partial void Fighting();
     static partial void SpellsAndResearch();
-    static partial void World();
     static partial void Economy();
     static partial void Events();
     static partial void Services();
@@ -136,48 +134,6 @@ public static partial class MainScene
         core.activeTab = core.heroUI;
     }
 
-    /// <summary>A location: its id, name and the distance at which it opens.</summary>
-    public static Location Location(LocationID id, string name, int distance, Location second = null)
-    {
-        Location location = Make<Location>(id.ToString(), game.levelManager);
-        location.locationID = id;
-        location.locationName = name;
-        location.locationDistance = distance;
-        location.secondLocation = second;
-        return location;
-    }
-
-    static void Locations()
-    {
-        LevelManager level = game.levelManager;
-        level.goodLocations = new[]
-        {
-            Location(LocationID.GoodMain, "The Road", 0),
-            Location(LocationID.GoodHome, "Castle", 0),
-            Location(LocationID.GoodShop, "Market", 20),
-            Location(LocationID.GoodLab, "Laboratory", 50),
-            Location(LocationID.GoodBarracks, "Barracks", 100),
-            Location(LocationID.GoodPrison, "Dungeon", 150),
-            Location(LocationID.GoodHermit, "Hermit's Hut", 200),
-            Location(LocationID.GoodEvent, "Tournament", 250),
-            Location(LocationID.GoodSeasonal, "Festival", 250),
-            Location(LocationID.GoodBattle, "Battlefield", 0),
-        };
-        level.evilLocations = new[]
-        {
-            Location(LocationID.EvilMain, "The Dark Road", 0),
-            Location(LocationID.EvilHome, "Fortress", 0),
-            Location(LocationID.EvilShop, "Black Market", 20),
-            Location(LocationID.EvilCurses, "Curse Tower", 50),
-            Location(LocationID.EvilPit, "The Pits", 100),
-            Location(LocationID.EvilPrison, "Torture Cells", 150),
-            Location(LocationID.EvilHermit, "Witch's Hut", 200),
-            Location(LocationID.EvilEvent, "Arena", 250),
-            Location(LocationID.EvilSeasonal, "Dark Festival", 250),
-            Location(LocationID.EvilBattle, "Battlefield", 0),
-        };
-    }
-
     static readonly string[] bodyParts =
         { "Head", "HurtFace", "Helm", "Shoulder", "Body", "MainHand", "MainItem", "OffHand", "OffItem", "Legs", "MainFoot", "OffFoot" };
 
@@ -186,95 +142,5 @@ public static partial class MainScene
     {
         foreach (string part in bodyParts)
             Make<SpriteRenderer>(part, owner);
-    }
-
-    /// <summary>A hero prefab: its script, animator and body.</summary>
-    public static PlayerEntity Hero(EntityID id, string name, string playerClass, double baseDamage, double unlockCost)
-    {
-        PlayerEntity hero = Prefab<PlayerEntity>(id.ToString());
-        hero.entityID = id;
-        hero.entityName = name;
-        hero.playerClass = playerClass;
-        hero.baseDamage = baseDamage;
-        hero.baseUnlockCost = unlockCost;
-        hero.animator = hero.gameObject.AddComponent<Animator>();
-        Body(hero);
-        return hero;
-    }
-
-    static void Heroes()
-    {
-        EntityManager entities = game.entityManager;
-        PlayerEntity goodMain = Hero(EntityID.GoodMain, "Sir Bob", "Hero", 10, 0);
-        goodMain.main = true;
-        goodMain.evil = false;
-        PlayerEntity evilMain = Hero(EntityID.EvilMain, "Max", "Villain", 10, 0);
-        evilMain.main = true;
-        evilMain.evil = true;
-        entities.goodPlayers = new[] { goodMain };
-        entities.evilPlayers = new[] { evilMain };
-    }
-
-    /// <summary>A background piece prefab: a sprite that scrolls.</summary>
-    public static Background Background(string name, bool connector = false)
-    {
-        Background background = Prefab<Background>(name);
-        background.connector = connector;
-        background.gameObject.AddComponent<SpriteRenderer>();
-        return background;
-    }
-
-    /// <summary>A biome: the backgrounds, blend piece, sky and clouds of one stretch of road.</summary>
-    public static Biome Biome(string name, BiomeType type, double distance)
-    {
-        Biome biome = Make<Biome>(name, game.backgroundManager);
-        biome.biomeType = type;
-        biome.backgroundDistance = distance;
-        biome.backgrounds = new[] { Background(name + "Background1"), Background(name + "Background2") };
-        biome.blendBackground = Background(name + "Blend", true);
-        Cloud cloud = Prefab<Cloud>(name + "Cloud");
-        cloud.gameObject.AddComponent<SpriteRenderer>();
-        biome.clouds = new[] { cloud };
-        return biome;
-    }
-
-    static void Biomes()
-    {
-        BackgroundManager backgrounds = game.backgroundManager;
-        backgrounds.sky = Make<SpriteRenderer>("Sky", backgrounds);
-        backgrounds.skyBackground = Make<SpriteRenderer>("SkyBackground", backgrounds);
-        backgrounds.goodBiomes = new[] { Biome("Grassland", BiomeType.Grassland, 0), Biome("Forest", BiomeType.Forest, 500) };
-        backgrounds.evilBiomes = new[] { Biome("Desert", BiomeType.Desert, 0), Biome("Snow", BiomeType.Snow, 500) };
-        foreach (Location location in game.levelManager.goodLocations)
-            location.locationBackground = Background(location.name + "Background");
-        foreach (Location location in game.levelManager.evilLocations)
-            location.locationBackground = Background(location.name + "Background");
-    }
-
-    /// <summary>A cosmetic cheat: its id, name and gem price.</summary>
-    public static Cheat Cheat(CheatID id, string name, int cost, string desc)
-    {
-        Cheat cheat = Make<Cheat>(id.ToString(), game.cheatManager);
-        cheat.cheatID = id;
-        cheat.itemName = name;
-        cheat.itemCost = cost;
-        cheat.desc = desc;
-        cheat.effectValue = new double[] { 1 };
-        return cheat;
-    }
-
-    static void Cheats()
-    {
-        game.cheatManager.cheats = new[]
-        {
-            Cheat(CheatID.CheatBigHead, "Big Heads", 50, "Every hero gets a big head."),
-            Cheat(CheatID.CheatTiny, "Tiny Heroes", 50, "Every hero shrinks."),
-            Cheat(CheatID.CheatSheep, "Sheep", 75, "Every enemy looks like a sheep."),
-            Cheat(CheatID.CheatUpsideDown, "Upside Down", 75, "The world turns over."),
-            Cheat(CheatID.CheatCrown, "Crowns", 100, "Every hero wears a crown."),
-            Cheat(CheatID.CheatFurries, "Furries", 100, "Every hero wears fur."),
-            Cheat(CheatID.CheatStarwars, "Light Swords", 150, "Swords glow."),
-            Cheat(CheatID.CheatCheekyMode, "Cheeky", 150, "A cheeky look."),
-        };
     }
 }
