@@ -1,0 +1,218 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Heroes: the hero list, the hero panel, gem and premium unlocks, and the army swap.</summary>
+public class HeroTests
+{
+    static EntityManager Entities => Play.Game.entityManager;
+
+    static PlayerEntity Hero(EntityID id) => Entities.FindActivePlayerEntityByID(id);
+
+    static Cage FindCage(string name) => EngineLoop.SceneObjects.First(g => g.name == name && g.activeInHierarchy).GetComponent<Cage>();
+
+    [Fact]
+    public void HeroListLevelsUpUnlocksAndOpensThePanel()
+    {
+        Play play = new Play();
+        string screen = play.Do("show HeroUI");
+        Assert.Contains("heroName: Sir Bob", screen);
+        Assert.Contains("heroName: Sir Lance", screen);
+        Assert.Contains("heroLevel: Locked", screen);
+
+        // No gold yet: the level-up shows the shortage and changes nothing.
+        string refused = play.Do("tap upgradeButton1 PressButton", "show ConfirmUI");
+        Assert.Contains("coreName: Not enough Gold", refused);
+        play.Do("tap ConfirmUI PressNoButton");
+        Assert.Equal(0, Hero(EntityID.GoodMain).GetLevel());
+
+        Play.Game.SetGold(1000, false);
+        string levelled = play.Do("tap upgradeButton1 PressButton", "show CoreUI");
+        Assert.Contains("heroLevel: Lvl 2", levelled);
+        Assert.Contains("coinAmountText: 936", levelled);
+
+        string dialog = play.Do("tap upgradeButton2 PressButton", "show ConfirmUI");
+        Assert.Contains("coreName: Sir Lance", dialog);
+        Assert.Contains("confirm: Unlock?", dialog);
+        string unlocked = play.Do("tap ConfirmUI PressYesButton", "show CoreUI");
+        Assert.Contains("coinAmountText: 436", unlocked);
+        Assert.True(Hero(EntityID.GoodKnight).IsUnlocked());
+        Assert.True(Hero(EntityID.GoodKnight).gameObject.activeSelf);
+
+        string panel = play.Do("tap upgradeButton2 PressPortrait", "show PlayerUI");
+        Assert.Contains("playerName: Sir Lance", panel);
+        Assert.Contains("playerClass: Knight", panel);
+    }
+
+    [Fact]
+    public void HeroPanelRanksUpShowsHistoryAndChangesSkin()
+    {
+        Play play = new Play();
+        Play.Game.SetGold(5000, false);
+        play.Do("tap upgradeButton1 PressButton", "tap upgradeButton1 PressButton", "tap upgradeButton1 PressButton", "tap upgradeButton1 PressButton");
+        Assert.Contains("rankUp: Rank up!", play.Do("show upgradeButton1"));
+        double gold = Play.Game.GetGold();
+
+        string ranked = play.Do("tap upgradeButton1 PressPortrait", "tap PlayerUI IncreaseRank", "show PlayerUI");
+        Assert.Equal(1, Hero(EntityID.GoodMain).GetRankNumber());
+        Assert.Equal(gold - 1000, Play.Game.GetGold(), 6);
+        Assert.Equal(10, Play.Game.levelManager.GetBonus(BonusID.BonusDPS));
+        Assert.Contains("levelRequirement: Lvl 10", ranked);
+        Assert.Contains("rankDesc: +10% Gold", ranked);
+
+        string history = play.Do("tap PlayerUI ShowRankHistory", "show ConfirmUI");
+        Assert.Contains("rankDesc: +10% DPS / +10% Gold / +50% Critical Chance", history);
+        Assert.Contains("playerName: Sir Bob", play.Do("tap ConfirmUI PressYesButton", "show PlayerUI"));
+
+        // A skin reward writes this unlock; the panel then offers the skin.
+        Play.Game.saveManager.SaveData("GoodMainAltSkin1Unlocked", 1);
+        string skinned = play.Do("tap PlayerUI ChangeSkin 1", "show PlayerUI");
+        Assert.Contains("playerName: Golden Bob", skinned);
+        Assert.Equal(1, Hero(EntityID.GoodMain).GetCurrentSkinNumber());
+        Assert.False(Play.Game.uiManager.playerUI.skinButtons[1].interactable);
+        Assert.True(Play.Game.uiManager.playerUI.skinButtons[0].interactable);
+        Assert.True(Play.Game.uiManager.playerUI.skinLocks[2].gameObject.activeSelf);
+        Assert.Contains("heroName: Golden Bob", play.Do("tap PlayerUI ReturnToGame", "show HeroUI"));
+    }
+
+    [Fact]
+    public void PrisonUnlocksWithGemsAndSellsThePremiumHero()
+    {
+        Play play = new Play();
+        // The travel button's call, to the prison.
+        Play.Game.levelManager.Travel(Play.Game.levelManager.FindLocationById(LocationID.GoodPrison));
+        string prison = play.Do("wait 2", "show UnlockCharacterUI");
+        Assert.Contains("characterName: Kage", prison);
+        Assert.Contains("nextCharacterName: Sir Lance", prison);
+        Assert.Contains("nextCharacterCost: -20", prison);
+        Assert.Equal("Sir Lance", FindCage("Cage").currentPlayerEntity.entityName);
+
+        string freed = play.Do("tap EntityManager UnlockNextPlayerCharacter", "wait 0.2", "show UnlockCharacterUI");
+        Assert.Equal(80, Play.Game.GetGems());
+        Assert.True(Hero(EntityID.GoodKnight).IsUnlocked());
+        Assert.Contains("nextCharacterName: Robin", freed);
+        Assert.Equal("Robin", FindCage("Cage").currentPlayerEntity.entityName);
+
+        string refused = play.Do("tap EntityManager PurchaseEntity", "show ConfirmUI");
+        Assert.Contains("coreName: Not enough Gems", refused);
+        Assert.Equal(80, Play.Game.GetGems());
+        play.Do("tap ConfirmUI PressNoButton");
+
+        Play.Game.SetGems(600);
+        string bought = play.Do("tap EntityManager PurchaseEntity", "wait 0.2", "show UnlockCharacterUI");
+        Assert.Equal(100, Play.Game.GetGems());
+        Assert.Contains("characterDesc: Kage has been freed.", bought);
+        Assert.False(FindCage("PremiumCage").prisoner.gameObject.activeSelf);
+
+        Play.Game.levelManager.TravelToMainGame();
+        string heroes = play.Do("wait 2", "tap CoreUI ChangePageNumber 1", "show HeroUI");
+        Assert.Contains("heroName: Kage", heroes);
+        Assert.True(Hero(EntityID.GoodNinja).gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void ArmySwapKeepsEachArmysGoldAndDistance()
+    {
+        Play play = new Play();
+        Play.Game.SetGold(500, false);
+        play.Do("wait 3");
+        // The kill target reached through the save, as enemy deaths would reach it.
+        Play.Game.SetKillCount(40);
+        string offer = play.Do("tap GameManager OpenSwapNotification", "show ConfirmUI");
+        Assert.Contains("coreName: Swap Armies?", offer);
+        string evil = play.Do("tap ConfirmUI PressYesButton", "wait 3", "show CoreUI");
+        Assert.True(Play.Game.IsInVillainMode());
+        Assert.Contains("tabTitle: Villains", evil);
+        Assert.Contains("heroName: Max", evil);
+        Assert.Contains("coinAmountText: 0", evil);
+        Assert.Contains("killCountTarget: 0/80", evil);
+
+        double good = Play.Game.GetGoodDistance();
+        Play.Game.AddGold(77);
+        play.Do("wait 3");
+        Assert.Equal(good, Play.Game.GetGoodDistance());
+        double evilDistance = Play.Game.GetEvilDistance();
+
+        // Back for 50 gems, before the next target.
+        string back = play.Do("tap GameManager OpenSwapNotification", "tap ConfirmUI PressCheatbutton", "wait 3", "show CoreUI");
+        Assert.False(Play.Game.IsInVillainMode());
+        Assert.Equal(50, Play.Game.GetGems());
+        Assert.Contains("coinAmountText: 500", back);
+        Assert.Contains("heroName: Sir Bob", back);
+        Assert.Equal(77, Play.Game.saveManager.GetSaveDataDouble("EvilGold"));
+        Assert.InRange(Play.Game.GetEvilDistance() - evilDistance, 0, 2);
+    }
+
+    [Fact]
+    public void UpgradeCostGrowsBy128ForTheMainHeroAnd130ForOthers()
+    {
+        new Play();
+        PlayerEntity main = Hero(EntityID.GoodMain);
+        PlayerEntity knight = Hero(EntityID.GoodKnight);
+        Assert.Equal(50 * 1.28, main.GetUpgradeCost(), 4);
+        Assert.Equal(250 * 1.30, knight.GetUpgradeCost(), 4);
+        main.SetLevel(10);
+        knight.SetLevel(10);
+        double mainCost = main.GetUpgradeCost();
+        double knightCost = knight.GetUpgradeCost();
+        main.SetLevel(11);
+        knight.SetLevel(11);
+        Assert.Equal(1.28, main.GetUpgradeCost() / mainCost, 5);
+        Assert.Equal(1.30, knight.GetUpgradeCost() / knightCost, 5);
+        Assert.Equal(500, knight.GetCost());
+    }
+
+    [Fact]
+    public void RankNeedsItsLevelAndItsGold()
+    {
+        Play play = new Play();
+        Play.Game.SetGold(100000, false);
+        play.Do("tap upgradeButton1 PressPortrait");
+        Assert.Contains("generalDesc: Your hero must be a higher level.", play.Do("tap PlayerUI IncreaseRank", "show ConfirmUI"));
+        Assert.Equal(0, Hero(EntityID.GoodMain).GetRankNumber());
+
+        Hero(EntityID.GoodMain).SetLevel(4);
+        Play.Game.SetGold(999, false);
+        Assert.False(Hero(EntityID.GoodMain).CanRankUp());
+        string poor = play.Do("tap ConfirmUI PressYesButton", "tap PlayerUI IncreaseRank", "show ConfirmUI");
+        Assert.Contains("coreName: Not enough Gold", poor);
+        Assert.Equal(0, Hero(EntityID.GoodMain).GetRankNumber());
+        Assert.Equal(999, Play.Game.GetGold());
+
+        Play.Game.SetGold(1000, false);
+        Assert.True(Hero(EntityID.GoodMain).CanRankUp());
+        play.Do("tap ConfirmUI PressNoButton", "tap PlayerUI IncreaseRank");
+        Assert.Equal(1, Hero(EntityID.GoodMain).GetRankNumber());
+        Assert.Equal(0, Play.Game.GetGold());
+    }
+
+    [Fact]
+    public void SwapWaitsForTheKillTargetAndThePaidSwapChargesOnlyWhenItHappens()
+    {
+        Play play = new Play();
+        Play.Game.SetKillCount(39);
+        play.Do("tap GameManager OpenSwapNotification");
+        Assert.False(Play.Game.uiManager.confirmUI.yesButton.interactable);
+        play.Do("tap ConfirmUI PressYesButton", "wait 3");
+        Assert.False(Play.Game.IsInVillainMode());
+
+        Play.Game.SetGems(49);
+        Assert.Contains("coreName: Not enough Gems", play.Do("tap GameManager OpenSwapNotification", "tap ConfirmUI PressCheatbutton", "wait 3", "show ConfirmUI"));
+        Assert.Equal(49, Play.Game.GetGems());
+        Assert.False(Play.Game.IsInVillainMode());
+
+        Play.Game.SetGems(100);
+        Play.Game.SetBossMode();
+        play.Do("tap GameManager OpenSwapNotification", "tap ConfirmUI PressCheatbutton", "wait 3");
+        Assert.Equal(100, Play.Game.GetGems());
+        Assert.False(Play.Game.IsInVillainMode());
+        Play.Game.FinishBossMode();
+
+        play.Do("tap GameManager OpenSwapNotification", "tap ConfirmUI PressCheatbutton", "wait 0.5");
+        Assert.Equal(100, Play.Game.GetGems());
+        Play.Game.ChangeArmyCheat();
+        play.Do("wait 3");
+        Assert.True(Play.Game.IsInVillainMode());
+        Assert.Equal(50, Play.Game.GetGems());
+    }
+}
