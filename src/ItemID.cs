@@ -29,5 +29,11 @@ public enum ItemID
     EvilBossTrophy,
 
     // Both
-    GoldenDevil
+    GoldenDevil,
+
+    // Seasonal
+    GoodLantern,
+    GoodCandyBag,
+    EvilCauldron,
+    EvilBroom
 }

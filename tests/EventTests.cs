@@ -1,0 +1,208 @@
+using System.Globalization;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Weekly events, the seasonal track, redeem codes and cosmetic cheats, run through the Main scene.</summary>
+public class EventTests
+{
+    static WeeklyEventManager Events => Play.Game.weeklyEventManager;
+
+    /// <summary>The event location is open (it opens at 250 steps) and this week's event is the given one.</summary>
+    static void OpenEvent(WeeklyEventType type)
+    {
+        Play.Game.levelManager.FindLocationById(LocationID.GoodEvent).UnlockLocation();
+        Play.Game.saveManager.SaveData("StoredWeeklyEvent", (int)type);
+    }
+
+    static int WeekNumber() =>
+        CultureInfo.InvariantCulture.Calendar.GetWeekOfYear(System.DateTime.UtcNow, CalendarWeekRule.FirstFullWeek, System.DayOfWeek.Wednesday);
+
+    [Fact]
+    public void WeeklyEventEarnsTokensByWalkingAndVideoAndPaysATier()
+    {
+        Play play = new Play();
+        OpenEvent(WeeklyEventType.Distance);
+        double start = Play.Game.GetDistance();
+        play.Do("wait 30");
+        Assert.True(Play.Game.GetDistance() - start >= 10, "the army walked 10 steps");
+        Assert.Equal(1, Events.GetWeeklyEventAmount());
+
+        string tab = play.Do("tap CoreUI PressEventTab", "show EventUI");
+        Assert.Contains("eventTitle: Long March", tab);
+        Assert.Contains("eventAmount: 1", tab);
+        Assert.Contains("progressText: 1/5", tab);
+
+        for (int i = 0; i < 4; i++)
+            play.Do("tap AdvertManager ShowVidForEventToken", "tap ConfirmUI PressNoButton");
+        Assert.Equal(5, Events.GetWeeklyEventAmount());
+
+        int gems = Play.Game.GetGems();
+        string dialog = play.Do("tap WeeklyEventManager ClaimReward", "show ConfirmUI");
+        Assert.Contains("25 Gems", dialog);
+        play.Do("tap ConfirmUI PressYesButton");
+        Assert.Equal(gems + 25, Play.Game.GetGems());
+        tab = play.Do("show EventUI");
+        Assert.Contains("progressText: 5/10", tab);
+        Assert.Contains("rewardClaimed: Claimed", tab);
+
+        string offer = play.Do("tap CoreUI PressEventInAppTab", "show EventInAppUI");
+        Assert.Contains("title: Long March Pack", offer);
+        Assert.Contains("10 Tokens", offer);
+    }
+
+    [Fact]
+    public void TiersArePaidInTurnOnlyWithEnoughTokens()
+    {
+        Play play = new Play();
+        OpenEvent(WeeklyEventType.BossKills);
+        Events.SaveWeeklyEventAmount(1);
+        int gems = Play.Game.GetGems();
+        play.Do("tap WeeklyEventManager ClaimReward", "tap ConfirmUI PressYesButton");
+        Assert.Equal(0, Events.GetWeeklyEventReward());
+        Assert.Equal(gems, Play.Game.GetGems());
+
+        Events.SaveWeeklyEventAmount(10);
+        play.Do("tap ConfirmUI PressNoButton");
+        for (int i = 0; i < 4; i++)
+            play.Do("tap WeeklyEventManager ClaimReward", "tap ConfirmUI PressYesButton");
+        Assert.Equal(4, Events.GetWeeklyEventReward());
+        Assert.Equal(Play.Game.uiManager.coreUI, Play.Game.uiManager.activeUI);
+        play.Do("tap WeeklyEventManager ClaimReward");
+        Assert.Equal(Play.Game.uiManager.coreUI, Play.Game.uiManager.activeUI);
+        Assert.Equal(gems + 125, Play.Game.GetGems());
+        Assert.Equal(10, Events.GetWeeklyEventAmount());
+        Assert.Contains("allPrizesClaimed: All prizes claimed!", play.Do("tap CoreUI PressEventTab", "show EventUI"));
+    }
+
+    [Fact]
+    public void TheWeekNumberPicksTheEventAndANewWeekStartsItAfresh()
+    {
+        Play play = new Play();
+        WeeklyEvent[] all = Events.weeklyEvents;
+        Assert.Equal(all[WeekNumber() % all.Length], Events.GetActiveWeeklyEvent());
+
+        // Last week's event, with progress, at an open event location.
+        OpenEvent(WeeklyEventType.Distance);
+        Play.Game.saveManager.SaveData("LastWeeklyEvent", WeekNumber() - 1);
+        Events.SaveWeeklyEventAmount(7);
+        Events.SaveWeeklyEventReward(1);
+        play = play.Restart();
+        play.Do("wait 1");
+        all = Events.weeklyEvents;
+        Assert.Equal(all[WeekNumber() % all.Length], Events.GetActiveWeeklyEvent());
+        Assert.Equal(0, Events.GetWeeklyEventAmount());
+        Assert.Equal(0, Events.GetWeeklyEventReward());
+        Assert.Equal(Play.Game.uiManager.newsUI, Play.Game.uiManager.activeUI);
+    }
+
+    [Fact]
+    public void BattlesAndBossKillsEarnATokenEachInTheirWeek()
+    {
+        new Play();
+        OpenEvent(WeeklyEventType.BossKills);
+        // What a boss's death and a battle won report.
+        Events.UpdateEvent(0, 1, WeeklyEventType.BossKills);
+        Events.UpdateEvent(0, 1, WeeklyEventType.Battles);
+        Assert.Equal(1, Events.GetWeeklyEventAmount());
+        OpenEvent(WeeklyEventType.Battles);
+        Events.UpdateEvent(0, 1, WeeklyEventType.Battles);
+        Assert.Equal(2, Events.GetWeeklyEventAmount());
+    }
+
+    [Fact]
+    public void SeasonalRewardIsClaimedOnceItsCostIsMet()
+    {
+        Play play = new Play();
+        string track = play.Do("tap CoreUI PressSeasonalTab", "show SeasonalUI");
+        Assert.Contains("characterName: Pumpkin Knight", track);
+        Assert.Contains("stepsDistance: 50 steps", track);
+        Assert.Contains("not interactable", play.Do("tap seasonalRewardButton1 ClaimReward"));
+
+        // 100 gems at the start pay for the 50-gem lantern.
+        play.Do("tap seasonalRewardButton2 ClaimReward", "tap ConfirmUI PressYesButton");
+        Assert.Equal(50, Play.Game.GetGems());
+        Assert.True(Play.Game.itemManager.FindItemById(ItemID.GoodLantern).IsUnlocked(false));
+
+        Play.Game.SetDistance(60);
+        play.Do("tap CoreUI PressSeasonalTab", "tap seasonalRewardButton1 ClaimReward", "tap ConfirmUI PressYesButton");
+        PlayerEntity hero = Play.Game.entityManager.goodPlayers[0];
+        Assert.True(hero.IsAltSkinUnlocked(1));
+        Assert.Equal(1, hero.GetCurrentSkinNumber());
+        Assert.Contains("claimedText: Claimed", play.Do("show seasonalRewardButton1"));
+    }
+
+    [Fact]
+    public void RedeemCodePaysOnceAndWrongCodeIsRefused()
+    {
+        Play play = new Play();
+        // H E A D: up from A wraps to the last symbol.
+        play.Do("tap CoreUI PressCodeTab", "tap codeButton1 PressUpButton");
+        for (int i = 0; i < 4; i++) play.Do("tap codeButton2 PressDownButton");
+        for (int i = 0; i < 3; i++) play.Do("tap codeButton4 PressDownButton");
+        string entered = play.Do("show CodeUI");
+        Assert.Contains("codeNumberText: H", entered);
+
+        string claim = play.Do("tap CodeUI CheckCode", "show ConfirmUI");
+        Assert.Contains("HEAD is a correct code!", claim);
+        Assert.Equal(150, Play.Game.GetGems());
+
+        string again = play.Do("tap ConfirmUI PressYesButton", "tap CodeUI CheckCode", "show ConfirmUI");
+        Assert.Contains("You've already claimed this code.", again);
+        Assert.Equal(150, Play.Game.GetGems());
+
+        string wrong = play.Do("tap ConfirmUI PressNoButton", "tap codeButton3 PressDownButton", "tap CodeUI CheckCode", "show ConfirmUI");
+        Assert.Contains("Not a valid code", wrong);
+        Assert.Equal(150, Play.Game.GetGems());
+    }
+
+    [Fact]
+    public void CodeStaysClaimedAfterRestart()
+    {
+        Play play = new Play();
+        // F A D E
+        play.Do("tap CoreUI PressCodeTab");
+        for (int i = 0; i < 5; i++) play.Do("tap codeButton1 PressDownButton");
+        for (int i = 0; i < 3; i++) play.Do("tap codeButton3 PressDownButton");
+        for (int i = 0; i < 4; i++) play.Do("tap codeButton4 PressDownButton");
+        play.Do("tap CodeUI CheckCode");
+        double gold = Play.Game.GetGold();
+        Assert.Equal(100 * Play.Game.CalculateBaseGoldPerEnemy(), gold, 6);
+
+        play = play.Restart();
+        play.Do("tap CoreUI PressCodeTab");
+        for (int i = 0; i < 5; i++) play.Do("tap codeButton1 PressDownButton");
+        for (int i = 0; i < 3; i++) play.Do("tap codeButton3 PressDownButton");
+        for (int i = 0; i < 4; i++) play.Do("tap codeButton4 PressDownButton");
+        Assert.Contains("You've already claimed this code.", play.Do("tap CodeUI CheckCode", "show ConfirmUI"));
+        Assert.Equal(gold, Play.Game.GetGold(), 6);
+    }
+
+    [Fact]
+    public void CheatIsBoughtWithGemsThenToggledOnTheHeroes()
+    {
+        Play play = new Play();
+        Skeleton hero = Play.Game.entityManager.GetPrimaryPlayer().GetSkeleton();
+        Cheat crown = Play.Game.cheatManager.GetCheatByID(CheatID.CheatCrown);
+
+        string tab = play.Do("tap CoreUI PressCheatTab", "show CheatUI");
+        Assert.Contains("cheatName: Crowns", tab);
+        Assert.Contains("cheatCost: -80", tab);
+        play.Do("tap cheatButton1 PressButton");
+        Assert.Equal(20, Play.Game.GetGems());
+        Assert.True(crown.IsCheatActive());
+        Assert.True(hero.helm.enabled);
+        Assert.Equal(Play.Game.cheatManager.crown, hero.helm.sprite);
+        Assert.DoesNotContain("cheatCost: -80", play.Do("show cheatButton1"));
+
+        // Furries cost 80 too: too few gems.
+        play.Do("tap cheatButton2 PressButton");
+        Assert.Equal(Play.Game.uiManager.confirmUI, Play.Game.uiManager.activeUI);
+        Assert.False(Play.Game.cheatManager.GetCheatByID(CheatID.CheatFurries).IsUnlocked());
+        Assert.Equal(20, Play.Game.GetGems());
+
+        play.Do("tap ConfirmUI PressNoButton", "tap cheatButton1 PressButton");
+        Assert.False(crown.IsCheatActive());
+        Assert.False(hero.helm.enabled && hero.helm.sprite == Play.Game.cheatManager.crown);
+        Assert.Equal(20, Play.Game.GetGems());
+    }
+}
