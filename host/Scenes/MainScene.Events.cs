@@ -17,7 +17,7 @@ public static partial class MainScene
         return reward;
     }
 
-    /// <summary>A row of reward icons under a panel, numbered from 0 (an event tier's number); showCost adds each price.</summary>
+    /// <summary>A row of reward icons under a panel, numbered from 0 (an event tier's number); showCost adds each price. "Claimed" shows only where the icon says so.</summary>
     public static RewardIcon[] RewardIcons(string name, Transform under, int count, bool showCost)
     {
         RewardIcon[] icons = new RewardIcon[count];
@@ -28,7 +28,9 @@ public static partial class MainScene
             icons[i].showCost = showCost;
             icons[i].rewardNumber = i;
             Parts(icons[i], icons[i].transform);
-            Blanks(icons[i], icons[i].transform).rewardClaimed.text = "Claimed";
+            Text claimed = Blanks(icons[i], icons[i].transform).rewardClaimed;
+            claimed.text = "Claimed";
+            claimed.gameObject.SetActive(false);
         }
         return icons;
     }
