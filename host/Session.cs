@@ -74,7 +74,10 @@ public class Session
     static GameObject Find(string name) =>
         EngineLoop.SceneObjects.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
 
-    /// <summary>What a click on a scene button does: the public handler on the named active object, if its button takes clicks.</summary>
+    /// <summary>
+    /// What a click on a scene button does: the public handler on the named active object, if its button
+    /// takes clicks. A button's handler may sit on the object above it that owns it (a panel's script).
+    /// </summary>
     void Tap(string objectName, string method, string arg)
     {
         GameObject target = Find(objectName);
@@ -89,16 +92,17 @@ public class Session
             Console.WriteLine(objectName + " is not interactable");
             return;
         }
-        foreach (MonoBehaviour script in target.GetComponents<MonoBehaviour>())
-        {
-            MethodInfo handler = script.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
-                .FirstOrDefault(m => m.Name == method && m.GetParameters().Length == (arg == null ? 0 : 1));
-            if (handler == null) continue;
-            object[] args = arg == null ? new object[0] : new[] { Convert(arg, handler.GetParameters()[0].ParameterType) };
-            try { handler.Invoke(script, args); }
-            catch (TargetInvocationException e) { Console.Error.WriteLine(e.InnerException); }
-            return;
-        }
+        for (Transform holder = target.transform; holder != null; holder = holder.parent)
+            foreach (MonoBehaviour script in holder.gameObject.GetComponents<MonoBehaviour>())
+            {
+                MethodInfo handler = script.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
+                    .FirstOrDefault(m => m.Name == method && m.GetParameters().Length == (arg == null ? 0 : 1));
+                if (handler == null) continue;
+                object[] args = arg == null ? new object[0] : new[] { Convert(arg, handler.GetParameters()[0].ParameterType) };
+                try { handler.Invoke(script, args); }
+                catch (TargetInvocationException e) { Console.Error.WriteLine(e.InnerException); }
+                return;
+            }
         Console.WriteLine(objectName + " has no handler " + method);
     }
 

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -29,10 +30,26 @@ public class Play
         return output;
     }
 
-    /// <summary>Quits and starts again on the same save file, as a player reopening the app.</summary>
-    public Play Restart()
+    /// <summary>Quits and starts again on the same save file, as a player reopening the app, after the given time away.</summary>
+    public Play Restart(TimeSpan away = default)
     {
         Do("quit");
+        Away(away);
         return new Play(prefs);
+    }
+
+    /// <summary>The time stamps the game saved with the clock.</summary>
+    static readonly string[] stamps = { "OfflineTime", "GoodOfflineTime", "EvilOfflineTime", "LastDaily" };
+
+    /// <summary>
+    /// Lets the given time pass outside the game (closed, or between pause and resume): the saved clock stamps
+    /// move back by that much, as they would look after that time, and the save file is written.
+    /// </summary>
+    public void Away(TimeSpan away)
+    {
+        foreach (string stamp in stamps)
+            if (PlayerPrefs.GetString(stamp) != "")
+                PlayerPrefs.SetString(stamp, DateTime.FromBinary(long.Parse(PlayerPrefs.GetString(stamp))).Subtract(away).ToBinary().ToString());
+        PlayerPrefs.Save();
     }
 }

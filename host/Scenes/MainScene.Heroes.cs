@@ -24,10 +24,21 @@ public static partial class MainScene
         PlayerEntity goodMain = Hero(EntityID.GoodMain, "Sir Bob", "Hero", 10, 0);
         goodMain.main = true;
         goodMain.evil = false;
+        goodMain.unlockMessage1 = "Sir Bob sets out on the road";
+        goodMain.unlockMessage2 = "Tap the enemies to fight";
         PlayerEntity evilMain = Hero(EntityID.EvilMain, "Max", "Villain", 10, 0);
         evilMain.main = true;
         evilMain.evil = true;
-        entities.goodPlayers = new[] { goodMain };
-        entities.evilPlayers = new[] { evilMain };
+        evilMain.unlockMessage1 = "Max marches out of the dark";
+        evilMain.unlockMessage2 = "Tap the enemies to fight";
+        PlayerEntity goodAdventurer = Hero(EntityID.GoodAdventurer, "Ada", "Adventurer", 5, 50);
+        goodAdventurer.unlockMessage1 = "Ada joins the march";
+        goodAdventurer.unlockMessage2 = "Ada fights on her own";
+        PlayerEntity evilCyclops = Hero(EntityID.EvilCyclops, "Cy", "Cyclops", 5, 50);
+        evilCyclops.evil = true;
+        evilCyclops.unlockMessage1 = "Cy joins the march";
+        evilCyclops.unlockMessage2 = "Cy fights on his own";
+        entities.goodPlayers = new[] { goodMain, goodAdventurer };
+        entities.evilPlayers = new[] { evilMain, evilCyclops };
     }
 }

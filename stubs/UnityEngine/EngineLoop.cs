@@ -192,6 +192,8 @@ namespace UnityEngine
             {
                 GameObject blank = new GameObject(name);
                 blank.transform.SetParent(under, false);
+                // A button comes with the image it tints, as a new one does in the editor.
+                if (typeof(UI.Selectable).IsAssignableFrom(t)) blank.AddComponent<UI.Image>();
                 return t == typeof(Transform) ? blank.transform : blank.AddComponent(t);
             }
             if (typeof(Object).IsAssignableFrom(t)) return Activator.CreateInstance(t, true);
