@@ -168,6 +168,7 @@ public static partial class MainScene
         // The top row, hidden in boss mode: quest, army swap, event, store and seasonal buttons.
         core.top = Node("top", p);
         core.questPanel = Rect(Node("questPanel", core.top));
+        core.questIcon = Make<UICharacterIcon>("questIcon", core.questPanel);
         core.questTarget = Make<Text>("questTarget", core.questPanel);
         core.swapArmy = Rect(Node("swapArmy", core.top));
         core.swapHolder = Node("swapHolder", core.swapArmy);
