@@ -92,6 +92,8 @@ public static partial class MainScene
         PlayerEntity goodMain = Hero(EntityID.GoodMain, "Sir Bob", "Hero", 10, 100, 0, false, AchievementID.AchievementGoodCharacter1, "Golden Bob", 25);
         goodMain.main = true;
         goodMain.weaponType = WeaponType.Sword;
+        goodMain.unlockMessage1 = "Sir Bob sets out on the road";
+        goodMain.unlockMessage2 = "Tap the enemies to fight";
         PlayerEntity knight = Hero(EntityID.GoodKnight, "Sir Lance", "Knight", 5, 500, 20, false, AchievementID.AchievementGoodCharacter2, "Black Knight", 20);
         knight.weaponType = WeaponType.Sword;
         knight.creatureClass = CreatureClass.Melee;
@@ -111,6 +113,8 @@ public static partial class MainScene
         PlayerEntity evilMain = Hero(EntityID.EvilMain, "Max", "Villain", 10, 100, 0, true, AchievementID.AchievementEvilCharacter1, "Crimson Max", 25);
         evilMain.main = true;
         evilMain.weaponType = WeaponType.Sword;
+        evilMain.unlockMessage1 = "Max marches out of the dark";
+        evilMain.unlockMessage2 = "Tap the enemies to fight";
         PlayerEntity zombie = Hero(EntityID.EvilZombie, "Groan", "Zombie", 5, 500, 20, true, AchievementID.AchievementEvilCharacter2, "Rotten Groan", 20);
         zombie.race = CreatureRace.Undead;
         zombie.creatureClass = CreatureClass.Melee;
