@@ -126,8 +126,9 @@ public class EventTests
         Play.Game.SetDistance(60);
         play.Do("tap CoreUI PressSeasonalTab", "tap seasonalRewardButton1 ClaimReward", "tap ConfirmUI PressYesButton");
         PlayerEntity hero = Play.Game.entityManager.goodPlayers[0];
-        Assert.True(hero.IsAltSkinUnlocked(1));
-        Assert.Equal(1, hero.GetCurrentSkinNumber());
+        int seasonalSkin = hero.altSkins.Length - 1;
+        Assert.True(hero.IsAltSkinUnlocked(seasonalSkin));
+        Assert.Equal(seasonalSkin, hero.GetCurrentSkinNumber());
         Assert.Contains("claimedText: Claimed", play.Do("show seasonalRewardButton1"));
     }
 
