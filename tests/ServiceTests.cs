@@ -67,14 +67,14 @@ public class ServiceTests
         Assert.Contains("title: Festival Pack", play.Do("tap UIManager ShowMTXUI", "show MTXUI"));
         string eventOffer = play.Do("tap MTXUI ShowBundlePanel -1", "show MTXUI");
         Assert.Contains("title: " + Play.Game.weeklyEventManager.GetActiveWeeklyEvent().eventTitle + " Pack", eventOffer);
-        Assert.Contains("rewardName: 20 Tokens", eventOffer);
+        Assert.Contains("rewardName: 10 Tokens", eventOffer);
 
         StoreFront.PayForTests(true);
         try { play.Do("tap BundleIAP PressBuyButton", "tap MTXUI ShowBundlePanel 1", "tap BundleIAP PressBuyButton"); }
         finally { StoreFront.PayForTests(false); }
-        Assert.Equal(20, Play.Game.weeklyEventManager.GetWeeklyEventAmount());
+        Assert.Equal(10, Play.Game.weeklyEventManager.GetWeeklyEventAmount());
         Assert.Equal(30, Play.Game.GetEarnedEvilBossPoints());
-        Assert.Equal(100 + 100 + 200, Play.Game.GetGems());
+        Assert.Equal(100 + 200 + 200, Play.Game.GetGems());
     }
 
     [Fact]

@@ -43,11 +43,9 @@ public static partial class MainScene
             (RewardType.Item, 1), (RewardType.Gem, 100));
         game.goldenDevilIAP.rewards[0].rewardItem = game.goldenDevil;
         game.goldenDevilIAP.rewards[0].rewardItemSide = ItemSide.Good;
-        IAPItem eventOffer = Offer("event_offer", "Event Offer", "The offer of this week's event.", true);
+        // The week's event brings its own offer under this product id (MainScene.Events.cs).
+        IAPItem eventOffer = Offer("weekly_event_pack", "Event Offer", "The offer of this week's event.", true);
         eventOffer.weeklyEvent = true;
-        foreach (WeeklyEvent weeklyEvent in game.weeklyEventManager.weeklyEvents)
-            weeklyEvent.iapItem = Offer(weeklyEvent.weeklyEventType + "Offer", weeklyEvent.eventTitle + " Pack", "Tokens and gems for " + weeklyEvent.eventTitle + ".", true,
-                (RewardType.EventTokens, 20), (RewardType.Gem, 100));
         game.seasonalIAP = Offer("seasonal_offer", "Festival Pack", "Gems and skulls while the season lasts.", true,
             (RewardType.Gem, 200), (RewardType.Skull, 30));
         game.seasonalIAP.seasonal = true;
