@@ -11,6 +11,7 @@ public class ServiceTests
     public void StorePagesThroughBundlesAndAPaidPurchaseGivesTheRewards()
     {
         Play play = new Play();
+        Play.Game.currentSeasonalEvent = SeasonalEvent.None;
         string shown = play.Do("tap UIManager ShowMTXUI", "show MTXUI");
         Assert.Contains("title: Golden Devil", shown);
         Assert.Contains("rewardName: 100 Gems", shown);
@@ -84,6 +85,7 @@ public class ServiceTests
         Save.SaveData("DoubleGold", 1);
         Save.SaveData("NewPlayerDeal", 1);
         play = play.Restart();
+        Play.Game.currentSeasonalEvent = SeasonalEvent.None;
         Assert.True(Play.Game.IsGoldDoubled());
         Assert.True(Play.Game.newPlayerDealIAP.AlreadyUnlocked());
         Assert.Equal(200, Play.Game.GetGems());
@@ -136,6 +138,9 @@ public class ServiceTests
     public void BoostVideosStartFourHourBoosts()
     {
         Play play = new Play();
+        // The boost buttons are on the core UI from 250 steps on.
+        Save.SaveData("DPSBoostButton", 2);
+        Save.SaveData("GoldBoostButton", 2);
         Assert.Contains("4 hours", play.Do("tap AdvertManager WatchVidForDPSBoost", "show ConfirmUI"));
         play.Do("tap ConfirmUI PressYesButton", "tap AdvertManager WatchVidForGoldBoost", "tap ConfirmUI PressYesButton", "wait 2");
         Assert.InRange(Play.Game.advertManager.GetDPSBoostTime(), 14395, 14399);
