@@ -171,9 +171,7 @@ public class BossKillUI : UIMaster
             gemText.text = "10 Kills";
             gemRewardIcon.color = Color.black;
         }
-        // This checks 16 while the label and the exact-kill check use 17; the greater-than
-        // comparison is not shown, so the threshold is kept as written.
-        if (GetEntityManager().CheckGreaterBossKill(16))
+        if (GetEntityManager().CheckGreaterBossKill(17))
         {
             itemQuantityText.gameObject.SetActive(true);
             itemRewardIcon.color = Color.white;

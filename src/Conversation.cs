@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// One line per index: speakers[i] says lines[i].
+/// One line per index: speakers[i] says lines[i]. The managers keep the progress, so the same
+/// conversation can be played again from the start.
 /// </summary>
 public class Conversation : GameClass
 {
@@ -23,6 +24,10 @@ public class Conversation : GameClass
         return lines[number];
     }
 
+    /// <summary>
+    /// Called by the manager that played it, when it ends or is cut short. A conversation keeps
+    /// nothing of its own between plays, so there is nothing to reset.
+    /// </summary>
     public void CompleteConversation()
     {
     }

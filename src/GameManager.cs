@@ -1462,9 +1462,7 @@ public class GameManager : GameClass
 
     public void AddGold(double amount, bool evil)
     {
-        // Reads the gold of the army in play but writes to the army given. With evil differing
-        // from the current mode, this adds the wrong army's balance.
-        SetGold(GetGold() + amount, evil);
+        SetGold(GetSaveManager().GetSaveDataDouble(evil ? "EvilGold" : "GoodGold") + amount, evil);
         GetUIManager().coreUI.PulseAmount(1);
     }
 

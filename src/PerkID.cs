@@ -10,6 +10,8 @@ public enum PerkID
     PerkDPS,
     PerkTapDamage,
     PerkCriticalChance,
+    PerkFlyingCoins,
+    PerkFlyingBomb,
 
     // Good
     PerkGoodArcherDamage,
