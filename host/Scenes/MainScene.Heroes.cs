@@ -27,7 +27,7 @@ public static partial class MainScene
         PlayerEntity evilMain = Hero(EntityID.EvilMain, "Max", "Villain", 10, 0);
         evilMain.main = true;
         evilMain.evil = true;
-        entities.goodPlayers = new[] { goodMain };
+        entities.goodPlayers = new[] { goodMain, Hero(EntityID.GoodKnight, "Sir Lance", "Knight", 5, 500) };
         entities.evilPlayers = new[] { evilMain };
     }
 }
