@@ -79,14 +79,15 @@ public class FightingTests
         Play play = Strong();
         KillGroupAt(play, 97);
         Assert.True(Front.IsBoss());
-        Assert.Contains("bossName: Grug the Ogre", play.Do("show CoreUI"));
 
         play.Do("tap EntityManager MainPlayerTap", "wait 6");
         Assert.False(Front.IsDead());
         Assert.False(Play.Game.IsInBossFightMode());
         play.Do("wait 8");
         Assert.True(Play.Game.IsInBossFightMode());
-        Assert.Matches(@"bossTime: 2\ds", play.Do("wait 1", "show CoreUI"));
+        string fight = play.Do("wait 1", "show CoreUI");
+        Assert.Matches(@"bossTime: 2\ds", fight);
+        Assert.Contains("bossName: Grug the Ogre", fight);
 
         play.Do("tap EntityManager MainPlayerTap", "wait 1.5");
         Assert.False(Play.Game.IsInBossMode());
@@ -112,7 +113,8 @@ public class FightingTests
         Assert.True(Play.Game.IsInBossFightMode());
         play.Do("wait 31");
         Assert.False(Play.Game.IsInBossMode());
-        Assert.Equal(distance - 25, Play.Game.GetDistance(), 6);
+        // Back on the road the army walks on, a few hundredths of a step a frame.
+        Assert.InRange(Play.Game.GetDistance(), distance - 25, distance - 24);
         Assert.Equal(100, Entities.GetNextBossDistance());
         Assert.Contains("generalDesc: You were beaten by a boss", play.Do("wait 3", "show ConfirmUI"));
     }

@@ -78,7 +78,7 @@ public class StartTests
         // 3600 s at the army's DPS against enemies of this distance, a quarter of their gold each.
         GameManager game = Play.Game;
         double kills = game.entityManager.GetTotalDPS(false) / game.GenerateEnemyMaxHealth();
-        double gold = game.GetGold();
+        double gold = game.GetLastOfflineGoldAmount();
         Assert.InRange(gold, 3600 * kills * game.CalculateBaseGoldPerEnemy() * 0.25, 3605 * kills * game.CalculateBaseGoldPerEnemy() * 0.25);
         string dialog = play.Do("wait 0.5", "show ConfirmUI");
         Assert.Equal(Vector3.one, UI.confirmUI.mainPanel.localScale);
@@ -86,13 +86,16 @@ public class StartTests
         Assert.Contains("coreDesc: You earned this while you were offline", dialog);
         Assert.Contains("confirm: Double?", dialog);
 
+        // The heroes go on fighting meanwhile, so their coins may add to the gold as well.
+        double before = game.GetGold();
         Assert.Contains("Advert: video", play.Do("tap doubleButton PressCheatbutton"));
-        Assert.Equal(2 * gold, game.GetGold(), 6);
-        Assert.Contains("coreDesc: You've doubled your gold", play.Do("show ConfirmUI"));
+        Assert.True(game.GetGold() >= before + gold);
+        string doubled = play.Do("show ConfirmUI");
+        Assert.Contains("coreName: " + game.ConvertNumberToNiceNumber(2 * gold), doubled);
+        Assert.Contains("coreDesc: You've doubled your gold", doubled);
         Assert.Contains("is not on the screen", play.Do("tap doubleButton PressCheatbutton"));
         play.Do("tap yesButton PressYesButton");
         Assert.Same(UI.coreUI, UI.activeUI);
-        Assert.Equal(2 * gold, game.GetGold(), 6);
     }
 
     [Fact]
