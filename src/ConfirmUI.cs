@@ -615,6 +615,7 @@ public class ConfirmUI : UIMaster
                     generalString = GetGameManager().ConvertIntToTime(storedResearch.GetCurrentResearchTime(), 30, false) + " Remaining. Complete " + storedResearch.researchName + " instantly?";
                     confirmString = "Speed Up";
                     costAmountDouble = GetResearchManager().CalculateGemCost(storedResearch);
+                    costType = CostsType.Gems;
                     currencyType = CostsType.Gems;
                 }
                

@@ -20,7 +20,7 @@ public class MineButton : GameClass
         GetUIManager().coreUI.UpdatePanel();
     }
     /// <summary>
-    /// Skips the update while the button is inactive; a time of zero shows "Collect".
+    /// Skips the update while the button is inactive; a time of zero or less shows "Collect".
     /// </summary>
     public void UpdateTime()
     {
@@ -28,7 +28,7 @@ public class MineButton : GameClass
         {
             if (gemMine)
             {
-                if (GetResearchManager().GetGemMineTime() == 0)
+                if (GetResearchManager().GetGemMineTime() <= 0)
                 {
                     mineTime.text ="Collect";
                 }
@@ -39,7 +39,7 @@ public class MineButton : GameClass
             }
             else
             {
-                if (GetResearchManager().GetGoldMineTime() == 0)
+                if (GetResearchManager().GetGoldMineTime() <= 0)
                 {
                     mineTime.text = "Collect";
                 }

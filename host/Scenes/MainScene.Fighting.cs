@@ -12,6 +12,8 @@ public static partial class MainScene
         enemy.animator = enemy.gameObject.AddComponent<Animator>();
         enemy.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(0.8f, 1.6f);
         Body(enemy);
+        enemy.skeleton = enemy.gameObject.AddComponent<Skeleton>();
+        enemy.skeleton.SetSkeleton();
         return enemy;
     }
 

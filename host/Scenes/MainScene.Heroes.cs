@@ -27,7 +27,9 @@ public static partial class MainScene
         PlayerEntity evilMain = Hero(EntityID.EvilMain, "Max", "Villain", 10, 0);
         evilMain.main = true;
         evilMain.evil = true;
-        entities.goodPlayers = new[] { goodMain };
-        entities.evilPlayers = new[] { evilMain };
+        PlayerEntity evilCyclops = Hero(EntityID.EvilCyclops, "Cyclops", "Brute", 5, 50);
+        evilCyclops.evil = true;
+        entities.goodPlayers = new[] { goodMain, Hero(EntityID.GoodAdventurer, "Adventurer", "Fighter", 5, 50) };
+        entities.evilPlayers = new[] { evilMain, evilCyclops };
     }
 }

@@ -51,6 +51,8 @@ public static partial class MainScene
         transitioner.FadeScreen = Make<FadeScreen>("FadeScreen", transitioner);
         transitioner.WipeCamera = Make<WipeCamera>("WipeCamera", transitioner);
         transitioner.WipeScreen = Make<WipeScreen>("WipeScreen", transitioner);
+        transitioner.goodTextures = new[] { new Texture2D(), new Texture2D() };
+        transitioner.evilTextures = new[] { new Texture2D(), new Texture2D() };
         game.soundManager = Make<SoundManager>("SoundManager");
         game.soundManager.gameObject.AddComponent<AudioSource>();
         game.backgroundManager = Make<BackgroundManager>("BackgroundManager");
