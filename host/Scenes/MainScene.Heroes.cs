@@ -158,11 +158,6 @@ public static partial class MainScene
             row.rankUp.text = "Rank up!";
         }
 
-        // A swap plays the transition; the world's transitions bring their textures, a blank one stands in until then.
-        Transitioner transitioner = game.levelManager.transitioner;
-        transitioner.goodTextures ??= new[] { new Texture2D() };
-        transitioner.evilTextures ??= new[] { new Texture2D() };
-
         Cages(game.levelManager.goodLocations, LocationID.GoodPrison);
         Cages(game.levelManager.evilLocations, LocationID.EvilPrison);
     }
