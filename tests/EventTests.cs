@@ -21,6 +21,11 @@ public class EventTests
     public void WeeklyEventEarnsTokensByWalkingAndVideoAndPaysATier()
     {
         Play play = new Play();
+        // The front enemy is still far up the road, so the army walks on for a while.
+        Play.Game.entityManager.SaveEnemyPosition(1, 60);
+        Play.Game.entityManager.SaveEnemyPosition(2, 0);
+        Play.Game.entityManager.SaveEnemyPosition(3, 0);
+        play = play.Restart();
         OpenEvent(WeeklyEventType.Distance);
         double start = Play.Game.GetDistance();
         play.Do("wait 30");

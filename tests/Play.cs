@@ -16,6 +16,8 @@ public class Play
     {
         prefs = prefsFile ?? Path.Combine(Path.GetTempPath(), "play-" + Guid.NewGuid().ToString("N") + ".prefs");
         Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", prefs);
+        // The same dice each run, so a test sees the same enemies, drops and critical hits every time.
+        UnityEngine.Random.InitState(1);
         session = Session.Start();
     }
 
