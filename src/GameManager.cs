@@ -270,7 +270,7 @@ public class GameManager : GameClass
 
     public void AddUnearnedBossPoints(int amount, bool evil)
     {
-        SetUnearnedBossPoints(GetUnearnedBossPoints() + amount, evil);
+        SetUnearnedBossPoints((evil ? GetUnearnedEvilBossPoints() : GetUnearnedGoodBossPoints()) + amount, evil);
     }
 
     public double GetGoldForMine()
