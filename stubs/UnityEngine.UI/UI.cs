@@ -10,13 +10,11 @@ namespace UnityEngine.UI
     public class Text : Graphic
     {
         public string text = "";
-        public int fontSize = 14;
     }
 
     public class Image : Graphic
     {
         public Sprite sprite;
-        public float fillAmount = 1;
     }
 
     public class Selectable : Behaviour
@@ -28,11 +26,6 @@ namespace UnityEngine.UI
     }
 
     public class Button : Selectable { }
-
-    public class Toggle : Selectable
-    {
-        public bool isOn;
-    }
 
     public class CanvasScaler : Behaviour
     {

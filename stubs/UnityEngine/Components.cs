@@ -23,8 +23,6 @@ namespace UnityEngine
     {
         public Sprite sprite;
         public Color color = Color.white;
-        public bool flipX;
-        public int sortingOrder;
     }
 
     public class TrailRenderer : Renderer

@@ -258,8 +258,6 @@ namespace UnityEngine
         public static float deltaTime = 0.1f;
         public static float time;
         public static int frameCount;
-        public static float timeScale = 1;
-        public static float unscaledDeltaTime => deltaTime;
     }
 }
 
@@ -268,7 +266,6 @@ namespace UnityEngine.SceneManagement
     public class AsyncOperation : UnityEngine.YieldInstruction
     {
         public bool isDone;
-        public bool allowSceneActivation = true;
     }
 
     public static class SceneManager

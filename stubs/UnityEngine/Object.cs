@@ -132,7 +132,6 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) =>
             transform.Tree().Where(t => includeInactive || t.gameObject.ActiveInTree(transform))
                 .SelectMany(t => t.gameObject.components.OfType<T>()).ToArray();
-        public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
     }
 
     public class Component : Object
@@ -142,7 +141,6 @@ namespace UnityEngine
         public string tag => gameObject.tag;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
-        public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
     }
 
     public class Behaviour : Component
@@ -179,15 +177,7 @@ namespace UnityEngine
             return c;
         }
 
-        public void StopCoroutine(Coroutine c) => coroutines.Remove(c);
         public void StopAllCoroutines() => coroutines.Clear();
-
-        public void Invoke(string method, float delay) => StartCoroutine(InvokeLater(method, delay));
-        IEnumerator InvokeLater(string method, float delay)
-        {
-            yield return new WaitForSeconds(delay);
-            EngineLoop.Call(this, method);
-        }
     }
 
     /// <summary>Copies an object tree as Instantiate does and points references inside the tree at the copy.</summary>

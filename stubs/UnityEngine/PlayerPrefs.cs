@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's PlayerPrefs, Application and Debug. PlayerPrefs are kept in the file
+// Stand-in for the Unity engine's PlayerPrefs and Application. PlayerPrefs are kept in the file
 // named by the PLAYERPREFS_FILE environment variable (player.prefs when unset), read at start and
 // written by Save() and at quit. Application.OpenURL prints the address; no browser is opened.
 using System;
@@ -33,7 +33,6 @@ namespace UnityEngine
         public static void SetInt(string key, int value) => Data.ints[key] = value;
         public static void SetFloat(string key, float value) => Data.floats[key] = value;
         public static void SetString(string key, string value) => Data.strings[key] = value;
-        public static bool HasKey(string key) => Data.ints.ContainsKey(key) || Data.floats.ContainsKey(key) || Data.strings.ContainsKey(key);
 
         public static void Save() => File.WriteAllText(FilePath, JsonSerializer.Serialize(Data, new JsonSerializerOptions { WriteIndented = true }));
     }
@@ -42,11 +41,5 @@ namespace UnityEngine
     {
         public static int targetFrameRate = -1;
         public static void OpenURL(string url) => Console.WriteLine("OpenURL: " + url);
-    }
-
-    public static class Debug
-    {
-        public static void Log(object message) => Console.WriteLine(message);
-        public static void LogError(object message) => Console.Error.WriteLine(message);
     }
 }
