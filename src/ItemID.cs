@@ -6,6 +6,9 @@ public enum ItemID
 {
     None,
 
+    // Both armies
+    LuckyCharm,
+
     // Good
     GoodSword,
     GoodShield,
