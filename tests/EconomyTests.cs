@@ -137,7 +137,7 @@ public class EconomyTests
         Assert.Contains("chestAmount: 1", tab);
         Assert.Contains("costAmount: 0/2", tab);
         Assert.Contains("rewardName: 10 Gems", tab);
-        Assert.Contains("rewardName: Pumpkin Max Skin", tab);
+        Assert.Contains("rewardName: Cupid Max Skin", tab);
 
         (Reward first, string shown) = OpenChest(play);
         Assert.Contains(first.GetRewardName(), shown.Split('\n').First(l => l.StartsWith("coreName: ")));

@@ -3,7 +3,12 @@ using UnityEngine;
 using UnityEngine.UI;
 using static Scene;
 
-/// <summary>The Main scene's items, shop offers, victory items, chests and achievements.</summary>
+/// <summary>
+/// The Main scene's items, shop offers, victory items, chests and achievements, and their tabs' buttons: the item
+/// cards itemButton1-4, the shop cards shopButton1-2 and the achievement rows achievementButton1-3 (PressButton);
+/// the buttons that call a manager are tapped on it: ItemManager StartRefreshItemOfTheDay (shop refresh),
+/// PurchaseNextPrestigeItem (the prestige tab's item), ChestManager BuyChest, OpenChest, CheckCounterChestReward.
+/// </summary>
 public static partial class MainScene
 {
     static readonly List<Reward> itemRewards = new List<Reward>();
@@ -173,9 +178,9 @@ public static partial class MainScene
         hearts.rarityValue = 20;
         Reward skulls = Reward(chest.transform, "Skulls", RewardType.Skull, 25, CostsType.None);
         skulls.rarityValue = 20;
-        Reward skin = Reward(chest.transform, "PumpkinSkin", RewardType.Skin, 1, CostsType.None);
+        Reward skin = Reward(chest.transform, "CupidSkin", RewardType.Skin, 1, CostsType.None);
         skin.rewardPlayerEntity = evilHero;
-        skin.rewardAltSkinNumber = ChestSkin(evilHero, "Pumpkin Max", "A pumpkin for a head.");
+        skin.rewardAltSkinNumber = ChestSkin(evilHero, "Cupid Max", "A bow of love arrows.");
         skin.rarityValue = 5;
         chest.rewards = new[]
         {
@@ -231,6 +236,14 @@ public static partial class MainScene
         return achievement;
     }
 
+    /// <summary>The hero's levels complete it (the hero names its achievement).</summary>
+    static Achievement HeroAchievement(AchievementID id, EntityID hero, params string[] services)
+    {
+        Achievement achievement = Achievement(id, AchievementType.AchievementCharacterLevels, new double[] { 50, 100, 250 }, new[] { 10, 20, 50 }, services);
+        achievement.entityID = hero;
+        return achievement;
+    }
+
     static void Achievements()
     {
         AchievementManager achievements = game.achievementManager;
@@ -249,6 +262,7 @@ public static partial class MainScene
         };
         achievements.goodAchievements = new[]
         {
+            HeroAchievement(AchievementID.AchievementGoodCharacter1, EntityID.GoodMain, "achievement_bob_lvl_50", "achievement_bob_lvl_100", "achievement_bob_lvl_250"),
             Achievement(AchievementID.AchievementGoodTotalLevels, AchievementType.AchievementGoodTotal, new double[] { 500, 1000, 2500, 5000 }, new[] { 10, 20, 50, 100 },
                 GPGSIds.achievement_500_good_total_lvls, GPGSIds.achievement_1000_good_total_lvls, GPGSIds.achievement_2500_good_total_lvls, GPGSIds.achievement_5000_good_total_level),
             LocationAchievement(AchievementID.AchievementGoodLocationCastle, LocationID.GoodHome, GPGSIds.achievement_unlock_good_castle),
@@ -259,6 +273,7 @@ public static partial class MainScene
         };
         achievements.evilAchievements = new[]
         {
+            HeroAchievement(AchievementID.AchievementEvilCharacter1, EntityID.EvilMain, GPGSIds.achievement_max_lvl_50, GPGSIds.achievement_max_lvl_100, GPGSIds.achievement_max_lvl_250),
             Achievement(AchievementID.AchievementEvilTotalLevels, AchievementType.AchievementEvilTotal, new double[] { 500, 1000, 2500, 5000 }, new[] { 10, 20, 50, 100 },
                 GPGSIds.achievement_500_evil_total_lvls, GPGSIds.achievement_1000_evil_total_lvls, GPGSIds.achievement_2500_evil_total_lvls, GPGSIds.achievement_5000_evil_total_levels),
             LocationAchievement(AchievementID.AchievementEvilLocationCastle, LocationID.EvilHome, GPGSIds.achievement_unlock_evil_castle),
