@@ -167,8 +167,9 @@ public class EconomyTests
     public void AchievementProgressesFromPlayAndItsFinishedLevelPaysGems()
     {
         Play play = new Play();
-        for (int i = 0; i < 12 && Play.Game.GetDistance() < 10; i++)
-            play.Do("wait 10");
+        // The player taps the enemies in the way while the army walks its first steps.
+        for (int i = 0; i < 600 && Play.Game.GetDistance() < 10; i++)
+            play.Do("tap EntityManager MainPlayerTap", "wait 0.2");
         string tab = play.Do("tap CoreUI PressAchievementsTab", "show AchievementsUI");
         Assert.Contains("achievementDesc: Reach 10 steps.", tab);
         Assert.Contains("achievementRewardAmount: +5", tab);
