@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using static Scene;
@@ -48,13 +49,6 @@ public static partial class MainScene
 
     static partial void Economy()
     {
-        // Travel shows a transition texture: the world part gives them; this part alone gives one each, to travel.
-        Transitioner transitioner = game.levelManager.transitioner;
-        if (transitioner.goodTextures == null)
-        {
-            transitioner.goodTextures = new[] { new Texture2D() };
-            transitioner.evilTextures = new[] { new Texture2D() };
-        }
         Items();
         Shop();
         SeasonalChest();
@@ -127,28 +121,11 @@ public static partial class MainScene
     static Location FindLocation(LocationID id) =>
         System.Array.Find(game.levelManager.goodLocations, l => l.locationID == id) ?? System.Array.Find(game.levelManager.evilLocations, l => l.locationID == id);
 
-    /// <summary>
-    /// A skin for the chest, after the hero's others (skin 0 is the hero's own look: the heroes give it, this part
-    /// alone adds it). Returns its number.
-    /// </summary>
+    /// <summary>A skin for the chest, after the hero's others; returns its number.</summary>
     static int ChestSkin(PlayerEntity hero, string name, string desc)
     {
-        List<AltSkin> skins = new List<AltSkin>(hero.altSkins ?? new AltSkin[0]);
-        if (skins.Count == 0)
-            skins.Add(HeroSkin(hero, hero.entityName, "The usual look."));
-        skins.Add(HeroSkin(hero, name, desc));
-        hero.altSkins = skins.ToArray();
-        return skins.Count - 1;
-    }
-
-    static AltSkin HeroSkin(PlayerEntity hero, string name, string desc)
-    {
-        AltSkin skin = Make<AltSkin>(name + "Skin", hero);
-        skin.altSkinName = name;
-        skin.altSkinDesc = desc;
-        skin.bonusDamage = 10;
-        skin.skeleton = Make<Skeleton>(name + "Skeleton", skin);
-        return skin;
+        hero.altSkins = hero.altSkins.Append(Skin(hero, name, desc, Look(name.Replace(" ", "")))).ToArray();
+        return hero.altSkins.Length - 1;
     }
 
     /// <summary>The seasonal chest: bought with the season's notes at rising prices, opened for a weighted random reward.</summary>
@@ -190,17 +167,9 @@ public static partial class MainScene
             skin,
         };
 
-        ChestUI chestUI = core.chestUI;
-        chestUI.rewardIcons = new RewardIcon[chest.rewards.Length];
-        for (int i = 0; i < chestUI.rewardIcons.Length; i++)
-        {
-            RewardIcon icon = Make<RewardIcon>("rewardIcon" + (i + 1), chestUI.panel);
+        core.chestUI.rewardIcons = RewardIcons("rewardIcon", core.chestUI.panel, chest.rewards.Length, false);
+        foreach (RewardIcon icon in core.chestUI.rewardIcons)
             icon.showClaimed = true;
-            icon.rewardClaimed = Make<Text>("rewardClaimed", icon);
-            icon.rewardClaimed.text = "Owned";
-            Parts(icon, icon.transform);
-            chestUI.rewardIcons[i] = icon;
-        }
 
         // The chest on the seasonal grounds: it opens and lifts the reward out when a chest is opened.
         foreach (LocationID id in new[] { LocationID.GoodSeasonal, LocationID.EvilSeasonal })
