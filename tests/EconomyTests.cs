@@ -11,16 +11,6 @@ public class EconomyTests
     static Item FindItem(ItemID id) => Items.goodAllItems.Concat(Items.evilAllItems).First(i => i.itemID == id);
     static double Bonus(BonusID id, bool evil) => evil ? Play.Game.levelManager.GetEvilBonus(id) : Play.Game.levelManager.GetGoodBonus(id);
 
-    /// <summary>What a travel button does (the location pressed, then the trip), and the trip's time.</summary>
-    static void Travel(Play play, LocationID id)
-    {
-        Location location = Play.Game.levelManager.FindLocationById(id);
-        location.PressLocation();
-        Play.Game.levelManager.Travel(location);
-        play.Do("wait 2.5");
-        Assert.Equal(id, Play.Game.levelManager.activeLocation.locationID);
-    }
-
     [Fact]
     public void ItemPagesShowOwnedItemsAndAUsedPotionGivesItsBonus()
     {
@@ -51,7 +41,10 @@ public class EconomyTests
     public void DailyShopSellsTheItemAndPotionOfTheDayRefreshesForGemsAndEachNewDay()
     {
         Play play = new Play();
-        Travel(play, LocationID.GoodShop);
+        // The market opens at its distance; then its button on the travel map takes the army there.
+        Play.Game.levelManager.FindLocationById(LocationID.GoodShop).UnlockLocation();
+        play.Do("tap CoreUI PressTravelTab", "tap GoodShopTravel Travel", "wait 2.5");
+        Assert.Equal(LocationID.GoodShop, Play.Game.levelManager.activeLocation.locationID);
         Reward item = Items.GetRewardOfTheDay(false), potion = Items.GetRewardOfTheDay(true);
         Assert.Contains(item.rewardItem, Items.goodItemsOfTheDay);
         Assert.Contains(potion.rewardItem, Items.goodPotionsOfTheDay);
@@ -131,7 +124,8 @@ public class EconomyTests
     public void SeasonalChestIsBoughtOpenedForARandomRewardAndItsCounterPaysASkin()
     {
         Play play = new Play();
-        Travel(play, LocationID.GoodSeasonal);
+        play.Do("tap LevelManager TravelToSeasonal", "wait 2.5");
+        Assert.Equal(LocationID.GoodSeasonal, Play.Game.levelManager.activeLocation.locationID);
         string tab = play.Do("show CoreUI");
         Assert.Contains("tabTitle: Love Chest", tab);
         Assert.Contains("chestAmount: 1", tab);
@@ -161,6 +155,10 @@ public class EconomyTests
         Assert.Contains("coreName: Angel Aimee Skin", play.Do("tap ChestManager CheckCounterChestReward", "show ConfirmUI"));
         play.Do("tap ConfirmUI PressYesButton");
         Assert.True(counter.rewardPlayerEntity.IsAltSkinUnlocked(counter.rewardAltSkinNumber));
+        Assert.Equal(counter.rewardAltSkinNumber, counter.rewardPlayerEntity.GetCurrentSkinNumber());
+        string panel = play.Do("tap CoreUI PressHeroTab", "tap upgradeButton1 PressPortrait", "show PlayerUI");
+        Assert.Contains("skinBonus" + counter.rewardAltSkinNumber + ": +25% DPS", panel);
+        Assert.Contains("skinBonus" + (counter.rewardPlayerEntity.altSkins.Length - 1) + ":", panel);
     }
 
     [Fact]

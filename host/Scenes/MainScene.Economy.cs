@@ -121,17 +121,18 @@ public static partial class MainScene
     static Location FindLocation(LocationID id) =>
         System.Array.Find(game.levelManager.goodLocations, l => l.locationID == id) ?? System.Array.Find(game.levelManager.evilLocations, l => l.locationID == id);
 
-    /// <summary>A skin for the chest, after the hero's others; returns its number.</summary>
+    /// <summary>A skin for the chest (+25% DPS), after the hero's others; returns its number.</summary>
     static int ChestSkin(PlayerEntity hero, string name, string desc)
     {
-        hero.altSkins = hero.altSkins.Append(Skin(hero, name, desc, Look(name.Replace(" ", "")))).ToArray();
+        AltSkin skin = Skin(hero, name, desc, Look(name.Replace(" ", "")));
+        skin.bonusDamage = 25;
+        hero.altSkins = hero.altSkins.Append(skin).ToArray();
         return hero.altSkins.Length - 1;
     }
 
     /// <summary>The seasonal chest: bought with the season's notes at rising prices, opened for a weighted random reward.</summary>
     static void SeasonalChest()
     {
-        game.currentSeasonalEvent = SeasonalEvent.Halloween;
         Chest chest = Make<Chest>("SeasonalChest", game.chestManager);
         game.chestManager.seasonalChest = chest;
         chest.chestID = ChestID.SeasonalChest;

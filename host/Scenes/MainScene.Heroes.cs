@@ -138,7 +138,7 @@ public static partial class MainScene
         // The hero panel: a rank icon for each rank, and a skin slot (button, bonus, portrait, lock) for each skin.
         ui.rankSprites = new[] { new Sprite(), new Sprite(), new Sprite(), new Sprite() };
         PlayerUI panel = ui.playerUI;
-        int slots = 4; // three skins a hero, and a seasonal one for the main heroes
+        int slots = 5; // three skins a hero, and a chest one and a seasonal one for the main heroes
         panel.skinButtons = new Button[slots];
         panel.skinBonusText = new Text[slots];
         panel.skinCharacters = new UICharacterIcon[slots];
