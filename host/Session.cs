@@ -16,9 +16,11 @@ public class Session
 {
     public bool ended;
 
-    /// <summary>Starts the game as a new launch: the save file is read again, the Loading scene loads Main.</summary>
+    /// <summary>Starts the game as a new launch: the game clock starts at zero, the save file is read again, the Loading scene loads Main.</summary>
     public static Session Start()
     {
+        Time.time = 0;
+        Time.frameCount = 0;
         PlayerPrefs.Reload();
         SceneManager.Register("Loading", LoadingScene.Build);
         SceneManager.Register("Main", MainScene.Build);

@@ -76,7 +76,10 @@ public class ResearchTests
     [Fact]
     public void EvilSpellsGrowBlastAndFrenzyThenCoolDown()
     {
-        Play play = Villain(new Play());
+        Play play = new Play();
+        // The front enemy stands at the army, where the souls come down (enemies walk in while the army moves).
+        Game.saveManager.SaveDataFloat("EvilEnemy1", -1);
+        play = Villain(play);
         ArmyHero(true, 0);
         Game.AddGold(2000, true);
         Assert.Contains("tabTitle: Spells", BuySpells(play));

@@ -70,8 +70,9 @@ namespace UnityEngine
                 if (b.isActiveAndEnabled) Call(b, "LateUpdate");
             StepCoroutines(true);
             DestroyPending();
-            Time.time += Time.deltaTime;
             Time.frameCount++;
+            // The engine's clock does not drift as a float sum would: the frames run times their fixed length.
+            Time.time = (float)(Time.frameCount * (double)Time.deltaTime);
             if (SceneManagement.SceneManager.pending != null) SceneManagement.SceneManager.Load();
         }
 
