@@ -83,7 +83,10 @@ public class Session
     void Tap(string objectName, string method, string arg)
     {
         GameObject target = Find(objectName);
-        if (target == null)
+        UIMaster panel = target?.GetComponent<UIMaster>();
+        UITab tab = target?.GetComponent<UITab>();
+        // A panel's or tab's own buttons sit on what it shows, so they take no click while it is hidden.
+        if (target == null || panel != null && !panel.mainPanel.gameObject.activeInHierarchy || tab != null && !tab.panel.gameObject.activeInHierarchy)
         {
             Console.WriteLine(objectName + " is not on the screen");
             return;
