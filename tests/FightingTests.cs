@@ -256,5 +256,12 @@ public class FightingTests
         play.Do("wait 1");
         Assert.Equal(5, Play.Game.saveManager.GetSaveDataDouble("EvilGold"));
         Assert.Equal(gold, Play.Game.GetGold());
+
+        // Boss points go to the army they dropped for in the same way.
+        Play.Game.SetUnearnedBossPoints(7, false);
+        Object.Instantiate(Play.Game.levelManager.evilBossPoint).Initialize(5, true);
+        play.Do("wait 1");
+        Assert.Equal(5, Play.Game.GetUnearnedEvilBossPoints());
+        Assert.Equal(7, Play.Game.GetUnearnedGoodBossPoints());
     }
 }
