@@ -93,6 +93,8 @@ public class FightingTests
         Assert.False(Play.Game.IsInBossMode());
         Assert.Equal(200, Entities.GetNextBossDistance());
         Assert.True(Play.Game.levelManager.FindLocationById(LocationID.GoodBarracks).IsLocationUnlocked());
+        // The core menu's travel button flashes for the new location.
+        Assert.Equal(1, Play.Game.uiManager.coreUI.GetButton("Travel"));
         Assert.Equal(1, Play.Game.GetUnearnedBossPoints());
         Assert.Equal(1, Play.Game.levelManager.GetBossKills());
         string panel = play.Do("show BossKillUI");
@@ -240,6 +242,19 @@ public class FightingTests
         string[] lines = { "Home at last.", "Any news from the road?" };
         string shown = play.Do("wait 6", "show ChatUI");
         Assert.Contains(lines, line => shown.Contains("mainText: " + line));
+    }
+
+    [Fact]
+    public void UnlockedHeroesKillEnemiesWithoutTaps()
+    {
+        Play play = new Play();
+        PlayerEntity hero = Entities.goodPlayers[1];
+        Play.Game.saveManager.SaveData(hero.entityID + "Unlocked", 1);
+        Play.Game.saveManager.SaveData(hero.entityID + "Level", 200);
+        play = play.Restart();
+        play.Do("wait 30");
+        Assert.True(Play.Game.GetKillCount() > 0);
+        Assert.True(Play.Game.GetGold() > 0);
     }
 
     [Fact]
