@@ -108,11 +108,9 @@ namespace UnityEngine
         static bool Overlap(Collider2D a, Collider2D b)
         {
             Vector3 pa = a.transform.position, pb = b.transform.position;
-            Vector3 sa = Vector3.Scale(a.Size, Scale(a.transform)), sb = Vector3.Scale(b.Size, Scale(b.transform));
+            Vector3 sa = Vector3.Scale(a.Size, a.transform.LossyScale), sb = Vector3.Scale(b.Size, b.transform.LossyScale);
             return System.Math.Abs(pa.x + a.offset.x - pb.x - b.offset.x) * 2 <= System.Math.Abs(sa.x) + System.Math.Abs(sb.x)
                 && System.Math.Abs(pa.y + a.offset.y - pb.y - b.offset.y) * 2 <= System.Math.Abs(sa.y) + System.Math.Abs(sb.y);
         }
-
-        static Vector3 Scale(Transform t) => t.parent == null ? t.localScale : Vector3.Scale(Scale(t.parent), t.localScale);
     }
 }

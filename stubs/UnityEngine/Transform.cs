@@ -46,7 +46,7 @@ namespace UnityEngine
                     yield return t;
         }
 
-        Vector3 LossyScale => parentField == null ? localScale : Vector3.Scale(parentField.LossyScale, localScale);
+        internal Vector3 LossyScale => parentField == null ? localScale : Vector3.Scale(parentField.LossyScale, localScale);
 
         public Vector3 position
         {
