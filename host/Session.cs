@@ -77,8 +77,10 @@ public class Session
         EngineLoop.SceneObjects.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
 
     /// <summary>
-    /// What a click on a scene button does: the public handler on the named active object, if its button
-    /// takes clicks. A button's handler may sit on the object above it that owns it (a panel's script).
+    /// What a click on a scene button does: the handlers the scene wired to the named active object, if its
+    /// button takes clicks. An object with no wiring for the handler (an entry of a list, the enemies, the
+    /// flying coin) is its own button: its public handler, or that of the panel above it that owns it. A
+    /// handler that a button carries is only reached through that button.
     /// </summary>
     void Tap(string objectName, string method, string arg)
     {
@@ -97,18 +99,40 @@ public class Session
             Console.WriteLine(objectName + " is not interactable");
             return;
         }
+        Click[] clicks = target.GetComponents<Click>();
+        if (clicks.Any(c => c.handler == method && (arg == null || arg == c.argument)))
+        {
+            // A click that passes nothing holds an empty argument, as the scene file keeps it.
+            foreach (Click click in clicks)
+                Call(click.script, click.handler, click.argument == "" ? null : click.argument);
+            return;
+        }
         for (Transform holder = target.transform; holder != null; holder = holder.parent)
             foreach (MonoBehaviour script in holder.gameObject.GetComponents<MonoBehaviour>())
             {
-                MethodInfo handler = script.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
-                    .FirstOrDefault(m => m.Name == method && m.GetParameters().Length == (arg == null ? 0 : 1));
-                if (handler == null) continue;
-                object[] args = arg == null ? new object[0] : new[] { Convert(arg, handler.GetParameters()[0].ParameterType) };
-                try { handler.Invoke(script, args); }
-                catch (TargetInvocationException e) { Console.Error.WriteLine(e.InnerException); }
-                return;
+                string[] buttons = EngineLoop.SceneObjects.SelectMany(g => g.GetComponents<Click>())
+                    .Where(c => c.script == script && c.handler == method).Select(c => c.name).Distinct().ToArray();
+                if (buttons.Length > 0)
+                {
+                    Console.WriteLine(method + " is a button's click: tap " + string.Join(" or ", buttons) + " " + method);
+                    return;
+                }
+                if (Call(script, method, arg))
+                    return;
             }
         Console.WriteLine(objectName + " has no handler " + method);
+    }
+
+    /// <summary>Calls the script's public handler that takes the argument, if it has one; an exception it throws is printed.</summary>
+    static bool Call(MonoBehaviour script, string method, string arg)
+    {
+        MethodInfo handler = script.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
+            .FirstOrDefault(m => m.Name == method && m.GetParameters().Length == (arg == null ? 0 : 1));
+        if (handler == null) return false;
+        object[] args = arg == null ? new object[0] : new[] { Convert(arg, handler.GetParameters()[0].ParameterType) };
+        try { handler.Invoke(script, args); }
+        catch (TargetInvocationException e) { Console.Error.WriteLine(e.InnerException); }
+        return true;
     }
 
     static object Convert(string arg, Type type) =>

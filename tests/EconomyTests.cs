@@ -18,20 +18,22 @@ public class EconomyTests
         foreach (ItemID id in new[] { ItemID.GoodSword, ItemID.GoodShield, ItemID.GoodAmulet, ItemID.GoodRing })
             FindItem(id).Unlock(false);
         FindItem(ItemID.GoodGoldPotion).AddItemQuantity(2, false);
+        // The item button shows from 200 steps on.
+        Play.Game.SetDistance(200);
 
-        string page1 = play.Do("tap CoreUI PressItemTab", "show CoreUI");
+        string page1 = play.Do("wait 0.2", "tap itemButton PressItemTab", "show CoreUI");
         Assert.Contains("itemName: Sword", page1);
         Assert.Contains("itemName: Ring", page1);
         Assert.DoesNotContain("Gold Potion", page1);
         Assert.Contains("pageNumberText: 1/2", page1);
 
-        string page2 = play.Do("tap CoreUI ChangePageNumber 1", "show CoreUI");
+        string page2 = play.Do("tap nextPageButton ChangePageNumber", "show CoreUI");
         Assert.Contains("itemName: Gold Potion", page2);
         Assert.Contains("itemQuantity: x2", page2);
         Assert.Contains("pageNumberText: 2/2", page2);
 
-        Assert.Contains("confirm: Consume?", play.Do("tap itemButton1 PressButton", "show ConfirmUI"));
-        string used = play.Do("tap ConfirmUI PressYesButton", "show ItemUI");
+        Assert.Contains("confirm: Consume?", play.Do("tap useButton1 PressButton", "show ConfirmUI"));
+        string used = play.Do("tap yesButton PressYesButton", "show ItemUI");
         Assert.Contains("itemQuantity: x1", used);
         Assert.Equal(1, FindItem(ItemID.GoodGoldPotion).GetItemPower(false));
         Assert.Equal(20 + 10, Bonus(BonusID.BonusGold, false));
@@ -43,7 +45,7 @@ public class EconomyTests
         Play play = new Play();
         // The market opens at its distance; then its button on the travel map takes the army there.
         Play.Game.levelManager.FindLocationById(LocationID.GoodShop).UnlockLocation();
-        play.Do("tap CoreUI PressTravelTab", "tap GoodShopTravel Travel", "wait 2.5");
+        play.Do("tap travelButton PressTravelTab", "tap GoodShopTravel Travel", "wait 2.5");
         Assert.Equal(LocationID.GoodShop, Play.Game.levelManager.activeLocation.locationID);
         Reward item = Items.GetRewardOfTheDay(false), potion = Items.GetRewardOfTheDay(true);
         Assert.Contains(item.rewardItem, Items.goodItemsOfTheDay);
@@ -53,26 +55,26 @@ public class EconomyTests
         Assert.Contains("itemName: " + item.rewardItem.itemName, shop);
         Assert.Contains("itemCost: 10K", shop);
 
-        string noGold = play.Do("tap shopButton1 PressButton", "tap ConfirmUI PressYesButton", "show ConfirmUI");
-        Assert.Contains("coreName: Not enough Gold", noGold);
+        // Without the gold the dialog's buy button is greyed out.
+        Assert.Contains("yesButton is not interactable", play.Do("tap shopButton1 PressButton", "tap yesButton PressYesButton"));
         Assert.False(item.rewardItem.IsUnlocked(false));
 
         Play.Game.AddGold(25000);
-        string bought = play.Do("tap ConfirmUI PressYesButton", "tap shopButton1 PressButton", "tap ConfirmUI PressYesButton",
-            "tap shopButton2 PressButton", "tap ConfirmUI PressYesButton", "show ShopUI");
+        string bought = play.Do("tap noButton PressNoButton", "tap shopButton1 PressButton", "tap yesButton PressYesButton",
+            "tap shopButton2 PressButton", "tap yesButton PressYesButton", "show ShopUI");
         Assert.True(item.rewardItem.IsUnlocked(false));
         Assert.Equal(1, potion.rewardItem.GetItemQuantity(false));
         Assert.Equal(5000, Play.Game.GetGold());
         Assert.Equal(2, bought.Split("boughtText: Bought").Length - 1);
         Assert.DoesNotContain("itemCost", bought);
 
-        string refreshed = play.Do("tap ItemManager StartRefreshItemOfTheDay", "tap ConfirmUI PressYesButton", "show ShopUI");
+        string refreshed = play.Do("tap refreshShopButton StartRefreshItemOfTheDay", "tap yesButton PressYesButton", "show ShopUI");
         Assert.Equal(75, Play.Game.GetGems());
         Assert.False(Items.ItemOfTheDayBought(true));
         Assert.Contains("itemCost: 10K", refreshed);
 
         Play.Game.AddGold(5000);
-        play.Do("tap shopButton2 PressButton", "tap ConfirmUI PressYesButton");
+        play.Do("tap shopButton2 PressButton", "tap yesButton PressYesButton");
         Assert.True(Items.ItemOfTheDayBought(true));
         Play.Game.saveManager.SaveDataString("LastDaily", DateTime.Now.Date.AddDays(-1).ToBinary().ToString());
         play = play.Restart();
@@ -86,15 +88,16 @@ public class EconomyTests
     {
         Play play = new Play();
         Play.Game.saveManager.SaveData("GoodVictories", 1);
-        string tab = play.Do("tap CoreUI PressPrestigeTab", "show PrestigeUI");
+        play.Travel(LocationID.GoodHome);
+        string tab = play.Do("tap victoriesButton PressPrestigeTab", "show PrestigeUI");
         Assert.Contains("itemName: Crown", tab);
         Assert.Contains("victoryCount: 1/1", tab);
         Assert.True(Play.Game.uiManager.coreUI.prestigeUI.itemButton.interactable);
 
-        string dialog = play.Do("tap ItemManager PurchaseNextPrestigeItem", "show ConfirmUI");
+        string dialog = play.Do("tap victoryItemButton PurchaseNextPrestigeItem", "show ConfirmUI");
         Assert.Contains("coreName: Crown", dialog);
         Assert.Contains("costAmount: 1 battles", dialog);
-        string next = play.Do("tap ConfirmUI PressYesButton", "show PrestigeUI");
+        string next = play.Do("tap yesButton PressYesButton", "show PrestigeUI");
         Assert.True(FindItem(ItemID.GoodCrown).IsUnlocked(false));
         Assert.Equal(25, Bonus(BonusID.BonusDPS, false));
         Assert.Equal(1, Play.Game.GetVictoryCount(false));
@@ -106,7 +109,7 @@ public class EconomyTests
     /// <summary>Opens a chest and lets the opener lift the reward out; returns the reward and what the dialog then shows.</summary>
     static (Reward, string) OpenChest(Play play)
     {
-        play.Do("tap ChestManager OpenChest");
+        play.Do("tap openChestButton OpenChest");
         ChestOpener opener = EngineLoop.SceneObjects.Select(g => g.GetComponent<ChestOpener>()).First(o => o != null && o.isActiveAndEnabled);
         Assert.True(opener.rewardHolder.gameObject.activeSelf);
         Sprite lifted = opener.rewardIcon.sprite;
@@ -116,7 +119,7 @@ public class EconomyTests
         if (reward.GetRewardIcon() != null)
             Assert.Same(reward.GetRewardIcon(), lifted);
         Assert.False(opener.rewardHolder.gameObject.activeSelf);
-        play.Do("tap ConfirmUI PressYesButton");
+        play.Do("tap yesButton PressYesButton");
         return (reward, shown);
     }
 
@@ -124,7 +127,7 @@ public class EconomyTests
     public void SeasonalChestIsBoughtOpenedForARandomRewardAndItsCounterPaysASkin()
     {
         Play play = new Play();
-        play.Do("tap LevelManager TravelToSeasonal", "wait 2.5");
+        play.Travel(LocationID.GoodSeasonal);
         Assert.Equal(LocationID.GoodSeasonal, Play.Game.levelManager.activeLocation.locationID);
         string tab = play.Do("show CoreUI");
         Assert.Contains("tabTitle: Love Chest", tab);
@@ -136,27 +139,27 @@ public class EconomyTests
         (Reward first, string shown) = OpenChest(play);
         Assert.Contains(first.GetRewardName(), shown.Split('\n').First(l => l.StartsWith("coreName: ")));
         Assert.Equal(0, Chest.GetChestAmount());
-        Assert.Contains("Not enough Chests", play.Do("tap ChestManager OpenChest", "show ConfirmUI"));
-        Assert.Contains("1/3.", play.Do("tap ConfirmUI PressNoButton", "tap ChestManager CheckCounterChestReward", "show ConfirmUI"));
+        Assert.Contains("Not enough Chests", play.Do("tap openChestButton OpenChest", "show ConfirmUI"));
+        Assert.Contains("1/3.", play.Do("tap noButton PressNoButton", "tap chestCounterButton CheckCounterChestReward", "show ConfirmUI"));
 
         Play.Game.IncreaseSeasonCurrency(5);
-        string bought = play.Do("tap ConfirmUI PressYesButton", "tap ChestManager BuyChest", "show ChestUI");
+        string bought = play.Do("tap yesButton PressYesButton", "tap buyChestButton BuyChest", "show ChestUI");
         Assert.Contains("costAmount: 3/3", bought);
-        bought = play.Do("tap ChestManager BuyChest", "show ChestUI");
+        bought = play.Do("tap buyChestButton BuyChest", "show ChestUI");
         Assert.Contains("chestAmount: 2", bought);
         Assert.Contains("costAmount: 0/5", bought);
-        Assert.Contains("Not enough Notes", play.Do("tap ChestManager BuyChest", "show ConfirmUI"));
-        play.Do("tap ConfirmUI PressYesButton");
+        Assert.Contains("Not enough Notes", play.Do("tap buyChestButton BuyChest", "show ConfirmUI"));
+        play.Do("tap yesButton PressYesButton");
 
         OpenChest(play);
         OpenChest(play);
         Assert.Equal(3, Chest.GetChestCounter());
         Reward counter = Chest.chestCounterReward;
-        Assert.Contains("coreName: Angel Aimee Skin", play.Do("tap ChestManager CheckCounterChestReward", "show ConfirmUI"));
-        play.Do("tap ConfirmUI PressYesButton");
+        Assert.Contains("coreName: Angel Aimee Skin", play.Do("tap chestCounterButton CheckCounterChestReward", "show ConfirmUI"));
+        play.Do("tap yesButton PressYesButton");
         Assert.True(counter.rewardPlayerEntity.IsAltSkinUnlocked(counter.rewardAltSkinNumber));
         Assert.Equal(counter.rewardAltSkinNumber, counter.rewardPlayerEntity.GetCurrentSkinNumber());
-        string panel = play.Do("tap CoreUI PressHeroTab", "tap upgradeButton1 PressPortrait", "show PlayerUI");
+        string panel = play.Do("tap mainButton TravelToMainGame", "wait 2.5", "tap heroButton PressHeroTab", "tap upgradeButton1 PressPortrait", "show PlayerUI");
         Assert.Contains("skinBonus" + counter.rewardAltSkinNumber + ": +25% DPS", panel);
         Assert.Contains("skinBonus" + (counter.rewardPlayerEntity.altSkins.Length - 1) + ":", panel);
     }
@@ -168,7 +171,7 @@ public class EconomyTests
         // The player taps the enemies in the way while the army walks its first steps.
         for (int i = 0; i < 600 && Play.Game.GetDistance() < 10; i++)
             play.Do("tap EntityManager MainPlayerTap", "wait 0.2");
-        string tab = play.Do("tap CoreUI PressAchievementsTab", "show AchievementsUI");
+        string tab = play.Do("tap achieveButton PressAchievementsTab", "show AchievementsUI");
         Assert.Contains("achievementDesc: Reach 10 steps.", tab);
         Assert.Contains("achievementRewardAmount: +5", tab);
         AchievementButton row = Play.Game.uiManager.coreUI.achievementsUI.achievementButton1;

@@ -32,25 +32,28 @@ public class EventTests
         Assert.True(Play.Game.GetDistance() - start >= 10, "the army walked 10 steps");
         Assert.Equal(1, Events.GetWeeklyEventAmount());
 
-        string tab = play.Do("tap CoreUI PressEventTab", "show EventUI");
+        // Arriving, the news of this week's event shows first.
+        play.Travel(LocationID.GoodEvent);
+        play.Do("tap newsCloseButton ReturnToGame");
+        string tab = play.Do("tap eventTabButton PressEventTab", "show EventUI");
         Assert.Contains("eventTitle: Long March", tab);
         Assert.Contains("eventAmount: 1", tab);
         Assert.Contains("progressText: 1/5", tab);
 
         for (int i = 0; i < 4; i++)
-            play.Do("tap AdvertManager ShowVidForEventToken", "tap ConfirmUI PressNoButton");
+            play.Do("tap videoButton ShowVidForEventToken", "tap yesButton PressYesButton");
         Assert.Equal(5, Events.GetWeeklyEventAmount());
 
         int gems = Play.Game.GetGems();
-        string dialog = play.Do("tap WeeklyEventManager ClaimReward", "show ConfirmUI");
+        string dialog = play.Do("tap claimButton ClaimReward", "show ConfirmUI");
         Assert.Contains("25 Gems", dialog);
-        play.Do("tap ConfirmUI PressYesButton");
+        play.Do("tap yesButton PressYesButton");
         Assert.Equal(gems + 25, Play.Game.GetGems());
         tab = play.Do("show EventUI");
         Assert.Contains("progressText: 5/10", tab);
         Assert.Contains("rewardClaimed: Claimed", tab);
 
-        string offer = play.Do("tap CoreUI PressEventInAppTab", "show EventInAppUI");
+        string offer = play.Do("tap eventOfferButton PressEventInAppTab", "show EventInAppUI");
         Assert.Contains("title: Long March Pack", offer);
         Assert.Contains("10 Tokens", offer);
     }
@@ -61,22 +64,24 @@ public class EventTests
         Play play = new Play();
         OpenEvent(WeeklyEventType.BossKills);
         Events.SaveWeeklyEventAmount(1);
+        play.Travel(LocationID.GoodEvent);
+        play.Do("tap newsCloseButton ReturnToGame");
         int gems = Play.Game.GetGems();
-        play.Do("tap WeeklyEventManager ClaimReward", "tap ConfirmUI PressYesButton");
+        play.Do("tap claimButton ClaimReward", "tap yesButton PressYesButton");
         Assert.Equal(0, Events.GetWeeklyEventReward());
         Assert.Equal(gems, Play.Game.GetGems());
 
         Events.SaveWeeklyEventAmount(10);
-        play.Do("tap ConfirmUI PressNoButton");
+        play.Do("tap eventTabButton PressEventTab");
         for (int i = 0; i < 4; i++)
-            play.Do("tap WeeklyEventManager ClaimReward", "tap ConfirmUI PressYesButton");
+            play.Do("tap claimButton ClaimReward", "tap yesButton PressYesButton");
         Assert.Equal(4, Events.GetWeeklyEventReward());
         Assert.Equal(Play.Game.uiManager.coreUI, Play.Game.uiManager.activeUI);
-        play.Do("tap WeeklyEventManager ClaimReward");
+        play.Do("tap claimButton ClaimReward");
         Assert.Equal(Play.Game.uiManager.coreUI, Play.Game.uiManager.activeUI);
         Assert.Equal(gems + 125, Play.Game.GetGems());
         Assert.Equal(10, Events.GetWeeklyEventAmount());
-        Assert.Contains("allPrizesClaimed: All prizes claimed!", play.Do("tap CoreUI PressEventTab", "show EventUI"));
+        Assert.Contains("allPrizesClaimed: All prizes claimed!", play.Do("tap eventTabButton PressEventTab", "show EventUI"));
     }
 
     [Fact]
@@ -118,18 +123,19 @@ public class EventTests
     public void SeasonalRewardIsClaimedOnceItsCostIsMet()
     {
         Play play = new Play();
-        string track = play.Do("tap CoreUI PressSeasonalTab", "show SeasonalUI");
+        play.Travel(LocationID.GoodSeasonal);
+        string track = play.Do("tap seasonalTabButton PressSeasonalTab", "show SeasonalUI");
         Assert.Contains("characterName: Pumpkin Knight", track);
         Assert.Contains("stepsDistance: 50 steps", track);
         Assert.Contains("not interactable", play.Do("tap seasonalRewardButton1 ClaimReward"));
 
         // 100 gems at the start pay for the 50-gem lantern.
-        play.Do("tap seasonalRewardButton2 ClaimReward", "tap ConfirmUI PressYesButton");
+        play.Do("tap seasonalRewardButton2 ClaimReward", "tap yesButton PressYesButton");
         Assert.Equal(50, Play.Game.GetGems());
         Assert.True(Play.Game.itemManager.FindItemById(ItemID.GoodLantern).IsUnlocked(false));
 
         Play.Game.SetDistance(60);
-        play.Do("tap CoreUI PressSeasonalTab", "tap seasonalRewardButton1 ClaimReward", "tap ConfirmUI PressYesButton");
+        play.Do("tap seasonalTabButton PressSeasonalTab", "tap seasonalRewardButton1 ClaimReward", "tap yesButton PressYesButton");
         PlayerEntity hero = Play.Game.entityManager.goodPlayers[0];
         int seasonalSkin = hero.altSkins.Length - 1;
         Assert.True(hero.IsAltSkinUnlocked(seasonalSkin));
@@ -142,21 +148,21 @@ public class EventTests
     {
         Play play = new Play();
         // H E A D: up from A wraps to the last symbol.
-        play.Do("tap CoreUI PressCodeTab", "tap codeButton1 PressUpButton");
+        play.Do("tap optionsButton PressOptionsTab", "tap codesButton PressCodeTab", "tap codeButton1 PressUpButton");
         for (int i = 0; i < 4; i++) play.Do("tap codeButton2 PressDownButton");
         for (int i = 0; i < 3; i++) play.Do("tap codeButton4 PressDownButton");
         string entered = play.Do("show CodeUI");
         Assert.Contains("codeNumberText: H", entered);
 
-        string claim = play.Do("tap CodeUI CheckCode", "show ConfirmUI");
+        string claim = play.Do("tap checkCodeButton CheckCode", "show ConfirmUI");
         Assert.Contains("HEAD is a correct code!", claim);
         Assert.Equal(150, Play.Game.GetGems());
 
-        string again = play.Do("tap ConfirmUI PressYesButton", "tap CodeUI CheckCode", "show ConfirmUI");
+        string again = play.Do("tap yesButton PressYesButton", "tap checkCodeButton CheckCode", "show ConfirmUI");
         Assert.Contains("You've already claimed this code.", again);
         Assert.Equal(150, Play.Game.GetGems());
 
-        string wrong = play.Do("tap ConfirmUI PressNoButton", "tap codeButton3 PressDownButton", "tap CodeUI CheckCode", "show ConfirmUI");
+        string wrong = play.Do("tap yesButton PressYesButton", "tap codeButton3 PressDownButton", "tap checkCodeButton CheckCode", "show ConfirmUI");
         Assert.Contains("Not a valid code", wrong);
         Assert.Equal(150, Play.Game.GetGems());
     }
@@ -166,20 +172,20 @@ public class EventTests
     {
         Play play = new Play();
         // F A D E
-        play.Do("tap CoreUI PressCodeTab");
+        play.Do("tap optionsButton PressOptionsTab", "tap codesButton PressCodeTab");
         for (int i = 0; i < 5; i++) play.Do("tap codeButton1 PressDownButton");
         for (int i = 0; i < 3; i++) play.Do("tap codeButton3 PressDownButton");
         for (int i = 0; i < 4; i++) play.Do("tap codeButton4 PressDownButton");
-        play.Do("tap CodeUI CheckCode");
+        play.Do("tap checkCodeButton CheckCode");
         double gold = Play.Game.GetGold();
         Assert.Equal(100 * Play.Game.CalculateBaseGoldPerEnemy(), gold, 6);
 
         play = play.Restart();
-        play.Do("tap CoreUI PressCodeTab");
+        play.Do("tap optionsButton PressOptionsTab", "tap codesButton PressCodeTab");
         for (int i = 0; i < 5; i++) play.Do("tap codeButton1 PressDownButton");
         for (int i = 0; i < 3; i++) play.Do("tap codeButton3 PressDownButton");
         for (int i = 0; i < 4; i++) play.Do("tap codeButton4 PressDownButton");
-        Assert.Contains("You've already claimed this code.", play.Do("tap CodeUI CheckCode", "show ConfirmUI"));
+        Assert.Contains("You've already claimed this code.", play.Do("tap checkCodeButton CheckCode", "show ConfirmUI"));
         Assert.Equal(gold, Play.Game.GetGold(), 6);
     }
 
@@ -187,17 +193,15 @@ public class EventTests
     public void CheatIsBoughtWithGemsThenToggledOnTheHeroes()
     {
         Play play = new Play();
-        Skeleton hero = Play.Game.entityManager.GetPrimaryPlayer().GetSkeleton();
         Cheat crown = Play.Game.cheatManager.GetCheatByID(CheatID.CheatCrown);
 
-        string tab = play.Do("tap CoreUI PressCheatTab", "show CheatUI");
+        play.Travel(LocationID.GoodHermit);
+        string tab = play.Do("tap hermitButton PressCheatTab", "show CheatUI");
         Assert.Contains("cheatName: Crowns", tab);
         Assert.Contains("cheatCost: -80", tab);
         play.Do("tap cheatButton1 PressButton");
         Assert.Equal(20, Play.Game.GetGems());
         Assert.True(crown.IsCheatActive());
-        Assert.True(hero.helm.enabled);
-        Assert.Equal(Play.Game.cheatManager.crown, hero.helm.sprite);
         Assert.DoesNotContain("cheatCost: -80", play.Do("show cheatButton1"));
 
         // Furries cost 80 too: too few gems.
@@ -206,8 +210,15 @@ public class EventTests
         Assert.False(Play.Game.cheatManager.GetCheatByID(CheatID.CheatFurries).IsUnlocked());
         Assert.Equal(20, Play.Game.GetGems());
 
-        play.Do("tap ConfirmUI PressNoButton", "tap cheatButton1 PressButton");
+        // The army on the road wears the crowns; back at the hut they are taken off.
+        play.Do("tap noButton PressNoButton", "tap mainButton TravelToMainGame", "wait 2.5");
+        Skeleton hero = Play.Game.entityManager.GetPrimaryPlayer().GetSkeleton();
+        Assert.True(hero.helm.enabled);
+        Assert.Equal(Play.Game.cheatManager.crown, hero.helm.sprite);
+        play.Travel(LocationID.GoodHermit);
+        play.Do("tap cheatButton1 PressButton", "tap mainButton TravelToMainGame", "wait 2.5");
         Assert.False(crown.IsCheatActive());
+        hero = Play.Game.entityManager.GetPrimaryPlayer().GetSkeleton();
         Assert.False(hero.helm.enabled && hero.helm.sprite == Play.Game.cheatManager.crown);
         Assert.Equal(20, Play.Game.GetGems());
     }

@@ -132,7 +132,7 @@ public class FightingTests
         Assert.Equal(0, Play.Game.saveManager.GetSaveData(trophy.itemID + "QuantityGood"));
         Assert.Contains("itemText: 17 Kills", play.Do("show BossKillUI"));
 
-        play.Do("tap UIManager ShowCoreUI");
+        play.Do("tap bossKillCloseButton ShowCoreUI");
         KillGroupAt(play, 1697);
         play.Do("wait 14", "tap EntityManager MainPlayerTap", "wait 1.5");
         Assert.Equal(1, Play.Game.saveManager.GetSaveData(trophy.itemID + "QuantityGood"));
@@ -150,7 +150,7 @@ public class FightingTests
         Assert.True(Play.Game.questManager.IsQuestActive());
         int target = Play.Game.questManager.GetQuestTarget();
         Assert.Contains("coreDesc: Ivan, I command you to kill " + target + " of these guys.", play.Do("show ConfirmUI"));
-        play.Do("tap ConfirmUI PressYesButton");
+        play.Do("tap yesButton PressYesButton");
         Assert.IsNotType<QuestGiver>(Front);
 
         int kills = 0;
@@ -179,24 +179,24 @@ public class FightingTests
         Assert.Contains("perkName: " + perks.FindPerkByID((PerkID)first).perkName, shown);
         Assert.Contains("perkName: " + perks.FindPerkByID((PerkID)second).perkName, shown);
 
-        Assert.Contains("generalDesc: Refresh your perks.", play.Do("tap PerkManager StartRefresh", "show ConfirmUI"));
-        play.Do("tap ConfirmUI PressYesButton");
+        Assert.Contains("generalDesc: Refresh your perks.", play.Do("tap refreshPerksButton StartRefresh", "show ConfirmUI"));
+        play.Do("tap yesButton PressYesButton");
         Assert.Equal(85, Play.Game.GetGems());
         Assert.NotEqual(0, perks.GetProposedPerk(1));
         Perk chosen = perks.GetPerk(1);
         Assert.Contains("perkName: " + chosen.perkName, play.Do("show PerkUI"));
 
-        play.Do("tap perkButton1 PressButton");
+        Play.Game.SetGems(10);
+        int proposed = perks.GetProposedPerk(1);
+        Assert.Contains("coreName: Not enough Gems", play.Do("tap refreshPerksButton StartRefresh", "tap yesButton PressYesButton", "show ConfirmUI"));
+        Assert.Equal(10, Play.Game.GetGems());
+        Assert.Equal(proposed, perks.GetProposedPerk(1));
+
+        play.Do("tap noButton PressNoButton", "tap perkButton1 PressButton");
         Assert.True(chosen.IsUnlocked(false));
         Assert.Equal(chosen.effectValue, Play.Game.levelManager.GetBonus(chosen.bonusID));
         Assert.True(Play.Game.levelManager.IsMoving());
         Assert.IsNotType<TowerEntity>(Front);
-
-        Play.Game.SetGems(10);
-        int proposed = perks.GetProposedPerk(1);
-        Assert.Contains("coreName: Not enough Gems", play.Do("tap PerkManager StartRefresh", "tap ConfirmUI PressYesButton", "show ConfirmUI"));
-        Assert.Equal(10, Play.Game.GetGems());
-        Assert.Equal(proposed, perks.GetProposedPerk(1));
     }
 
     /// <summary>Waits up to the given seconds for the named flyer and taps it.</summary>
@@ -238,7 +238,7 @@ public class FightingTests
         Assert.DoesNotContain("mainText:", play.Do("wait 4", "show ChatUI"));
 
         play = new Play();
-        play.Do("tap LevelManager ReturnHome");
+        play.Travel(LocationID.GoodHome);
         string[] lines = { "Home at last.", "Any news from the road?" };
         string shown = play.Do("wait 6", "show ChatUI");
         Assert.Contains(lines, line => shown.Contains("mainText: " + line));

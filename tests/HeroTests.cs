@@ -23,7 +23,7 @@ public class HeroTests
         // No gold yet: the level-up shows the shortage and changes nothing.
         string refused = play.Do("tap upgradeButton1 PressButton", "show ConfirmUI");
         Assert.Contains("coreName: Not enough Gold", refused);
-        play.Do("tap ConfirmUI PressNoButton");
+        play.Do("tap yesButton PressYesButton");
         Assert.Equal(0, Hero(EntityID.GoodMain).GetLevel());
 
         Play.Game.SetGold(1000, false);
@@ -34,7 +34,7 @@ public class HeroTests
         string dialog = play.Do("tap upgradeButton2 PressButton", "show ConfirmUI");
         Assert.Contains("coreName: Sir Lance", dialog);
         Assert.Contains("confirm: Unlock?", dialog);
-        string unlocked = play.Do("tap ConfirmUI PressYesButton", "show CoreUI");
+        string unlocked = play.Do("tap yesButton PressYesButton", "show CoreUI");
         Assert.Contains("coinAmountText: 436", unlocked);
         Assert.True(Hero(EntityID.GoodKnight).IsUnlocked());
         Assert.True(Hero(EntityID.GoodKnight).gameObject.activeSelf);
@@ -52,27 +52,27 @@ public class HeroTests
         play.Do("tap upgradeButton1 PressButton", "tap upgradeButton1 PressButton", "tap upgradeButton1 PressButton", "tap upgradeButton1 PressButton");
         Assert.Contains("rankUp: Rank up!", play.Do("show upgradeButton1"));
         double gold = Play.Game.GetGold();
+        // A skin reward writes this unlock; the panel then offers the skin.
+        Play.Game.saveManager.SaveData("GoodMainAltSkin1Unlocked", 1);
 
-        string ranked = play.Do("tap upgradeButton1 PressPortrait", "tap PlayerUI IncreaseRank", "show PlayerUI");
+        string ranked = play.Do("tap upgradeButton1 PressPortrait", "tap nextRankButton IncreaseRank", "show PlayerUI");
         Assert.Equal(1, Hero(EntityID.GoodMain).GetRankNumber());
         Assert.Equal(gold - 1000, Play.Game.GetGold(), 6);
         Assert.Equal(10, Play.Game.levelManager.GetBonus(BonusID.BonusDPS));
         Assert.Contains("levelRequirement: Lvl 10", ranked);
         Assert.Contains("rankDesc: +10% Gold", ranked);
 
-        string history = play.Do("tap PlayerUI ShowRankHistory", "show ConfirmUI");
+        string history = play.Do("tap rankHistoryButton ShowRankHistory", "show ConfirmUI");
         Assert.Contains("rankDesc: +10% DPS / +10% Gold / +50% Critical Chance", history);
-        Assert.Contains("playerName: Sir Bob", play.Do("tap ConfirmUI PressYesButton", "show PlayerUI"));
+        Assert.Contains("playerName: Sir Bob", play.Do("tap yesButton PressYesButton", "show PlayerUI"));
 
-        // A skin reward writes this unlock; the panel then offers the skin.
-        Play.Game.saveManager.SaveData("GoodMainAltSkin1Unlocked", 1);
-        string skinned = play.Do("tap PlayerUI ChangeSkin 1", "show PlayerUI");
+        string skinned = play.Do("tap skinButton1 ChangeSkin", "show PlayerUI");
         Assert.Contains("playerName: Golden Bob", skinned);
         Assert.Equal(1, Hero(EntityID.GoodMain).GetCurrentSkinNumber());
         Assert.False(Play.Game.uiManager.playerUI.skinButtons[1].interactable);
         Assert.True(Play.Game.uiManager.playerUI.skinButtons[0].interactable);
         Assert.True(Play.Game.uiManager.playerUI.skinLocks[2].gameObject.activeSelf);
-        Assert.Contains("heroName: Golden Bob", play.Do("tap PlayerUI ReturnToGame", "show HeroUI"));
+        Assert.Contains("heroName: Golden Bob", play.Do("tap heroCloseButton ReturnToGame", "show HeroUI"));
     }
 
     [Fact]
@@ -87,25 +87,25 @@ public class HeroTests
         Assert.Contains("nextCharacterCost: -20", prison);
         Assert.Equal("Sir Lance", FindCage("Cage").currentPlayerEntity.entityName);
 
-        string freed = play.Do("tap EntityManager UnlockNextPlayerCharacter", "wait 0.2", "show UnlockCharacterUI");
+        string freed = play.Do("tap unlockHeroButton UnlockNextPlayerCharacter", "wait 0.2", "show UnlockCharacterUI");
         Assert.Equal(80, Play.Game.GetGems());
         Assert.True(Hero(EntityID.GoodKnight).IsUnlocked());
         Assert.Contains("nextCharacterName: Robin", freed);
         Assert.Equal("Robin", FindCage("Cage").currentPlayerEntity.entityName);
 
-        string refused = play.Do("tap EntityManager PurchaseEntity", "show ConfirmUI");
+        string refused = play.Do("tap buyHeroButton PurchaseEntity", "show ConfirmUI");
         Assert.Contains("coreName: Not enough Gems", refused);
         Assert.Equal(80, Play.Game.GetGems());
-        play.Do("tap ConfirmUI PressNoButton");
+        play.Do("tap noButton PressNoButton");
 
         Play.Game.SetGems(600);
-        string bought = play.Do("tap EntityManager PurchaseEntity", "wait 0.2", "show UnlockCharacterUI");
+        string bought = play.Do("tap buyHeroButton PurchaseEntity", "wait 0.2", "show UnlockCharacterUI");
         Assert.Equal(100, Play.Game.GetGems());
         Assert.Contains("characterDesc: Kage has been freed.", bought);
         Assert.False(FindCage("PremiumCage").prisoner.gameObject.activeSelf);
 
         Play.Game.levelManager.TravelToMainGame();
-        string heroes = play.Do("wait 2", "tap CoreUI ChangePageNumber 1", "show HeroUI");
+        string heroes = play.Do("wait 2", "tap nextPageButton ChangePageNumber", "show HeroUI");
         Assert.Contains("heroName: Kage", heroes);
         Assert.True(Hero(EntityID.GoodNinja).gameObject.activeSelf);
     }
@@ -118,9 +118,9 @@ public class HeroTests
         play.Do("wait 3");
         // The kill target reached through the save, as enemy deaths would reach it.
         Play.Game.SetKillCount(40);
-        string offer = play.Do("tap GameManager OpenSwapNotification", "show ConfirmUI");
+        string offer = play.Do("tap swapButton OpenSwapNotification", "show ConfirmUI");
         Assert.Contains("coreName: Swap Armies?", offer);
-        string evil = play.Do("tap ConfirmUI PressYesButton", "wait 3", "show CoreUI");
+        string evil = play.Do("tap yesButton PressYesButton", "wait 3", "show CoreUI");
         Assert.True(Play.Game.IsInVillainMode());
         Assert.Contains("tabTitle: Villains", evil);
         Assert.Contains("heroName: Max", evil);
@@ -133,8 +133,9 @@ public class HeroTests
         Assert.Equal(good, Play.Game.GetGoodDistance());
         double evilDistance = Play.Game.GetEvilDistance();
 
-        // Back for 50 gems, before the next target.
-        string back = play.Do("tap GameManager OpenSwapNotification", "tap ConfirmUI PressCheatbutton", "wait 3", "show CoreUI");
+        // Back for 50 gems, before the next target (offered once the gem counter is shown).
+        Play.Game.saveManager.SaveData("NewPlayerButton", 1);
+        string back = play.Do("tap swapButton OpenSwapNotification", "tap gemSwapButton PressCheatbutton", "wait 3", "show CoreUI");
         Assert.False(Play.Game.IsInVillainMode());
         Assert.Equal(50, Play.Game.GetGems());
         Assert.Contains("coinAmountText: 500", back);
@@ -168,20 +169,20 @@ public class HeroTests
         Play play = new Play();
         Play.Game.SetGold(100000, false);
         play.Do("tap upgradeButton1 PressPortrait");
-        Assert.Contains("generalDesc: Your hero must be a higher level.", play.Do("tap PlayerUI IncreaseRank", "show ConfirmUI"));
+        Assert.Contains("generalDesc: Your hero must be a higher level.", play.Do("tap nextRankButton IncreaseRank", "show ConfirmUI"));
         Assert.Equal(0, Hero(EntityID.GoodMain).GetRankNumber());
 
         Hero(EntityID.GoodMain).SetLevel(4);
         Play.Game.SetGold(999, false);
         Assert.False(Hero(EntityID.GoodMain).CanRankUp());
-        string poor = play.Do("tap ConfirmUI PressYesButton", "tap PlayerUI IncreaseRank", "show ConfirmUI");
+        string poor = play.Do("tap yesButton PressYesButton", "tap nextRankButton IncreaseRank", "show ConfirmUI");
         Assert.Contains("coreName: Not enough Gold", poor);
         Assert.Equal(0, Hero(EntityID.GoodMain).GetRankNumber());
         Assert.Equal(999, Play.Game.GetGold());
 
         Play.Game.SetGold(1000, false);
         Assert.True(Hero(EntityID.GoodMain).CanRankUp());
-        play.Do("tap ConfirmUI PressNoButton", "tap PlayerUI IncreaseRank");
+        play.Do("tap yesButton PressYesButton", "tap nextRankButton IncreaseRank");
         Assert.Equal(1, Hero(EntityID.GoodMain).GetRankNumber());
         Assert.Equal(0, Play.Game.GetGold());
     }
@@ -191,24 +192,26 @@ public class HeroTests
     {
         Play play = new Play();
         Play.Game.SetKillCount(39);
-        play.Do("tap GameManager OpenSwapNotification");
+        play.Do("tap swapButton OpenSwapNotification");
         Assert.False(Play.Game.uiManager.confirmUI.yesButton.interactable);
-        play.Do("tap ConfirmUI PressYesButton", "wait 3");
+        play.Do("tap yesButton PressYesButton", "tap noButton PressNoButton", "wait 3");
         Assert.False(Play.Game.IsInVillainMode());
 
+        // The paid swap is offered once the gem counter is shown.
+        Play.Game.saveManager.SaveData("NewPlayerButton", 1);
         Play.Game.SetGems(49);
-        Assert.Contains("coreName: Not enough Gems", play.Do("tap GameManager OpenSwapNotification", "tap ConfirmUI PressCheatbutton", "wait 3", "show ConfirmUI"));
+        Assert.Contains("coreName: Not enough Gems", play.Do("tap swapButton OpenSwapNotification", "tap gemSwapButton PressCheatbutton", "wait 3", "show ConfirmUI"));
         Assert.Equal(49, Play.Game.GetGems());
         Assert.False(Play.Game.IsInVillainMode());
 
         Play.Game.SetGems(100);
         Play.Game.SetBossMode();
-        play.Do("tap GameManager OpenSwapNotification", "tap ConfirmUI PressCheatbutton", "wait 3");
+        play.Do("tap swapButton OpenSwapNotification", "tap gemSwapButton PressCheatbutton", "wait 3");
         Assert.Equal(100, Play.Game.GetGems());
         Assert.False(Play.Game.IsInVillainMode());
         Play.Game.FinishBossMode();
 
-        play.Do("tap GameManager OpenSwapNotification", "tap ConfirmUI PressCheatbutton", "wait 0.5");
+        play.Do("tap swapButton OpenSwapNotification", "tap gemSwapButton PressCheatbutton", "wait 0.5");
         Assert.Equal(100, Play.Game.GetGems());
         Play.Game.ChangeArmyCheat();
         play.Do("wait 3");

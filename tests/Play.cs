@@ -32,6 +32,13 @@ public class Play
         return output;
     }
 
+    /// <summary>Opens the location, as reaching it would, and travels there from the map.</summary>
+    public string Travel(LocationID id)
+    {
+        Game.levelManager.FindLocationById(id).UnlockLocation();
+        return Do("tap travelButton PressTravelTab", "tap " + id + "Travel Travel", "wait 2.5");
+    }
+
     /// <summary>Quits and starts again on the same save file, as a player reopening the app, after the given time away.</summary>
     public Play Restart(TimeSpan away = default)
     {

@@ -28,11 +28,19 @@ public class ResearchTests
         play.Do("wait 2.5");
     }
 
+    /// <summary>Home opens at the first victory: here it is opened, and the map's home button taken.</summary>
+    static void GoHome(Play play)
+    {
+        Location home = Game.levelManager.FindLocationById(Game.IsInVillainMode() ? LocationID.EvilHome : LocationID.GoodHome);
+        home.UnlockLocation();
+        play.Do("tap travelButton PressTravelTab", "tap " + home.locationID + "Travel ReturnHome");
+    }
+
     static Research Find(ResearchID id) => Game.researchManager.FindResearchByID(id);
 
     /// <summary>Buys the three spells of the army in play from the research tab of the main location.</summary>
-    static string BuySpells(Play play) => play.Do("tap CoreUI PressResearchTab", "tap researchButton PressButton", "tap CoreUI ChangePageNumber 1",
-        "tap researchButton PressButton", "tap CoreUI ChangePageNumber 1", "tap researchButton PressButton", "show CoreUI");
+    static string BuySpells(Play play) => play.Do("tap spellButton PressResearchTab", "tap researchButton PressButton", "tap nextPageButton ChangePageNumber",
+        "tap researchButton PressButton", "tap nextPageButton ChangePageNumber", "tap researchButton PressButton", "show CoreUI");
 
     [Fact]
     public void GoodSpellsBurnFreezeAndStrikeThenCoolDown()
@@ -48,22 +56,22 @@ public class ResearchTests
         EnemyEntity enemy = Game.entityManager.GetFirstActiveEnemy();
         double health = enemy.GetTempHealth();
 
-        string screen = play.Do("tap SpellManager ActivateSpell 0", "wait 1.5", "show CoreUI");
+        string screen = play.Do("tap spell1 ActivateSpell", "wait 1.5", "show CoreUI");
         Assert.True(enemy.GetTempHealth() < health);
         Assert.Matches("spell1Cooldown: 5[89]s", screen);
         Assert.False(Game.uiManager.coreUI.spell1.interactable);
         health = enemy.GetTempHealth();
-        play.Do("tap SpellManager ActivateSpell 0", "wait 1.5");
+        play.Do("tap spell1 ActivateSpell", "wait 1.5");
         Assert.Equal(health, enemy.GetTempHealth());
 
-        screen = play.Do("tap SpellManager ActivateSpell 1", "wait 0.5", "show CoreUI");
+        screen = play.Do("tap spell2 ActivateSpell", "wait 0.5", "show CoreUI");
         Assert.Matches("spell2Cooldown: 1m 59s|spell2Cooldown: 2m", screen);
         health = enemy.GetTempHealth();
         enemy.DamageEntity(10, false);
         Assert.Equal(health - 20, enemy.GetTempHealth(), 3);
 
         health = enemy.GetTempHealth();
-        screen = play.Do("tap SpellManager ActivateSpell 2", "wait 3", "show CoreUI");
+        screen = play.Do("tap spell3 ActivateSpell", "wait 3", "show CoreUI");
         Assert.True(enemy.GetTempHealth() < health);
         Assert.Matches("spell3Cooldown: 2m 5[67]s", screen);
 
@@ -89,19 +97,19 @@ public class ResearchTests
         double health = enemy.GetTempHealth();
         play.Do("tap EntityManager MainPlayerTap");
         double tap = health - enemy.GetTempHealth();
-        string screen = play.Do("tap SpellManager ActivateSpell 1", "wait 1", "show CoreUI");
+        string screen = play.Do("tap spell2 ActivateSpell", "wait 1", "show CoreUI");
         Assert.Matches("spell2Cooldown: 1m 59s|spell2Cooldown: 2m", screen);
         health = enemy.GetTempHealth();
         play.Do("tap EntityManager MainPlayerTap");
         Assert.True(health - enemy.GetTempHealth() > tap);
 
         health = enemy.GetTempHealth();
-        screen = play.Do("tap SpellManager ActivateSpell 2", "wait 3", "show CoreUI");
+        screen = play.Do("tap spell3 ActivateSpell", "wait 3", "show CoreUI");
         Assert.True(enemy.GetTempHealth() < health);
         Assert.Matches("spell3Cooldown: 2m 5[67]s", screen);
 
         health = enemy.GetTempHealth();
-        screen = play.Do("tap SpellManager ActivateSpell 0", "wait 2", "show CoreUI");
+        screen = play.Do("tap spell1 ActivateSpell", "wait 2", "show CoreUI");
         Assert.True(enemy.GetTempHealth() < health);
         Assert.Matches("spell1Cooldown: 5[78]s", screen);
     }
@@ -110,9 +118,10 @@ public class ResearchTests
     public void HomeResearchCountsDownAndSpeedsUpWithGems()
     {
         Play play = new Play();
-        play.Do("tap LevelManager ReturnHome", "tap CoreUI PressHomeTab");
+        GoHome(play);
+        play.Do("tap homeResearchButton PressHomeTab");
         Assert.Contains("coreName: Not enough Gold", play.Do("tap researchButton1 PressButton", "show ConfirmUI"));
-        play.Do("tap ConfirmUI PressYesButton");
+        play.Do("tap yesButton PressYesButton");
         Game.AddGold(3000, false);
 
         string screen = play.Do("tap researchButton1 PressButton", "wait 5", "show researchButton1");
@@ -123,7 +132,7 @@ public class ResearchTests
         screen = play.Do("tap researchButton1 PressButton", "show ConfirmUI");
         Assert.Contains("confirm: Speed Up", screen);
         Assert.Contains("costAmount: 1", screen);
-        screen = play.Do("tap ConfirmUI PressYesButton", "show researchButton1");
+        screen = play.Do("tap yesButton PressYesButton", "show researchButton1");
         Assert.Equal(99, Game.GetGems());
         Assert.Contains("researchNext: Next: +20%", screen);
         Assert.DoesNotContain("Researching", screen);
@@ -141,7 +150,7 @@ public class ResearchTests
         Game.AddGold(6000, false);
         Game.AddEarnedBossPoints(30);
         TravelTo(play, LocationID.GoodBarracks);
-        string screen = play.Do("show researchButton", "tap researchButton PressButton", "tap researchButton PressButton", "tap ConfirmUI PressYesButton",
+        string screen = play.Do("show researchButton", "tap researchButton PressButton", "tap researchButton PressButton", "tap yesButton PressYesButton",
             "tap researchButton PressButton", "show researchButton");
         Assert.Contains("researchName: Archers", screen);
         Assert.Contains("researchNext: Hire", screen);
@@ -151,7 +160,7 @@ public class ResearchTests
 
         // The lab takes boss points: Time Warp researches for 5 minutes (2 gems to speed up), then levels up.
         TravelTo(play, LocationID.GoodLab);
-        screen = play.Do("tap CoreUI ChangePageNumber 1", "tap researchButton PressButton", "tap researchButton PressButton", "tap ConfirmUI PressYesButton",
+        screen = play.Do("tap nextPageButton ChangePageNumber", "tap researchButton PressButton", "tap researchButton PressButton", "tap yesButton PressYesButton",
             "tap researchButton PressButton", "show CoreUI");
         Assert.Contains("tabTitle: Lab", screen);
         Assert.Contains("researchName: Time Warp", screen);
@@ -169,8 +178,8 @@ public class ResearchTests
         Assert.Equal(6000, Game.GetGold());
 
         TravelTo(play, LocationID.EvilPit);
-        screen = play.Do("tap CoreUI PressResearchTab", "tap CoreUI ChangePageNumber 1", "tap researchButton PressButton", "tap researchButton PressButton",
-            "show researchButton", "tap CoreUI ChangePageNumber 1", "tap researchButton PressButton", "show CoreUI");
+        screen = play.Do("tap pitResearchButton PressResearchTab", "tap nextPageButton ChangePageNumber", "tap researchButton PressButton", "tap researchButton PressButton",
+            "show researchButton", "tap nextPageButton ChangePageNumber", "tap researchButton PressButton", "show CoreUI");
         Assert.Contains("researchName: Plunder", screen);
         Assert.Contains("researchLevel: Lvl 2/3", screen);
         Assert.Contains("tabTitle: Pits", screen);
@@ -188,16 +197,17 @@ public class ResearchTests
         double dps = Game.entityManager.GetTotalDPS(false);
         Assert.Contains("dpsText: " + Math.Floor(dps) + " DPS", play.Do("wait 1", "show CoreUI"));
         Game.AddGold(1000, false);
-        play.Do("tap LevelManager ReturnHome", "tap CoreUI PressHomeTab", "tap CoreUI ChangePageNumber 2", "tap researchButton1 PressButton",
-            "tap researchButton1 PressButton", "tap ConfirmUI PressYesButton", "tap LevelManager TravelToMainGame", "wait 3");
+        GoHome(play);
+        play.Do("tap homeResearchButton PressHomeTab", "tap nextPageButton ChangePageNumber", "tap nextPageButton ChangePageNumber", "tap researchButton1 PressButton",
+            "tap researchButton1 PressButton", "tap yesButton PressYesButton", "tap mainButton TravelToMainGame", "wait 3");
         Assert.Contains("dpsText: " + Math.Floor(dps * 1.1) + " DPS", play.Do("show CoreUI"));
 
         play = Villain(play);
         Game.AddGold(2000, true);
         TravelTo(play, LocationID.EvilPit);
         Assert.Contains("mineQuantity: 40", play.Do("show goldMine"));
-        string screen = play.Do("tap CoreUI PressResearchTab", "tap researchButton PressButton", "tap researchButton PressButton", "tap ConfirmUI PressYesButton",
-            "tap CoreUI ChangePageNumber 1", "tap researchButton PressButton", "tap CoreUI PressMineClaimTab", "show goldMine");
+        string screen = play.Do("tap pitResearchButton PressResearchTab", "tap researchButton PressButton", "tap researchButton PressButton", "tap yesButton PressYesButton",
+            "tap nextPageButton ChangePageNumber", "tap researchButton PressButton", "tap minesButton PressMineClaimTab", "show goldMine");
         Assert.Contains("mineQuantity: 48", screen);
     }
 
@@ -207,10 +217,10 @@ public class ResearchTests
         Play play = new Play();
         Game.AddGold(7000, false);
         TravelTo(play, LocationID.GoodBarracks);
-        foreach (string page in new[] { "0", "1", "1" })
-            play.Do("tap CoreUI ChangePageNumber " + page, "tap researchButton PressButton", "tap researchButton PressButton", "tap ConfirmUI PressYesButton");
+        foreach (string page in new[] { "wait 0", "tap nextPageButton ChangePageNumber", "tap nextPageButton ChangePageNumber" })
+            play.Do(page, "tap researchButton PressButton", "tap researchButton PressButton", "tap yesButton PressYesButton");
         Assert.Equal(97, Game.GetGems());
-        play.Do("tap LevelManager TravelToMainGame", "wait 2.5");
+        play.Do("tap mainButton TravelToMainGame", "wait 2.5");
         // The hero joins after the return, so it is counted in the DPS but does not fight.
         ArmyHero(false, 0);
         UnityEngine.Random.InitState(3);
@@ -227,8 +237,9 @@ public class ResearchTests
 
         play = Villain(play);
         Game.AddGold(2000, true);
-        play.Do("tap LevelManager ReturnHome", "tap CoreUI PressHomeTab", "tap CoreUI ChangePageNumber 2", "tap researchButton2 PressButton",
-            "tap researchButton2 PressButton", "tap ConfirmUI PressYesButton", "tap LevelManager TravelToMainGame", "wait 2.5");
+        GoHome(play);
+        play.Do("tap homeResearchButton PressHomeTab", "tap nextPageButton ChangePageNumber", "tap nextPageButton ChangePageNumber", "tap researchButton2 PressButton",
+            "tap researchButton2 PressButton", "tap yesButton PressYesButton", "tap mainButton TravelToMainGame", "wait 2.5");
         ArmyHero(true, 0);
         enemy = Game.entityManager.GetFirstActiveEnemy();
         health = enemy.GetTempHealth();
@@ -253,7 +264,7 @@ public class ResearchTests
 
         // Thirteen hours away: the gold mine is ready again, the gem mine not yet.
         Game.saveManager.SaveDataString("OfflineTime", DateTime.Now.AddHours(-13).ToBinary().ToString());
-        screen = play.Do("resume", "tap CoreUI PressMineClaimTab", "tap gemMine PressButton", "tap goldMine PressButton");
+        screen = play.Do("resume", "tap minesButton PressMineClaimTab", "tap gemMine PressButton", "tap goldMine PressButton");
         Assert.Contains("gemMine is not interactable", screen);
         Assert.Equal(110, Game.GetGems());
         Assert.Equal(80, Game.GetGold());
@@ -279,10 +290,11 @@ public class ResearchTests
     {
         Play play = new Play();
         Game.AddGold(500, false);
-        play.Do("tap LevelManager ReturnHome", "tap CoreUI PressHomeTab", "tap researchButton1 PressButton", "wait 58");
+        GoHome(play);
+        play.Do("tap homeResearchButton PressHomeTab", "tap researchButton1 PressButton", "wait 58");
         Research hall = Find(ResearchID.GoodHomeGreatHall);
         Assert.False(hall.IsUnlocked());
-        Assert.Contains("researchNext: Next: +20%", play.Do("wait 3", "tap CoreUI PressHomeTab", "show researchButton1"));
+        Assert.Contains("researchNext: Next: +20%", play.Do("wait 3", "tap homeResearchButton PressHomeTab", "show researchButton1"));
         Assert.True(hall.IsUnlocked());
         Assert.False(hall.IsResearching());
     }
@@ -292,8 +304,8 @@ public class ResearchTests
     {
         Play play = Villain(new Play());
         TravelTo(play, LocationID.EvilPit);
-        string screen = play.Do("tap CoreUI PressResearchTab", "tap CoreUI ChangePageNumber 2", "tap researchButton PressButton",
-            "tap CoreUI PressMineClaimTab", "tap gemMine PressButton", "tap goldMine PressButton", "show MineClaimUI");
+        string screen = play.Do("tap pitResearchButton PressResearchTab", "tap nextPageButton ChangePageNumber", "tap nextPageButton ChangePageNumber", "tap researchButton PressButton",
+            "tap minesButton PressMineClaimTab", "tap gemMine PressButton", "tap goldMine PressButton", "show MineClaimUI");
         Assert.Contains("mineDesc: Gain a gem shipment every 12h.", screen);
         Assert.Contains("mineDesc: Gain a gold shipment every 6h.", screen);
         Assert.InRange(Game.researchManager.GetGemMineTime(), 43190, 43200);

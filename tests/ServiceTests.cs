@@ -12,16 +12,16 @@ public class ServiceTests
     {
         Play play = new Play();
         Play.Game.currentSeasonalEvent = SeasonalEvent.None;
-        string shown = play.Do("tap UIManager ShowMTXUI", "show MTXUI");
+        string shown = play.Do("tap mtxPanelButton ShowMTXUI", "show MTXUI");
         Assert.Contains("title: Golden Devil", shown);
         Assert.Contains("rewardName: 100 Gems", shown);
         Assert.Contains("mtxPrice: $9.99", shown);
         Assert.Contains("mtxPrice: $0.99", shown);
-        string next = play.Do("tap MTXUI ShowBundlePanel 1", "show MTXUI");
+        string next = play.Do("tap nextBundleButton ShowBundlePanel", "show MTXUI");
         Assert.Contains("title: Dragon's Hoard", next);
         Assert.Contains("mtxPrice: $19.99", next);
-        Assert.Contains("title: New Player Deal", play.Do("tap MTXUI ShowBundlePanel -2", "show MTXUI"));
-        play.Do("tap MTXUI ShowBundlePanel 1");
+        Assert.Contains("title: New Player Deal", play.Do("tap previousBundleButton ShowBundlePanel", "tap previousBundleButton ShowBundlePanel", "show MTXUI"));
+        play.Do("tap nextBundleButton ShowBundlePanel");
 
         string refused = play.Do("tap BundleIAP PressBuyButton", "show MTXUI");
         Assert.Contains("Store: gold_doubler not paid", refused);
@@ -47,7 +47,7 @@ public class ServiceTests
     public void RefusedPurchaseGivesNothingAndAPaidConsumableCanBeBoughtAgain()
     {
         Play play = new Play();
-        play.Do("tap UIManager ShowMTXUI", "tap GemsLarge PressBuyButton", "tap MTXUI ShowBundlePanel 2", "tap BundleIAP PressBuyButton");
+        play.Do("tap mtxPanelButton ShowMTXUI", "tap GemsLarge PressBuyButton", "tap nextBundleButton ShowBundlePanel", "tap BundleIAP PressBuyButton");
         Assert.Equal(100, Play.Game.GetGems());
         Assert.Equal(0, Play.Game.GetEarnedGoodBossPoints());
 
@@ -65,13 +65,13 @@ public class ServiceTests
         Play play = new Play();
         Save.SaveData("GoodEventUnlocked", 1);
         Play.Game.currentSeasonalEvent = SeasonalEvent.Halloween;
-        Assert.Contains("title: Festival Pack", play.Do("tap UIManager ShowMTXUI", "show MTXUI"));
-        string eventOffer = play.Do("tap MTXUI ShowBundlePanel -1", "show MTXUI");
+        Assert.Contains("title: Festival Pack", play.Do("tap mtxPanelButton ShowMTXUI", "show MTXUI"));
+        string eventOffer = play.Do("tap previousBundleButton ShowBundlePanel", "show MTXUI");
         Assert.Contains("title: " + Play.Game.weeklyEventManager.GetActiveWeeklyEvent().eventTitle + " Pack", eventOffer);
         Assert.Contains("rewardName: 10 Tokens", eventOffer);
 
         StoreFront.PayForTests(true);
-        try { play.Do("tap BundleIAP PressBuyButton", "tap MTXUI ShowBundlePanel 1", "tap BundleIAP PressBuyButton"); }
+        try { play.Do("tap BundleIAP PressBuyButton", "tap nextBundleButton ShowBundlePanel", "tap BundleIAP PressBuyButton"); }
         finally { StoreFront.PayForTests(false); }
         Assert.Equal(10, Play.Game.weeklyEventManager.GetWeeklyEventAmount());
         Assert.Equal(30, Play.Game.GetEarnedEvilBossPoints());
@@ -89,7 +89,7 @@ public class ServiceTests
         Assert.True(Play.Game.IsGoldDoubled());
         Assert.True(Play.Game.newPlayerDealIAP.AlreadyUnlocked());
         Assert.Equal(200, Play.Game.GetGems());
-        string store = play.Do("tap UIManager ShowMTXUI", "tap MTXUI ShowBundlePanel 1", "show MTXUI");
+        string store = play.Do("tap mtxPanelButton ShowMTXUI", "tap nextBundleButton ShowBundlePanel", "show MTXUI");
         Assert.Contains("title: New Player Deal", store);
         Assert.Contains("mtxPrice: Owned", store);
         play = play.Restart();
@@ -106,18 +106,18 @@ public class ServiceTests
         string offer = play.Do("wait 10", "show VideoUI");
         Assert.Contains("titleText: Free reward", offer);
         Assert.Contains("acceptText: Watch", offer);
-        Assert.Contains("tabTitle", play.Do("tap AdvertManager PressCancleButton", "show CoreUI"));
+        Assert.Contains("tabTitle", play.Do("tap cancelButton PressCancleButton", "show CoreUI"));
         Assert.Equal(100, Play.Game.GetGems());
         Assert.Equal(0, Save.GetSaveDataFloat("CurrentTime"));
 
         Save.SaveDataFloat("CurrentTime", 298);
         double gold = Play.Game.GetGold();
-        string watched = play.Do("wait 3", "tap AdvertManager PressAcceptButton", "show VideoUI");
+        string watched = play.Do("wait 3", "tap acceptButton PressAcceptButton", "show VideoUI");
         Assert.Contains("Advert: video rewardedVideo watched", watched);
         Assert.Contains("titleText: Thank you!", watched);
         Assert.DoesNotContain("acceptText", watched);
         Assert.True(Play.Game.GetGems() == 110 || Play.Game.GetGold() > gold);
-        Assert.Contains("tabTitle", play.Do("tap AdvertManager PressCancleButton", "show CoreUI"));
+        Assert.Contains("tabTitle", play.Do("tap cancelButton PressCancleButton", "show CoreUI"));
     }
 
     [Fact]
@@ -129,7 +129,7 @@ public class ServiceTests
         string prompt = play.Do("wait 3", "show VideoUI");
         Assert.Contains("titleText: Enjoying the game?", prompt);
         Assert.Contains("acceptText: Rate", prompt);
-        Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=com.examplestudio.idlearmies", play.Do("tap AdvertManager PressAcceptButton"));
+        Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=com.examplestudio.idlearmies", play.Do("tap acceptButton PressAcceptButton"));
         Assert.Equal("1.0", Save.GetSaveDataString("VersionNumberRate"));
         Assert.Equal(0, Save.GetSaveData("RateStep"));
     }
@@ -141,8 +141,8 @@ public class ServiceTests
         // The boost buttons are on the core UI from 250 steps on.
         Save.SaveData("DPSBoostButton", 2);
         Save.SaveData("GoldBoostButton", 2);
-        Assert.Contains("4 hours", play.Do("tap AdvertManager WatchVidForDPSBoost", "show ConfirmUI"));
-        play.Do("tap ConfirmUI PressYesButton", "tap AdvertManager WatchVidForGoldBoost", "tap ConfirmUI PressYesButton", "wait 2");
+        Assert.Contains("4 hours", play.Do("wait 0.2", "tap dpsBoostButton WatchVidForDPSBoost", "show ConfirmUI"));
+        play.Do("tap yesButton PressYesButton", "tap goldBoostButton WatchVidForGoldBoost", "tap yesButton PressYesButton", "wait 2");
         Assert.InRange(Play.Game.advertManager.GetDPSBoostTime(), 14395, 14399);
         Assert.InRange(Play.Game.advertManager.GetGoldBoostTime(), 14395, 14399);
         string core = play.Do("show CoreUI");
@@ -184,10 +184,10 @@ public class ServiceTests
         Assert.True(distance > 0);
         Assert.InRange(Social.scores["YOUR_DISTANCE_LEADERBOARD_ID"], distance - 1, distance);
         Assert.InRange(Social.scores[GPGSIds.leaderboard_distance], distance - 1, distance);
-        Assert.Contains("YOUR_GOOD_WINS_LEADERBOARD_ID 2", play.Do("tap GameManager ShowLeaderboard"));
+        Assert.Contains("YOUR_GOOD_WINS_LEADERBOARD_ID 2", play.Do("tap optionsButton PressOptionsTab", "tap leaderboardButton ShowLeaderboard"));
 
         Play.Game.playGameServices.CompleteAchievement(GPGSIds.achievement_5_battles);
-        Assert.Contains(GPGSIds.achievement_5_battles + " 100%", play.Do("tap PlayGameServices ShowAchievements"));
+        Assert.Contains(GPGSIds.achievement_5_battles + " 100%", play.Do("tap achievementsButton ShowAchievements"));
     }
 
     [Fact]
@@ -204,7 +204,7 @@ public class ServiceTests
     public void MusicAndSoundTogglesAreSavedAndShownAndLinksPrintTheirAddress()
     {
         Play play = new Play();
-        play.Do("tap CoreUI PressOptionsTab", "tap SoundManager ToggleMusic", "tap SoundManager ToggleSound", "tap SoundManager ToggleSound");
+        play.Do("tap optionsButton PressOptionsTab", "tap music ToggleMusic", "tap sound ToggleSound", "tap sound ToggleSound");
         OptionsUI options = Play.Game.uiManager.coreUI.optionsUI;
         Assert.Same(options.musicOff, options.music.sprite);
         Assert.Same(options.soundOn, options.sound.sprite);
@@ -215,8 +215,8 @@ public class ServiceTests
         Assert.Same(options.musicOff, options.music.sprite);
         Assert.Same(options.soundOn, options.sound.sprite);
 
-        string links = play.Do("tap GameManager OpenPrivacyPolicy", "tap GameManager OpenFacebook", "tap GameManager OpenTwitter",
-            "tap GameManager OpenIdleEmpires", "tap GameManager OpenIdleApocalypse");
+        string links = play.Do("tap optionsButton PressOptionsTab", "tap privacyButton OpenPrivacyPolicy", "tap facebookButton OpenFacebook", "tap twitterButton OpenTwitter",
+            "tap moreGamesButton1 OpenIdleEmpires", "tap moreGamesButton2 OpenIdleApocalypse");
         Assert.Contains("OpenURL: http://www.studio.example/privacy-policy/", links);
         Assert.Contains("OpenURL: https://www.facebook.com/ExampleStudioPage/", links);
         Assert.Contains("OpenURL: https://twitter.com/ExampleStudio", links);

@@ -39,7 +39,7 @@ public class StartTests
         string news = play.Do("show NewsUI");
         Assert.Contains("eventTitle: " + Play.Game.weeklyEventManager.GetActiveWeeklyEvent().eventTitle, news);
         Assert.Contains("eventTime: Ends in ", news);
-        play.Do("tap NewsUI ReturnToGame");
+        play.Do("tap newsCloseButton ReturnToGame");
         Assert.Same(UI.coreUI, UI.activeUI);
 
         // The same week again: no news, no more gems.
@@ -145,8 +145,20 @@ public class StartTests
         core = UI.coreUI;
         Assert.Equal(1, core.GetButton("Spell"));
         Assert.NotEqual(Vector3.one, core.spellButtonExpand.transform.localScale);
-        play.Do("tap CoreUI AdvanceButtons Spell");
+        play.Do("tap spellButton AdvanceButtons");
         Assert.Equal(2, core.GetButton("Spell"));
         Assert.Equal(Vector3.one, core.spellButtonExpand.transform.localScale);
+    }
+
+    [Fact]
+    public void AButtonsHandlerIsTappedOnlyOnTheButtonAndAHiddenButtonTakesNoClick()
+    {
+        Play play = new Play();
+        // The gem powers are not open on a new save, so their buttons are hidden.
+        Assert.Contains("powersButton is not on the screen", play.Do("tap powersButton PressGemTab"));
+        Assert.Contains("dashButton is not on the screen", play.Do("tap dashButton Dash"));
+        Assert.Contains("tap dashButton Dash", play.Do("tap LevelManager Dash"));
+        Assert.Equal(100, Play.Game.GetGems());
+        Assert.False(Play.Game.levelManager.DashMode());
     }
 }

@@ -46,13 +46,14 @@ public class WorldTests
         Assert.Contains("distanceText: " + (steps + 2), play.Do("wait 4", "show CoreUI"));
 
         // No steps away from the main location.
+        play.Travel(LocationID.GoodHome);
         double distance = Game.GetDistance();
-        play.Do("tap LevelManager ReturnHome", "wait 3");
+        play.Do("wait 3");
         Assert.Equal(distance, Game.GetDistance());
 
-        Assert.Contains("Next: Barracks", play.Do("tap LevelManager TravelToMainGame", "wait 2.1", "tap CoreUI PressTravelTab", "show TravelUI"));
+        Assert.Contains("Next: Barracks", play.Do("tap mainButton TravelToMainGame", "wait 2.1", "tap travelButton PressTravelTab", "show TravelUI"));
         play = Resume(play, () => Game.SetGoodDistance(100));
-        string shown = play.Do("tap CoreUI PressTravelTab", "show TravelUI");
+        string shown = play.Do("tap travelButton PressTravelTab", "show TravelUI");
         Assert.Contains("Next: Dungeon", shown);
         Assert.True(Game.levelManager.FindLocationById(LocationID.GoodBarracks).IsLocationUnlocked());
         Assert.True(Game.levelManager.FindLocationById(LocationID.GoodSeasonal).IsLocationUnlocked());
@@ -89,9 +90,8 @@ public class WorldTests
     {
         foreach ((string place, string tab, string menu) in places.Append(("Event", "Event", "event")).Append(("Seasonal", "Chest", "seasonal")))
         {
-            string go = place == "Event" ? "tap LevelManager TravelToEvent" : place == "Seasonal" ? "tap LevelManager TravelToSeasonal" : "tap " + side + place + "Travel Travel";
             // Arriving at the event site may bring the event's news first; closing it shows the core UI.
-            play.Do("tap CoreUI PressTravelTab", go, "wait 2.1", place == "Event" ? "tap UIManager ShowCoreUI" : "wait 0");
+            play.Do("tap travelButton PressTravelTab", "tap " + side + place + "Travel Travel", "wait 2.1", place == "Event" ? "tap newsCloseButton ReturnToGame" : "wait 0");
             Assert.Equal(side + place, Game.levelManager.activeLocation.locationID.ToString());
             UITab shownTab = Game.uiManager.coreUI.activeTab;
             Assert.Equal(tab + "UI", shownTab.GetType().Name);
@@ -102,7 +102,7 @@ public class WorldTests
             Assert.Equal(place == "Battle" ? 7f : 5.7f, Game.cameraManager.targetSize);
         }
         Assert.StartsWith(side + "Transition", Game.levelManager.transitioner.WipeScreen.InConfig.Texture.name);
-        play.Do("tap CoreUI PressTravelTab", "tap " + side + "MainTravel Travel", "wait 2.1");
+        play.Do("tap travelButton PressTravelTab", "tap " + side + "MainTravel Travel", "wait 2.1");
         Assert.IsType<HeroUI>(Game.uiManager.coreUI.activeTab);
         Assert.Equal("core", Menu());
         Assert.Equal(side + "Main", Game.levelManager.activeLocation.locationID.ToString());
@@ -113,7 +113,7 @@ public class WorldTests
     public void TravelOpensEachLocationWithItsTabAndMenuAndNotALockedOne()
     {
         Play play = new Play();
-        Assert.Contains("GoodBarracksTravel is not interactable", play.Do("tap CoreUI PressTravelTab", "tap GoodBarracksTravel Travel", "wait 2.1"));
+        Assert.Contains("GoodBarracksTravel is not interactable", play.Do("tap travelButton PressTravelTab", "tap GoodBarracksTravel Travel", "wait 2.1"));
         Assert.Equal(LocationID.GoodMain, Game.levelManager.activeLocation.locationID);
 
         play = Resume(play, () =>
@@ -128,7 +128,7 @@ public class WorldTests
         Visit(play, "Evil", evilPlaces);
 
         // Home from anywhere: its menu, the road's tab stays until one is picked.
-        play.Do("tap LevelManager ReturnHome", "wait 0.5");
+        play.Do("tap travelButton PressTravelTab", "tap EvilHomeTravel ReturnHome", "wait 0.5");
         Assert.Equal(LocationID.EvilHome, Game.levelManager.activeLocation.locationID);
         Assert.Equal("home", Menu());
     }
@@ -138,26 +138,28 @@ public class WorldTests
     {
         Play play = new Play();
         double perCoin = Game.GetGoldForGoldRain() / 100;
-        Assert.Contains("dashText: Move at x3 normal speed for 15 secs.", play.Do("tap CoreUI PressGemTab", "show GemUI"));
+        // The powers button shows once an achievement is done.
+        Game.saveManager.SaveData("PowersButton", 1);
+        Assert.Contains("dashText: Move at x3 normal speed for 15 secs.", play.Do("wait 0.2", "tap powersButton PressGemTab", "show GemUI"));
 
-        play.Do("tap LevelManager Dash");
+        play.Do("tap dashButton Dash");
         Assert.Equal(85, Game.GetGems());
         Assert.Equal(3f, Game.levelManager.GetMoveSpeed());
         Assert.False(Game.uiManager.coreUI.gemUI.dashButton.interactable);
 
-        Assert.Contains("mode: Raining Gold", play.Do("tap LevelManager RainGold", "wait 1", "show CoreUI"));
+        Assert.Contains("mode: Raining Gold", play.Do("tap goldRainButton RainGold", "wait 1", "show CoreUI"));
         Assert.Equal(55, Game.GetGems());
         play.Do("wait 10");
         // A hundred drops, each a hundredth of the rain: lying on the road or already paid.
         Assert.Equal(100, Count("Coin") + (int)Math.Round(Game.GetGold() / perCoin));
 
-        Assert.Contains("mode: DOOM (x25 Damage)", play.Do("tap LevelManager Doom", "wait 2", "show CoreUI"));
+        Assert.Contains("mode: DOOM (x25 Damage)", play.Do("tap doomButton Doom", "wait 2", "show CoreUI"));
         Assert.Equal(5, Game.GetGems());
         Assert.True(Count("FireBall") > 0);
 
         play.Do("wait 14");
         Assert.False(Game.levelManager.DashMode() || Game.levelManager.GoldRainMode() || Game.levelManager.DoomMode());
-        Assert.Contains("Not enough Gems", play.Do("tap LevelManager Dash", "show ConfirmUI"));
+        Assert.Contains("Not enough Gems", play.Do("tap dashButton Dash", "show ConfirmUI"));
         Assert.Equal(5, Game.GetGems());
         Assert.False(Game.levelManager.DashMode());
     }
@@ -175,14 +177,14 @@ public class WorldTests
             Game.SetUnearnedGoodBossPoints(200);
             Game.SetUnearnedEvilBossPoints(200);
         });
-        string shown = play.Do("tap CoreUI PressTravelTab", "tap GoodBattleTravel Travel", "wait 2.1", "show CoreUI");
+        string shown = play.Do("tap travelButton PressTravelTab", "tap GoodBattleTravel Travel", "wait 2.1", "show CoreUI");
         Assert.Contains("tabTitle: Battle", shown);
         Assert.Contains("goodOutcomeText: Victory", shown);
         Assert.Contains("goodBonus: +25% win bonus", shown);
         Assert.Contains("goodReward: +200", shown);
 
-        Assert.Contains("Battle to prestige!", play.Do("tap LevelManager ShowBattleConfirm", "show ConfirmUI"));
-        play.Do("tap ConfirmUI PressYesButton", "wait 6");
+        Assert.Contains("Battle to prestige!", play.Do("tap battleButton ShowBattleConfirm", "show ConfirmUI"));
+        play.Do("tap yesButton PressYesButton", "wait 6");
         Assert.True(Game.levelManager.Battling());
         Assert.Empty(Game.entityManager.battleEvilPlayers);
 
@@ -210,13 +212,18 @@ public class WorldTests
     [Fact]
     public void ArmyWalksHalfItsSpeedInStepsAndADashMakesItThree()
     {
-        Play play = Resume(new Play(), EnemyFarAway);
+        Play play = Resume(new Play(), () =>
+        {
+            EnemyFarAway();
+            Game.saveManager.SaveData("PowersButton", 1);
+        });
+        play.Do("tap powersButton PressGemTab");
         Assert.Equal(1f, Game.levelManager.GetMoveSpeed());
         double start = Game.GetDistance();
         play.Do("wait 2");
         Assert.Equal(1, Game.GetDistance() - start, 3);
 
-        play.Do("tap LevelManager Dash");
+        play.Do("tap dashButton Dash");
         start = Game.GetDistance();
         play.Do("wait 2");
         Assert.Equal(3, Game.GetDistance() - start, 3);
@@ -242,14 +249,15 @@ public class WorldTests
     {
         Play play = new Play();
         Game.AddGems(200);
-        play.Do("tap GameManager StartResetDistance", "tap ConfirmUI PressYesButton");
+        play.Travel(LocationID.GoodHome);
+        Assert.Contains("resetButton is not interactable", play.Do("tap resetButton StartResetDistance"));
         Assert.Equal(300, Game.GetGems());
         Assert.Equal(300, Game.GetBattleDistance());
 
         Game.SetBattleNumber(3);
         Assert.Equal(500, Game.GetBattleDistance());
-        Assert.Contains("Reset your battle distance back to 300", play.Do("tap GameManager StartResetDistance", "show ConfirmUI"));
-        play.Do("tap ConfirmUI PressYesButton");
+        Assert.Contains("Reset your battle distance back to 300", play.Do("tap victoriesButton PressPrestigeTab", "tap resetButton StartResetDistance", "show ConfirmUI"));
+        play.Do("tap yesButton PressYesButton");
         Assert.Equal(50, Game.GetGems());
         Assert.Equal(300, Game.GetBattleDistance());
     }

@@ -5,10 +5,9 @@ using UnityEngine.UI;
 using static Scene;
 
 /// <summary>
-/// The Main scene's items, shop offers, victory items, chests and achievements, and their tabs' buttons: the item
-/// cards itemButton1-4, the shop cards shopButton1-2 and the achievement rows achievementButton1-3 (PressButton);
-/// the buttons that call a manager are tapped on it: ItemManager StartRefreshItemOfTheDay (shop refresh),
-/// PurchaseNextPrestigeItem (the prestige tab's item), ChestManager BuyChest, OpenChest, CheckCounterChestReward.
+/// The Main scene's items, shop offers, victory items, chests and achievements, and their tabs' entries: the item
+/// cards itemButton1-4, the shop cards shopButton1-2 and the achievement rows achievementButton1-3 (PressButton).
+/// The buttons that call a manager are wired in MainScene.Buttons.cs.
 /// </summary>
 public static partial class MainScene
 {

@@ -100,6 +100,7 @@ public static partial class MainScene
         eventUI.allPrizesClaimed.text = "All prizes claimed!";
 
         BundleIAP offer = Make<BundleIAP>("eventBundle", core.eventInAppUI.panel);
+        offer.mtxButton = offer.gameObject.AddComponent<Button>();
         offer.rewardIcons = RewardIcons("offerIcon", offer.transform, 2, false);
         offer.rewardAnchors = offer.rewardIcons.Select(icon => (RectTransform)icon.transform).ToArray();
         core.eventInAppUI.eventBundle = offer;

@@ -175,12 +175,7 @@ public static partial class MainScene
         return mascot;
     }
 
-    /// <summary>
-    /// Taps: the map's buttons (`tap GoodShopTravel Travel`, from the travel tab); the core menu's
-    /// `tap LevelManager TravelToMainGame | TravelToEvent | TravelToSeasonal | ReturnHome`; the gem tab's
-    /// `tap LevelManager Dash | RainGold | Doom`; the battle tab's `tap LevelManager ShowBattleConfirm`;
-    /// the prestige tab's `tap GameManager StartResetDistance`.
-    /// </summary>
+    /// <summary>The map's buttons take the army to their location (`tap GoodShopTravel Travel`, from the travel tab).</summary>
     static partial void World()
     {
         Locations();

@@ -25,6 +25,7 @@ public static partial class MainScene
         Economy();
         Events();
         Services();
+        Buttons();
     }
 
     static partial void World();
@@ -34,6 +35,7 @@ public static partial class MainScene
     static partial void Economy();
     static partial void Events();
     static partial void Services();
+    static partial void Buttons();
 
     static void Managers()
     {
@@ -214,6 +216,7 @@ public static partial class MainScene
 
         // Menu buttons: the persistent ones, the main location's, and one set a location kind.
         core.persistantMenuButtons = Node("persistantMenuButtons", p);
+        core.mainButton = Make<Image>("mainButton", core.persistantMenuButtons);
         core.swapButtonExpand = Make<Expandable>("swapButton", core.persistantMenuButtons);
         core.swapButton = core.swapButtonExpand.gameObject.AddComponent<Image>();
         core.travelButtonExpand = Make<Expandable>("travelButton", core.persistantMenuButtons);

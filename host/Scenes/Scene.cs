@@ -33,6 +33,16 @@ public static class Scene
         return script;
     }
 
+    /// <summary>Wires the button's click to the script's public handler, with the argument it passes, as the scene file does.</summary>
+    public static T Wire<T>(T button, MonoBehaviour script, string handler, object argument = null) where T : Component
+    {
+        Click click = button.gameObject.AddComponent<Click>();
+        click.script = script;
+        click.handler = handler;
+        click.argument = argument?.ToString();
+        return button;
+    }
+
     /// <summary>The UI parts a panel holds, each with its own object: expandables, icons, bars and button rows.</summary>
     static readonly System.Type[] partTypes =
     {
