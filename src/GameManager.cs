@@ -1250,13 +1250,13 @@ public class GameManager : GameClass
     {
         double dpsCalculation = tapDamage + GetEntityManager().GetTotalDPS(InVillainMode());
 
-        if (GetLevelManager().IsInDoubleMode())
-        {
-            dpsCalculation *= 2;
-        }
-        else if (GetLevelManager().IsInTripleMode())
+        if (GetLevelManager().IsInTripleMode())
         {
             dpsCalculation *= 3;
+        }
+        else if (GetLevelManager().IsInDoubleMode())
+        {
+            dpsCalculation *= 2;
         }
 
         GetUIManager().coreUI.UpdateDPSText(dpsCalculation);

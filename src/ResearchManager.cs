@@ -308,7 +308,7 @@ public class ResearchManager : GameClass
         yield return new WaitForSeconds(30 + Random.Range(0, 20));
         if ((InVillainMode() == true) && GetLevelManager().GetBonus(BonusID.BonusCannonball) > 0 && GetEntityManager().GetFirstActiveEnemy() != null)
         {
-            double arrowValue = GetEntityManager().GetTotalDPS(false) * 20f;
+            double arrowValue = GetEntityManager().GetTotalDPS(true) * 20f;
             Transform arrow = Instantiate(cannonball.transform, new Vector3(8f + Random.Range(0, 2f), 1 + Random.Range(0, 1f), 0), Quaternion.identity) as Transform;
             arrow.GetComponent<Projectile>().Initialize(GetEntityManager().GetFirstActiveEnemy().transform.position + new Vector3(Random.Range(-0f, -0.2f), -0.1f, 0), arrowValue);
         }

@@ -24,7 +24,7 @@ public static partial class MainScene
         Item item = Make<Item>(id.ToString(), game.itemManager);
         item.itemID = id;
         item.itemName = name;
-        item.itemDesc = "+" + effect + "% " + System.Text.RegularExpressions.Regex.Replace(bonus.ToString().Replace("Bonus", ""), "\\B([A-Z])", " $1");
+        item.itemDesc = "+" + effect + "% " + System.Text.RegularExpressions.Regex.Replace(bonus.ToString().Replace("Bonus", ""), "(?<=[a-z])([A-Z])", " $1");
         item.itemType = type;
         item.itemRarity = rarity;
         item.itemClass = type == ItemType.Consumable ? ItemClass.Potion : ItemClass.Trinket;
