@@ -135,6 +135,31 @@ public class ResearchTests
     }
 
     [Fact]
+    public void ALocationResearchesOneTechAtATime()
+    {
+        Play play = new Play();
+        Game.AddGold(1000, false);
+        Game.AddEarnedBossPoints(20);
+        play.Do("tap LevelManager ReturnHome", "tap CoreUI PressHomeTab", "tap researchButton1 PressButton");
+        Assert.Contains("generalDesc: You can only research one tech at a time at the Castle.", play.Do("tap researchButton2 PressButton", "show ConfirmUI"));
+        Assert.Equal(500, Game.GetGold());
+        string screen = play.Do("tap ConfirmUI PressYesButton", "wait 61", "tap researchButton2 PressButton", "show researchButton2");
+        Assert.Contains("researchText: Researching...", screen);
+        Assert.Equal(0, Game.GetGold());
+
+        // Researcher counts down in the lab until its speed-up ends it; then Time Warp may start.
+        TravelTo(play, LocationID.GoodLab);
+        screen = play.Do("tap researchButton PressButton", "tap CoreUI ChangePageNumber 1", "tap researchButton PressButton", "show ConfirmUI");
+        Assert.Contains("generalDesc: You can only research one tech at a time at the Laboratory.", screen);
+        Assert.Equal(10, Game.GetEarnedBossPoints());
+        screen = play.Do("tap ConfirmUI PressYesButton", "tap CoreUI ChangePageNumber -1", "tap researchButton PressButton", "tap ConfirmUI PressYesButton",
+            "tap CoreUI ChangePageNumber 1", "tap researchButton PressButton", "show researchButton");
+        Assert.Contains("researchName: Time Warp", screen);
+        Assert.Contains("researchText: Researching...", screen);
+        Assert.Equal(0, Game.GetEarnedBossPoints());
+    }
+
+    [Fact]
     public void ResearchIsBoughtAndUpgradedAtBarracksLabCursesAndPits()
     {
         Play play = new Play();

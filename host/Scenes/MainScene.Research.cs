@@ -50,6 +50,15 @@ public static partial class MainScene
         return spell;
     }
 
+    /// <summary>Each location's timed researches share one slot: each is linked to the other timed ones of its list, so one counts down at a time.</summary>
+    static void OneAtATime(params Research[][] lists)
+    {
+        foreach (Research[] list in lists)
+            foreach (Research research in list)
+                if (!research.researchInstantly)
+                    research.linkedResearch = System.Array.FindAll(list, other => other != research && !other.researchInstantly);
+    }
+
     /// <summary>The button a player presses on the given panel entry: its own object takes the click and shows the button's image.</summary>
     static Button OwnButton(Component entry)
     {
@@ -157,6 +166,7 @@ public static partial class MainScene
         research.armyGood[0].alwaysUnlocked = research.armyGood[1].alwaysUnlocked = research.armyGood[2].alwaysUnlocked = true;
         research.pitsEvil[0].alwaysUnlocked = true;
         research.pitsEvil[2].costsGems = true;
+        OneAtATime(research.homeGood, research.homeEvil, research.armyGood, research.labGood, research.pitsEvil);
 
         // Shots that miss land on the ground below the fight and stop there.
         BoxCollider2D ground = Make<BoxCollider2D>("Ground");
