@@ -12,12 +12,28 @@ public enum PerkID
     PerkCriticalChance,
     PerkFlyingCoins,
     PerkFlyingBomb,
+    PerkMascot,
+    PerkMidasTouch,
+    PerkBossTapDamage,
+    PerkDashLength,
+    PerkDoomLength,
+    PerkOfflineGold,
+    PerkSnowZone,
+    PerkWinnerBattlePoints,
 
     // Good
     PerkGoodArcherDamage,
     PerkGoodFireball,
+    PerkGoodThunderbolt,
+    PerkGoodPotioneerDamage,
+    PerkGoodCatapulteerDamage,
+    PerkGoodDamageToOrcs,
 
     // Evil
     PerkEvilGoblinDamage,
-    PerkEvilSoulSplit
+    PerkEvilSoulSplit,
+    PerkEvilFrenzyLength,
+    PerkEvilPoisonDamage,
+    PerkEvilChanceOfSheep,
+    PerkEvilDamageToFarmers
 }

@@ -27,7 +27,7 @@ public class FightingTests
     }
 
     [Fact]
-    public void TapHurtsTheFrontEnemyCriticalsShowAndFastTapsGiveDoubleDamage()
+    public void TapHurtsTheFrontEnemyCriticalsShowAndFastTapsGiveDoubleAndWithTheResearchTripleDamage()
     {
         Play play = new Play();
         EnemyEntity front = Front;
@@ -36,9 +36,7 @@ public class FightingTests
         double tap = health - front.GetTempHealth();
         Assert.True(tap > 0);
 
-        string shown = "";
-        for (int i = 0; i < 24; i++)
-            shown = play.Do("tap EntityManager MainPlayerTap", "show CoreUI");
+        string shown = Taps(play, 24);
         Assert.Contains("mode: Double Damage", shown);
         health = Front.GetTempHealth();
         play.Do("tap EntityManager MainPlayerTap");
@@ -46,6 +44,28 @@ public class FightingTests
 
         Play.Game.levelManager.IncreaseBonusAmount(BonusID.BonusCriticalChance, 10000, false);
         Assert.Contains("damageText: " + Play.Game.ConvertNumberToNiceNumber(tap * 10), play.Do("tap EntityManager MainPlayerTap", "show CriticalText"));
+
+        // 16+ taps in double mode stay double until the lab's Triple Tap is researched; then they triple the taps and the DPS readout (the last second's ten taps).
+        Assert.Contains("mode: Double Damage", Taps(play, 40));
+        Play.Game.AddEarnedBossPoints(10);
+        Play.Game.levelManager.Travel(Play.Game.levelManager.FindLocationById(LocationID.GoodLab));
+        play.Do("wait 2.5", "tap CoreUI ChangePageNumber 3", "tap researchButton PressButton", "tap researchButton PressButton", "tap ConfirmUI PressYesButton",
+            "tap LevelManager TravelToMainGame", "wait 30");
+        shown = Taps(play, 60);
+        Assert.Contains("mode: Triple Damage", shown);
+        Assert.Contains("dpsText: " + Play.Game.ConvertNumberToNiceNumber(3 * 10 * tap) + " DPS", shown);
+        EnemyEntity enemy = Front;
+        health = enemy.GetTempHealth();
+        play.Do("tap EntityManager MainPlayerTap");
+        Assert.Equal(3 * tap, health - enemy.GetTempHealth(), 6);
+    }
+
+    /// <summary>Taps the front enemy the given number of times, one a frame, and returns the core UI after the last.</summary>
+    static string Taps(Play play, int taps)
+    {
+        for (int i = 1; i < taps; i++)
+            play.Do("tap EntityManager MainPlayerTap");
+        return play.Do("tap EntityManager MainPlayerTap", "show CoreUI");
     }
 
     [Fact]

@@ -226,6 +226,45 @@ public class ResearchTests
         Assert.Contains("mineQuantity: 48", screen);
     }
 
+    /// <summary>Whether an object of that name comes on the scene within the given seconds.</summary>
+    static bool Comes(Play play, string name, int seconds)
+    {
+        for (int i = 0; i < seconds * 10; i++)
+        {
+            play.Do("wait 0.1");
+            if (UnityEngine.EngineLoop.SceneObjects.Any(g => g.name == name))
+                return true;
+        }
+        return false;
+    }
+
+    [Fact]
+    public void FireArrowsTheMascotAndGemRainComeOnlyWithTheirBonuses()
+    {
+        Play play = new Play();
+        Game.AddGold(6000, false);
+        TravelTo(play, LocationID.GoodBarracks);
+        play.Do("tap researchButton PressButton", "tap researchButton PressButton", "tap ConfirmUI PressYesButton", "tap LevelManager TravelToMainGame", "wait 2.5");
+        Assert.True(Comes(play, "Arrows", 6));
+        Assert.False(Comes(play, "FireArrows", 6));
+        Assert.False(Comes(play, "GoodMascot", 1));
+        // These dice let a gold rain fall as gems when Midas Touch is owned.
+        UnityEngine.Random.InitState(14);
+        play.Do("tap LevelManager RainGold");
+        Assert.False(Comes(play, "Gem", 6));
+
+        // The Mascot and Midas Touch perks as a tower leaves them saved; they count from the next purchase, Fire Arrows at the barracks.
+        TravelTo(play, LocationID.GoodBarracks);
+        Game.saveManager.SaveData("PerkMascotUnlockedGood", 1);
+        Game.saveManager.SaveData("PerkMidasTouchUnlockedGood", 1);
+        play.Do("tap CoreUI ChangePageNumber 3", "tap researchButton PressButton", "tap LevelManager TravelToMainGame");
+        Assert.True(Comes(play, "GoodMascot", 1));
+        Assert.True(Comes(play, "FireArrows", 6));
+        UnityEngine.Random.InitState(14);
+        play.Do("tap LevelManager RainGold");
+        Assert.True(Comes(play, "Gem", 1));
+    }
+
     [Fact]
     public void ArmyUnitsAndTheCannonFireShotsThatHit()
     {

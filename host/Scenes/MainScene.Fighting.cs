@@ -193,16 +193,32 @@ public static partial class MainScene
             Perk(PerkID.PerkCriticalChance, "Keen Eye", "+100% chance of a critical strike.", BonusID.BonusCriticalChance, 100),
             Perk(PerkID.PerkFlyingCoins, "Lucky Skies", "Flying coins come twice as often.", BonusID.BonusFlyingCoins, 1),
             Perk(PerkID.PerkFlyingBomb, "Bombardier", "Flying bombs cross the road. Tap them!", BonusID.BonusFlyingBomb, 1),
+            Perk(PerkID.PerkMascot, "Mascot", "A mascot marches beside the army.", BonusID.BonusMascot, 1),
+            Perk(PerkID.PerkMidasTouch, "Midas Touch", "A gold rain may fall as gems.", BonusID.BonusFreeMidasTouch, 1),
+            Perk(PerkID.PerkBossTapDamage, "Giant Slayer", "+50% tap damage to bosses.", BonusID.BossTapDamage, 50),
+            Perk(PerkID.PerkDashLength, "Long Stride", "Dash lasts 5 s longer.", BonusID.BonusDashLength, 5),
+            Perk(PerkID.PerkDoomLength, "Doomsday", "Doom lasts 5 s longer.", BonusID.BonusDoomLength, 5),
+            Perk(PerkID.PerkOfflineGold, "Night Shift", "+25% gold while away.", BonusID.BonusOfflineGold, 25),
+            Perk(PerkID.PerkSnowZone, "Fur Coats", "+25% DPS in the snow, from 600 steps.", BonusID.SnowZoneBoost, 25),
+            Perk(PerkID.PerkWinnerBattlePoints, "Champion", "+10 boss points for a battle won.", BonusID.WinnerBattlePoints, 10),
         };
         perks.perksGood = new[]
         {
             Perk(PerkID.PerkGoodArcherDamage, "Sharp Arrows", "+25% archer damage.", BonusID.BonusArcherDamage, 25),
             Perk(PerkID.PerkGoodFireball, "Hot Hands", "+25% fireball damage.", BonusID.BonusFireball, 25),
+            Perk(PerkID.PerkGoodThunderbolt, "Storm Caller", "+25% thunder bolt damage.", BonusID.BonusThunderbolt, 25),
+            Perk(PerkID.PerkGoodPotioneerDamage, "Strong Brew", "+25% potioneer damage.", BonusID.BonusPotioneerDamage, 25),
+            Perk(PerkID.PerkGoodCatapulteerDamage, "Heavy Rocks", "+25% catapulteer damage.", BonusID.BonusCatapulteerDamage, 25),
+            Perk(PerkID.PerkGoodDamageToOrcs, "Orc Slayer", "+25% damage to orcs.", BonusID.BonusDamageToOrcs, 25),
         };
         perks.perksEvil = new[]
         {
             Perk(PerkID.PerkEvilGoblinDamage, "Goblin Rage", "+25% goblin damage.", BonusID.BonusGoblinDamage, 25),
             Perk(PerkID.PerkEvilSoulSplit, "Soul Split", "Soul blasts split in two.", BonusID.BonusSoulSplit, 1),
+            Perk(PerkID.PerkEvilFrenzyLength, "Berserk", "Frenzy lasts 5 s longer.", BonusID.BonusFrenzyLength, 5),
+            Perk(PerkID.PerkEvilPoisonDamage, "Venom", "+25% poison damage.", BonusID.BonusPoisonDamage, 25),
+            Perk(PerkID.PerkEvilChanceOfSheep, "Shepherd", "+25% chance of the sheep curse.", BonusID.BonusChanceOfSheep, 25),
+            Perk(PerkID.PerkEvilDamageToFarmers, "Farmer Bane", "+25% damage to farmers.", BonusID.BonusDamageToFarmers, 25),
         };
         perks.allPerks = new Perk[perks.perks.Length + perks.perksGood.Length + perks.perksEvil.Length];
         perks.perks.CopyTo(perks.allPerks, 0);

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using static Scene;
@@ -42,6 +43,16 @@ public static partial class MainScene
             Skin(id + "Skin2", "Ghost " + name, "A ghostly look for " + name + ".", skinBonus * 2),
         };
         return hero;
+    }
+
+    /// <summary>A last rank, at level 50, that raises the damage of the hero's own kind (its gender, race or class) by 25%.</summary>
+    static void PowerRank(PlayerEntity hero, BonusID power, string description)
+    {
+        hero.ranks = hero.ranks.Append(power).ToArray();
+        hero.ranksBonusAmount = hero.ranksBonusAmount.Append(25).ToArray();
+        hero.ranksGoldCost = hero.ranksGoldCost.Append(hero.baseUnlockCost * 10000).ToArray();
+        hero.ranksLevel = hero.ranksLevel.Append(50).ToArray();
+        hero.ranksDescription = hero.ranksDescription.Append(description).ToArray();
     }
 
     /// <summary>An alternative skin: a name, a description, a damage bonus and the body it lends the hero.</summary>
@@ -107,6 +118,11 @@ public static partial class MainScene
         PlayerEntity ninja = Hero(EntityID.GoodNinja, "Kage", "Ninja", 0, 1000, 0, false, AchievementID.AchievementGoodCharacter5, "Shadow Kage", 50);
         ninja.purchased = false;
         ninja.weaponType = WeaponType.Sword;
+        goodMain.gender = CreatureGender.Male;
+        PowerRank(goodMain, BonusID.BonusBoyPower, "+25% Boy Power");
+        PowerRank(knight, BonusID.BonusMelee, "+25% Melee");
+        PowerRank(ranger, BonusID.BonusGirlPower, "+25% Girl Power");
+        PowerRank(wizard, BonusID.BonusMagic, "+25% Magic");
         UnlockConversation(knight, EntityID.GoodMain, "At your service, Sir Bob!", "Welcome, Sir Lance. Onwards!");
         UnlockConversation(ranger, EntityID.GoodMain, "My bow is yours.", "Glad to have you, Robin.");
 
@@ -129,6 +145,9 @@ public static partial class MainScene
         PlayerEntity minotaur = Hero(EntityID.EvilMinotaur, "Taurus", "Minotaur", 0, 1000, 0, true, AchievementID.AchievementEvilCharacter5, "Iron Taurus", 50);
         minotaur.purchased = false;
         minotaur.weaponType = WeaponType.Sword;
+        PowerRank(zombie, BonusID.BonusUndeadDamage, "+25% Undead Damage");
+        PowerRank(archer, BonusID.BonusRanger, "+25% Ranger");
+        PowerRank(orcWizard, BonusID.BonusOrcDamage, "+25% Orc Damage");
         UnlockConversation(zombie, EntityID.EvilMain, "Braaains... for Max!", "Follow me, Groan.");
         UnlockConversation(archer, EntityID.EvilMain, "My arrows never miss.", "Then shoot, Rattle.");
 
@@ -136,7 +155,7 @@ public static partial class MainScene
         entities.evilPlayers = new[] { evilMain, zombie, archer, orcWizard, minotaur };
 
         // The hero panel: a rank icon for each rank, and a skin slot (button, bonus, portrait, lock) for each skin.
-        ui.rankSprites = new[] { new Sprite(), new Sprite(), new Sprite(), new Sprite() };
+        ui.rankSprites = new[] { new Sprite(), new Sprite(), new Sprite(), new Sprite(), new Sprite() };
         PlayerUI panel = ui.playerUI;
         int slots = 5; // three skins a hero, and a chest one and a seasonal one for the main heroes
         panel.skinButtons = new Button[slots];

@@ -138,6 +138,8 @@ public static partial class MainScene
             Research(r, ResearchID.GoodArmyArchers, "Archers", BonusID.None, BonusType.GoodArmy, new double[] { 5, 5, 4, 3 }, new double[] { 1000, 5000, 20000, 0 }, 0, hireTime),
             Research(r, ResearchID.GoodArmyPotioneers, "Potioneers", BonusID.None, BonusType.GoodArmy, new double[] { 8, 8, 6, 4 }, new double[] { 2000, 8000, 30000, 0 }, 0, hireTime),
             Research(r, ResearchID.GoodArmyCatapulteers, "Catapulteers", BonusID.None, BonusType.GoodArmy, new double[] { 12, 12, 10, 8 }, new double[] { 4000, 16000, 50000, 0 }, 0, hireTime),
+            // The archers' arrows burn: ResearchManager shoots fire arrows, their bonus added to the arrows' damage.
+            Research(r, ResearchID.GoodArmyFireArrows, "Fire Arrows", BonusID.BonusFireArrows, BonusType.GoodArmy, new double[] { 25 }, new double[] { 0 }, 5000),
         };
         // Curses are instant; PlayerEntity reads each one's effect as its chance on a tap.
         double[] chance = { 5, 7.5, 10 }, curseCost = { 2000, 8000, 0 };
@@ -153,6 +155,8 @@ public static partial class MainScene
             Research(r, ResearchID.GoodLabResearch, "Researcher", BonusID.BonusResearchHalve, BonusType.BothArmies, new double[] { 1 }, new double[] { 0 }, 10, new[] { 0 }, 600),
             Research(r, ResearchID.GoodLabSpellCooldown, "Time Warp", BonusID.BonusSpellCooldown, BonusType.BothArmies, new double[] { 10, 20, 30 }, new double[] { 20, 40, 0 }, 10, new[] { 600, 1200, 0 }, 300),
             Research(r, ResearchID.GoodLabBossTime, "Slowness", BonusID.BonusBossFightLength, BonusType.BothArmies, new double[] { 5, 10, 15 }, new double[] { 20, 40, 0 }, 10, new[] { 600, 1200, 0 }, 300),
+            // 16+ taps in 2 s in double mode give triple damage (LevelManager.CheckTapsPerSecond).
+            Research(r, ResearchID.GoodLabTripleDamage, "Triple Tap", BonusID.BonusTripleDamage, BonusType.BothArmies, new double[] { 1 }, new double[] { 0 }, 10, new[] { 0 }, 300),
         };
         foreach (Research lab in research.labGood)
             lab.costBossPoints = true;
