@@ -22,6 +22,8 @@ public class EconomyTests
         string page1 = play.Do("tap CoreUI PressItemTab", "show CoreUI");
         Assert.Contains("itemName: Sword", page1);
         Assert.Contains("itemName: Ring", page1);
+        Assert.Contains("itemDesc: +5% Critical Chance", page1);
+        Assert.Contains("itemDesc: +10% DPS", page1);
         Assert.DoesNotContain("Gold Potion", page1);
         Assert.Contains("pageNumberText: 1/2", page1);
 

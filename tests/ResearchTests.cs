@@ -293,7 +293,7 @@ public class ResearchTests
         Game.AddGold(2000, true);
         play.Do("tap LevelManager ReturnHome", "tap CoreUI PressHomeTab", "tap CoreUI ChangePageNumber 2", "tap researchButton2 PressButton",
             "tap researchButton2 PressButton", "tap ConfirmUI PressYesButton", "tap LevelManager TravelToMainGame", "wait 2.5");
-        ArmyHero(true, 0);
+        ArmyHero(true, 2);
         enemy = Game.entityManager.GetFirstActiveEnemy();
         health = enemy.GetTempHealth();
         play.Do("wait 50");
