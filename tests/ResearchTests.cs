@@ -144,6 +144,32 @@ public class ResearchTests
     }
 
     [Fact]
+    public void ALocationResearchesOneTechAtATime()
+    {
+        Play play = new Play();
+        Game.AddGold(1000, false);
+        Game.AddEarnedBossPoints(20);
+        GoHome(play);
+        play.Do("tap homeResearchButton PressHomeTab", "tap researchButton1 PressButton");
+        Assert.Contains("generalDesc: You can only research one tech at a time at the Castle.", play.Do("tap researchButton2 PressButton", "show ConfirmUI"));
+        Assert.Equal(500, Game.GetGold());
+        string screen = play.Do("tap yesButton PressYesButton", "wait 61", "tap researchButton2 PressButton", "show researchButton2");
+        Assert.Contains("researchText: Researching...", screen);
+        Assert.Equal(0, Game.GetGold());
+
+        // Researcher counts down in the lab until its speed-up ends it; then Time Warp may start.
+        TravelTo(play, LocationID.GoodLab);
+        screen = play.Do("tap researchButton PressButton", "tap nextPageButton ChangePageNumber", "tap researchButton PressButton", "show ConfirmUI");
+        Assert.Contains("generalDesc: You can only research one tech at a time at the Laboratory.", screen);
+        Assert.Equal(10, Game.GetEarnedBossPoints());
+        screen = play.Do("tap yesButton PressYesButton", "tap previousPageButton ChangePageNumber", "tap researchButton PressButton", "tap yesButton PressYesButton",
+            "tap nextPageButton ChangePageNumber", "tap researchButton PressButton", "show researchButton");
+        Assert.Contains("researchName: Time Warp", screen);
+        Assert.Contains("researchText: Researching...", screen);
+        Assert.Equal(0, Game.GetEarnedBossPoints());
+    }
+
+    [Fact]
     public void ResearchIsBoughtAndUpgradedAtBarracksLabCursesAndPits()
     {
         Play play = new Play();
@@ -211,6 +237,49 @@ public class ResearchTests
         Assert.Contains("mineQuantity: 48", screen);
     }
 
+    /// <summary>Whether an object of that name comes on the scene within the given seconds.</summary>
+    static bool Comes(Play play, string name, int seconds)
+    {
+        for (int i = 0; i < seconds * 10; i++)
+        {
+            play.Do("wait 0.1");
+            if (UnityEngine.EngineLoop.SceneObjects.Any(g => g.name == name))
+                return true;
+        }
+        return false;
+    }
+
+    [Fact]
+    public void FireArrowsTheMascotAndGemRainComeOnlyWithTheirBonuses()
+    {
+        Play play = new Play();
+        Game.AddGold(6000, false);
+        TravelTo(play, LocationID.GoodBarracks);
+        play.Do("tap researchButton PressButton", "tap researchButton PressButton", "tap yesButton PressYesButton", "tap mainButton TravelToMainGame", "wait 2.5");
+        Assert.True(Comes(play, "Arrows", 6));
+        Assert.False(Comes(play, "FireArrows", 6));
+        Assert.False(Comes(play, "GoodMascot", 1));
+        // The gem powers open once an achievement is done.
+        Game.saveManager.SaveData("PowersButton", 1);
+        play.Do("wait 0.2", "tap powersButton PressGemTab");
+        // These dice let a gold rain fall as gems when Midas Touch is owned.
+        UnityEngine.Random.InitState(14);
+        play.Do("tap goldRainButton RainGold");
+        Assert.False(Comes(play, "Gem", 6));
+
+        // The Mascot and Midas Touch perks as a tower leaves them saved; they count from the next purchase, Fire Arrows at the barracks.
+        TravelTo(play, LocationID.GoodBarracks);
+        Game.saveManager.SaveData("PerkMascotUnlockedGood", 1);
+        Game.saveManager.SaveData("PerkMidasTouchUnlockedGood", 1);
+        play.Do("tap nextPageButton ChangePageNumber", "tap nextPageButton ChangePageNumber", "tap nextPageButton ChangePageNumber", "tap researchButton PressButton", "tap mainButton TravelToMainGame");
+        Assert.True(Comes(play, "GoodMascot", 1));
+        Assert.True(Comes(play, "FireArrows", 6));
+        play.Do("tap powersButton PressGemTab");
+        UnityEngine.Random.InitState(14);
+        play.Do("tap goldRainButton RainGold");
+        Assert.True(Comes(play, "Gem", 1));
+    }
+
     [Fact]
     public void ArmyUnitsAndTheCannonFireShotsThatHit()
     {
@@ -240,7 +309,7 @@ public class ResearchTests
         GoHome(play);
         play.Do("tap homeResearchButton PressHomeTab", "tap nextPageButton ChangePageNumber", "tap nextPageButton ChangePageNumber", "tap researchButton2 PressButton",
             "tap researchButton2 PressButton", "tap yesButton PressYesButton", "tap mainButton TravelToMainGame", "wait 2.5");
-        ArmyHero(true, 0);
+        ArmyHero(true, 2);
         enemy = Game.entityManager.GetFirstActiveEnemy();
         health = enemy.GetTempHealth();
         play.Do("wait 50");
