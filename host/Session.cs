@@ -68,7 +68,7 @@ public class Session
                 ended = true;
                 break;
             default:
-                Console.WriteLine("commands: tap OBJECT METHOD [ARG] | wait SECONDS | show [OBJECT] | pause | resume | quit");
+                Console.WriteLine("commands: tap BUTTON METHOD [ARG] | wait SECONDS | show [OBJECT] | pause | resume | quit");
                 break;
         }
     }

@@ -35,7 +35,7 @@ public class EventTests
         // Arriving, the news of this week's event shows first.
         play.Travel(LocationID.GoodEvent);
         play.Do("tap newsCloseButton ReturnToGame");
-        string tab = play.Do("tap eventTabButton PressEventTab", "show EventUI");
+        string tab = play.Do("tap weeklyEventButton PressEventTab", "show EventUI");
         Assert.Contains("eventTitle: Long March", tab);
         Assert.Contains("eventAmount: 1", tab);
         Assert.Contains("progressText: 1/5", tab);
@@ -72,7 +72,7 @@ public class EventTests
         Assert.Equal(gems, Play.Game.GetGems());
 
         Events.SaveWeeklyEventAmount(10);
-        play.Do("tap eventTabButton PressEventTab");
+        play.Do("tap weeklyEventButton PressEventTab");
         for (int i = 0; i < 4; i++)
             play.Do("tap claimButton ClaimReward", "tap yesButton PressYesButton");
         Assert.Equal(4, Events.GetWeeklyEventReward());
@@ -81,7 +81,7 @@ public class EventTests
         Assert.Equal(Play.Game.uiManager.coreUI, Play.Game.uiManager.activeUI);
         Assert.Equal(gems + 125, Play.Game.GetGems());
         Assert.Equal(10, Events.GetWeeklyEventAmount());
-        Assert.Contains("allPrizesClaimed: All prizes claimed!", play.Do("tap eventTabButton PressEventTab", "show EventUI"));
+        Assert.Contains("allPrizesClaimed: All prizes claimed!", play.Do("tap weeklyEventButton PressEventTab", "show EventUI"));
     }
 
     [Fact]

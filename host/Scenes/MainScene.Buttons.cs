@@ -57,10 +57,10 @@ public static partial class MainScene
         Button("cursesResearchButton", core.cursesMenuButtons, core, nameof(CoreUI.PressResearchTab));
         Button("minesButton", core.mineMenuButtons, core, nameof(CoreUI.PressMineClaimTab));
         Button("pitResearchButton", core.mineMenuButtons, core, nameof(CoreUI.PressResearchTab));
-        Button("shopTabButton", core.shopMenuButtons, core, nameof(CoreUI.PressShopTab));
+        Wire(core.shopMenuButtons, core, nameof(CoreUI.PressShopTab));
         Button("prisonButton", core.prisonMenuButtons, core, nameof(CoreUI.PressUnlockCharacterTab));
         Button("hermitButton", core.cheatMenuButtons, core, nameof(CoreUI.PressCheatTab));
-        Button("eventTabButton", core.eventMenuButtons, core, nameof(CoreUI.PressEventTab));
+        Wire(core.weeklyEventButton, core, nameof(CoreUI.PressEventTab));
         Button("eventOfferButton", core.eventMenuButtons, core, nameof(CoreUI.PressEventInAppTab));
         Button("chestsButton", core.seasonalMenuButtons, core, nameof(CoreUI.PressChestTab));
         Button("seasonalTabButton", core.seasonalMenuButtons, core, nameof(CoreUI.PressSeasonalTab));

@@ -226,6 +226,7 @@ public static partial class MainScene
         core.powersButtonExpand = Make<Expandable>("powersButton", core.coreMenuButtons);
         core.eventMenuButtons = Node("eventMenuButtons", p);
         core.eventAmountText = Make<Text>("eventAmountText", core.eventMenuButtons);
+        core.weeklyEventButton = Make<Image>("weeklyEventButton", core.eventMenuButtons);
         core.seasonalMenuButtons = Node("seasonalMenuButtons", p);
         core.seasonalAmountText = Make<Text>("seasonalAmountText", core.seasonalMenuButtons);
     }
