@@ -79,8 +79,8 @@ public class Session
     /// <summary>
     /// What a click on a scene button does: the handlers the scene wired to the named active object, if its
     /// button takes clicks. An object with no wiring for the handler (an entry of a list, the enemies, the
-    /// flying coin) is its own button: its public handler, or that of the panel above it that owns it. A
-    /// handler that a button carries is only reached through that button.
+    /// flying coin) is its own button: its public handler. A handler that a button carries is only reached
+    /// through that button.
     /// </summary>
     void Tap(string objectName, string method, string arg)
     {
@@ -107,19 +107,18 @@ public class Session
                 Call(click.script, click.handler, click.argument == "" ? null : click.argument);
             return;
         }
-        for (Transform holder = target.transform; holder != null; holder = holder.parent)
-            foreach (MonoBehaviour script in holder.gameObject.GetComponents<MonoBehaviour>())
+        Click[] wired = EngineLoop.SceneObjects.SelectMany(g => g.GetComponents<Click>()).ToArray();
+        foreach (MonoBehaviour script in target.GetComponents<MonoBehaviour>())
+        {
+            string[] buttons = wired.Where(c => c.script == script && c.handler == method).Select(c => c.name).Distinct().ToArray();
+            if (buttons.Length > 0)
             {
-                string[] buttons = EngineLoop.SceneObjects.SelectMany(g => g.GetComponents<Click>())
-                    .Where(c => c.script == script && c.handler == method).Select(c => c.name).Distinct().ToArray();
-                if (buttons.Length > 0)
-                {
-                    Console.WriteLine(method + " is a button's click: tap " + string.Join(" or ", buttons) + " " + method);
-                    return;
-                }
-                if (Call(script, method, arg))
-                    return;
+                Console.WriteLine(method + " is a button's click: tap " + string.Join(" or ", buttons) + " " + method);
+                return;
             }
+            if (Call(script, method, arg))
+                return;
+        }
         Console.WriteLine(objectName + " has no handler " + method);
     }
 
