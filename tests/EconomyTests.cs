@@ -46,8 +46,7 @@ public class EconomyTests
     {
         Play play = new Play();
         // The market opens at its distance; then its button on the travel map takes the army there.
-        Play.Game.levelManager.FindLocationById(LocationID.GoodShop).UnlockLocation();
-        play.Do("tap travelButton PressTravelTab", "tap GoodShopTravel Travel", "wait 2.5");
+        play.Travel(LocationID.GoodShop);
         Assert.Equal(LocationID.GoodShop, Play.Game.levelManager.activeLocation.locationID);
         Reward item = Items.GetRewardOfTheDay(false), potion = Items.GetRewardOfTheDay(true);
         Assert.Contains(item.rewardItem, Items.goodItemsOfTheDay);

@@ -48,8 +48,8 @@ public class FightingTests
         // 16+ taps in double mode stay double until the lab's Triple Tap is researched; then they triple the taps and the DPS readout (the last second's ten taps).
         Assert.Contains("mode: Double Damage", Taps(play, 40));
         Play.Game.AddEarnedBossPoints(10);
-        Play.Game.levelManager.Travel(Play.Game.levelManager.FindLocationById(LocationID.GoodLab));
-        play.Do("wait 2.5", "tap nextPageButton ChangePageNumber", "tap nextPageButton ChangePageNumber", "tap nextPageButton ChangePageNumber", "tap researchButton PressButton", "tap researchButton PressButton", "tap yesButton PressYesButton",
+        play.Travel(LocationID.GoodLab);
+        play.Do("tap nextPageButton ChangePageNumber", "tap nextPageButton ChangePageNumber", "tap nextPageButton ChangePageNumber", "tap researchButton PressButton", "tap researchButton PressButton", "tap yesButton PressYesButton",
             "tap mainButton TravelToMainGame", "wait 30");
         shown = Taps(play, 60);
         Assert.Contains("mode: Triple Damage", shown);

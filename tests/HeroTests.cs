@@ -79,9 +79,8 @@ public class HeroTests
     public void PrisonUnlocksWithGemsAndSellsThePremiumHero()
     {
         Play play = new Play();
-        // The travel button's call, to the prison.
-        Play.Game.levelManager.Travel(Play.Game.levelManager.FindLocationById(LocationID.GoodPrison));
-        string prison = play.Do("wait 2", "show UnlockCharacterUI");
+        play.Travel(LocationID.GoodPrison);
+        string prison = play.Do("show UnlockCharacterUI");
         Assert.Contains("characterName: Kage", prison);
         Assert.Contains("nextCharacterName: Sir Lance", prison);
         Assert.Contains("nextCharacterCost: -20", prison);
@@ -104,8 +103,7 @@ public class HeroTests
         Assert.Contains("characterDesc: Kage has been freed.", bought);
         Assert.False(FindCage("PremiumCage").prisoner.gameObject.activeSelf);
 
-        Play.Game.levelManager.TravelToMainGame();
-        string heroes = play.Do("wait 2", "tap nextPageButton ChangePageNumber", "show HeroUI");
+        string heroes = play.Do("tap mainButton TravelToMainGame", "wait 2", "tap nextPageButton ChangePageNumber", "show HeroUI");
         Assert.Contains("heroName: Kage", heroes);
         Assert.True(Hero(EntityID.GoodNinja).gameObject.activeSelf);
     }

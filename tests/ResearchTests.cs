@@ -22,20 +22,6 @@ public class ResearchTests
         return play.Restart();
     }
 
-    static void TravelTo(Play play, LocationID id)
-    {
-        Game.levelManager.Travel(Game.levelManager.FindLocationById(id));
-        play.Do("wait 2.5");
-    }
-
-    /// <summary>Home opens at the first victory: here it is opened, and the map's home button taken.</summary>
-    static void GoHome(Play play)
-    {
-        Location home = Game.levelManager.FindLocationById(Game.IsInVillainMode() ? LocationID.EvilHome : LocationID.GoodHome);
-        home.UnlockLocation();
-        play.Do("tap travelButton PressTravelTab", "tap " + home.locationID + "Travel ReturnHome");
-    }
-
     static Research Find(ResearchID id) => Game.researchManager.FindResearchByID(id);
 
     /// <summary>Buys the three spells of the army in play from the research tab of the main location.</summary>
@@ -118,7 +104,7 @@ public class ResearchTests
     public void HomeResearchCountsDownAndSpeedsUpWithGems()
     {
         Play play = new Play();
-        GoHome(play);
+        play.Travel(LocationID.GoodHome);
         play.Do("tap homeResearchButton PressHomeTab");
         Assert.Contains("coreName: Not enough Gold", play.Do("tap researchButton1 PressButton", "show ConfirmUI"));
         play.Do("tap yesButton PressYesButton");
@@ -149,7 +135,7 @@ public class ResearchTests
         Play play = new Play();
         Game.AddGold(1000, false);
         Game.AddEarnedBossPoints(20);
-        GoHome(play);
+        play.Travel(LocationID.GoodHome);
         play.Do("tap homeResearchButton PressHomeTab", "tap researchButton1 PressButton");
         Assert.Contains("generalDesc: You can only research one tech at a time at the Castle.", play.Do("tap researchButton2 PressButton", "show ConfirmUI"));
         Assert.Equal(500, Game.GetGold());
@@ -158,7 +144,7 @@ public class ResearchTests
         Assert.Equal(0, Game.GetGold());
 
         // Researcher counts down in the lab until its speed-up ends it; then Time Warp may start.
-        TravelTo(play, LocationID.GoodLab);
+        play.Travel(LocationID.GoodLab);
         screen = play.Do("tap researchButton PressButton", "tap nextPageButton ChangePageNumber", "tap researchButton PressButton", "show ConfirmUI");
         Assert.Contains("generalDesc: You can only research one tech at a time at the Laboratory.", screen);
         Assert.Equal(10, Game.GetEarnedBossPoints());
@@ -175,7 +161,7 @@ public class ResearchTests
         Play play = new Play();
         Game.AddGold(6000, false);
         Game.AddEarnedBossPoints(30);
-        TravelTo(play, LocationID.GoodBarracks);
+        play.Travel(LocationID.GoodBarracks);
         string screen = play.Do("show researchButton", "tap researchButton PressButton", "tap researchButton PressButton", "tap yesButton PressYesButton",
             "tap researchButton PressButton", "show researchButton");
         Assert.Contains("researchName: Archers", screen);
@@ -185,7 +171,7 @@ public class ResearchTests
         Assert.Equal(0, Game.GetGold());
 
         // The lab takes boss points: Time Warp researches for 5 minutes (2 gems to speed up), then levels up.
-        TravelTo(play, LocationID.GoodLab);
+        play.Travel(LocationID.GoodLab);
         screen = play.Do("tap nextPageButton ChangePageNumber", "tap researchButton PressButton", "tap researchButton PressButton", "tap yesButton PressYesButton",
             "tap researchButton PressButton", "show CoreUI");
         Assert.Contains("tabTitle: Lab", screen);
@@ -196,14 +182,14 @@ public class ResearchTests
 
         play = Villain(play);
         Game.AddGold(8500, true);
-        TravelTo(play, LocationID.EvilCurses);
+        play.Travel(LocationID.EvilCurses);
         screen = play.Do("tap researchButton PressButton", "tap researchButton PressButton", "show CoreUI");
         Assert.Contains("tabTitle: Temple", screen);
         Assert.Contains("researchNext: Next: 10.0%", screen);
         Assert.Equal(1, Find(ResearchID.EvilCursesPoison).GetLevel());
         Assert.Equal(6000, Game.GetGold());
 
-        TravelTo(play, LocationID.EvilPit);
+        play.Travel(LocationID.EvilPit);
         screen = play.Do("tap pitResearchButton PressResearchTab", "tap nextPageButton ChangePageNumber", "tap researchButton PressButton", "tap researchButton PressButton",
             "show researchButton", "tap nextPageButton ChangePageNumber", "tap researchButton PressButton", "show CoreUI");
         Assert.Contains("researchName: Plunder", screen);
@@ -223,14 +209,14 @@ public class ResearchTests
         double dps = Game.entityManager.GetTotalDPS(false);
         Assert.Contains("dpsText: " + Math.Floor(dps) + " DPS", play.Do("wait 1", "show CoreUI"));
         Game.AddGold(1000, false);
-        GoHome(play);
+        play.Travel(LocationID.GoodHome);
         play.Do("tap homeResearchButton PressHomeTab", "tap nextPageButton ChangePageNumber", "tap nextPageButton ChangePageNumber", "tap researchButton1 PressButton",
             "tap researchButton1 PressButton", "tap yesButton PressYesButton", "tap mainButton TravelToMainGame", "wait 3");
         Assert.Contains("dpsText: " + Math.Floor(dps * 1.1) + " DPS", play.Do("show CoreUI"));
 
         play = Villain(play);
         Game.AddGold(2000, true);
-        TravelTo(play, LocationID.EvilPit);
+        play.Travel(LocationID.EvilPit);
         Assert.Contains("mineQuantity: 40", play.Do("show goldMine"));
         string screen = play.Do("tap pitResearchButton PressResearchTab", "tap researchButton PressButton", "tap researchButton PressButton", "tap yesButton PressYesButton",
             "tap nextPageButton ChangePageNumber", "tap researchButton PressButton", "tap minesButton PressMineClaimTab", "show goldMine");
@@ -254,7 +240,7 @@ public class ResearchTests
     {
         Play play = new Play();
         Game.AddGold(6000, false);
-        TravelTo(play, LocationID.GoodBarracks);
+        play.Travel(LocationID.GoodBarracks);
         play.Do("tap researchButton PressButton", "tap researchButton PressButton", "tap yesButton PressYesButton", "tap mainButton TravelToMainGame", "wait 2.5");
         Assert.True(Comes(play, "Arrows", 6));
         Assert.False(Comes(play, "FireArrows", 6));
@@ -268,7 +254,7 @@ public class ResearchTests
         Assert.False(Comes(play, "Gem", 6));
 
         // The Mascot and Midas Touch perks as a tower leaves them saved; they count from the next purchase, Fire Arrows at the barracks.
-        TravelTo(play, LocationID.GoodBarracks);
+        play.Travel(LocationID.GoodBarracks);
         Game.saveManager.SaveData("PerkMascotUnlockedGood", 1);
         Game.saveManager.SaveData("PerkMidasTouchUnlockedGood", 1);
         play.Do("tap nextPageButton ChangePageNumber", "tap nextPageButton ChangePageNumber", "tap nextPageButton ChangePageNumber", "tap researchButton PressButton", "tap mainButton TravelToMainGame");
@@ -285,7 +271,7 @@ public class ResearchTests
     {
         Play play = new Play();
         Game.AddGold(7000, false);
-        TravelTo(play, LocationID.GoodBarracks);
+        play.Travel(LocationID.GoodBarracks);
         foreach (string page in new[] { "wait 0", "tap nextPageButton ChangePageNumber", "tap nextPageButton ChangePageNumber" })
             play.Do(page, "tap researchButton PressButton", "tap researchButton PressButton", "tap yesButton PressYesButton");
         Assert.Equal(97, Game.GetGems());
@@ -306,7 +292,7 @@ public class ResearchTests
 
         play = Villain(play);
         Game.AddGold(2000, true);
-        GoHome(play);
+        play.Travel(LocationID.EvilHome);
         play.Do("tap homeResearchButton PressHomeTab", "tap nextPageButton ChangePageNumber", "tap nextPageButton ChangePageNumber", "tap researchButton2 PressButton",
             "tap researchButton2 PressButton", "tap yesButton PressYesButton", "tap mainButton TravelToMainGame", "wait 2.5");
         ArmyHero(true, 2);
@@ -320,7 +306,7 @@ public class ResearchTests
     public void MinesPayWhenReadyAndNotBefore()
     {
         Play play = Villain(new Play());
-        TravelTo(play, LocationID.EvilPit);
+        play.Travel(LocationID.EvilPit);
         string screen = play.Do("show MineClaimUI");
         Assert.Contains("tabTitle: Mines", play.Do("show CoreUI"));
         Assert.Contains("mineTime: Collect", screen);
@@ -344,7 +330,7 @@ public class ResearchTests
     {
         Play play = new Play();
         Game.AddEarnedBossPoints(10);
-        TravelTo(play, LocationID.GoodLab);
+        play.Travel(LocationID.GoodLab);
         Assert.Contains("costAmount: 4", play.Do("tap researchButton PressButton", "tap researchButton PressButton", "show ConfirmUI"));
         Research lab = Find(ResearchID.GoodLabResearch);
         foreach ((int seconds, int gems) in new[] { (1, 1), (180, 1), (181, 2), (360, 2), (361, 3) })
@@ -359,7 +345,7 @@ public class ResearchTests
     {
         Play play = new Play();
         Game.AddGold(500, false);
-        GoHome(play);
+        play.Travel(LocationID.GoodHome);
         play.Do("tap homeResearchButton PressHomeTab", "tap researchButton1 PressButton", "wait 58");
         Research hall = Find(ResearchID.GoodHomeGreatHall);
         Assert.False(hall.IsUnlocked());
@@ -372,7 +358,7 @@ public class ResearchTests
     public void MineSpeedResearchHalvesTheMineIntervals()
     {
         Play play = Villain(new Play());
-        TravelTo(play, LocationID.EvilPit);
+        play.Travel(LocationID.EvilPit);
         string screen = play.Do("tap pitResearchButton PressResearchTab", "tap nextPageButton ChangePageNumber", "tap nextPageButton ChangePageNumber", "tap researchButton PressButton",
             "tap minesButton PressMineClaimTab", "tap gemMine PressButton", "tap goldMine PressButton", "show MineClaimUI");
         Assert.Contains("mineDesc: Gain a gem shipment every 12h.", screen);
