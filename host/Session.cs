@@ -77,20 +77,28 @@ public class Session
         EngineLoop.SceneObjects.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
 
     /// <summary>
-    /// What a click on a scene button does: the handlers the scene wired to the named active object, if its
-    /// button takes clicks. An object with no wiring for the handler (an entry of a list, the enemies, the
-    /// flying coin) is its own button: its public handler. A handler that a button carries is only reached
-    /// through that button.
+    /// What a player's finger does, and no more: a click on a scene button calls the handlers the scene wired
+    /// to the named active object, if its button takes clicks; a touch on an active object with a collider
+    /// sends the engine's OnMouseDown to its scripts. Anything else is no button and takes no tap.
     /// </summary>
     void Tap(string objectName, string method, string arg)
     {
         GameObject target = Find(objectName);
-        UIMaster panel = target?.GetComponent<UIMaster>();
-        UITab tab = target?.GetComponent<UITab>();
-        // A panel's or tab's own buttons sit on what it shows, so they take no click while it is hidden.
-        if (target == null || panel != null && !panel.mainPanel.gameObject.activeInHierarchy || tab != null && !tab.panel.gameObject.activeInHierarchy)
+        if (target == null)
         {
             Console.WriteLine(objectName + " is not on the screen");
+            return;
+        }
+        if (method == "OnMouseDown" && target.GetComponent<Collider2D>() != null)
+        {
+            foreach (MonoBehaviour script in target.GetComponents<MonoBehaviour>())
+                Call(script, method, null);
+            return;
+        }
+        Click[] clicks = target.GetComponents<Click>();
+        if (clicks.Length == 0)
+        {
+            Console.WriteLine(objectName + " is no button");
             return;
         }
         Button button = target.GetComponent<Button>();
@@ -99,39 +107,25 @@ public class Session
             Console.WriteLine(objectName + " is not interactable");
             return;
         }
-        Click[] clicks = target.GetComponents<Click>();
-        if (clicks.Any(c => c.handler == method && (arg == null || arg == c.argument)))
+        if (!clicks.Any(c => c.handler == method && (arg == null || arg == c.argument)))
         {
-            // A click that passes nothing holds an empty argument, as the scene file keeps it.
-            foreach (Click click in clicks)
-                Call(click.script, click.handler, click.argument == "" ? null : click.argument);
+            Console.WriteLine(objectName + " has no handler " + method);
             return;
         }
-        Click[] wired = EngineLoop.SceneObjects.SelectMany(g => g.GetComponents<Click>()).ToArray();
-        foreach (MonoBehaviour script in target.GetComponents<MonoBehaviour>())
-        {
-            string[] buttons = wired.Where(c => c.script == script && c.handler == method).Select(c => c.name).Distinct().ToArray();
-            if (buttons.Length > 0)
-            {
-                Console.WriteLine(method + " is a button's click: tap " + string.Join(" or ", buttons) + " " + method);
-                return;
-            }
-            if (Call(script, method, arg))
-                return;
-        }
-        Console.WriteLine(objectName + " has no handler " + method);
+        // A click that passes nothing holds an empty argument, as the scene file keeps it.
+        foreach (Click click in clicks)
+            Call(click.script, click.handler, click.argument == "" ? null : click.argument);
     }
 
     /// <summary>Calls the script's public handler that takes the argument, if it has one; an exception it throws is printed.</summary>
-    static bool Call(MonoBehaviour script, string method, string arg)
+    static void Call(MonoBehaviour script, string method, string arg)
     {
         MethodInfo handler = script.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
             .FirstOrDefault(m => m.Name == method && m.GetParameters().Length == (arg == null ? 0 : 1));
-        if (handler == null) return false;
+        if (handler == null) return;
         object[] args = arg == null ? new object[0] : new[] { Convert(arg, handler.GetParameters()[0].ParameterType) };
         try { handler.Invoke(script, args); }
         catch (TargetInvocationException e) { Console.Error.WriteLine(e.InnerException); }
-        return true;
     }
 
     static object Convert(string arg, Type type) =>

@@ -160,7 +160,7 @@ public class EconomyTests
         play.Do("tap yesButton PressYesButton");
         Assert.True(counter.rewardPlayerEntity.IsAltSkinUnlocked(counter.rewardAltSkinNumber));
         Assert.Equal(counter.rewardAltSkinNumber, counter.rewardPlayerEntity.GetCurrentSkinNumber());
-        string panel = play.Do("tap mainButton TravelToMainGame", "wait 2.5", "tap heroButton PressHeroTab", "tap upgradeButton1 PressPortrait", "show PlayerUI");
+        string panel = play.Do("tap mainButton TravelToMainGame", "wait 2.5", "tap heroButton PressHeroTab", "tap portraitButton1 PressPortrait", "show PlayerUI");
         Assert.Contains("skinBonus" + counter.rewardAltSkinNumber + ": +25% DPS", panel);
         Assert.Contains("skinBonus" + (counter.rewardPlayerEntity.altSkins.Length - 1) + ":", panel);
     }
@@ -171,7 +171,7 @@ public class EconomyTests
         Play play = new Play();
         // The player taps the enemies in the way while the army walks its first steps.
         for (int i = 0; i < 600 && Play.Game.GetDistance() < 10; i++)
-            play.Do("tap EntityManager MainPlayerTap", "wait 0.2");
+            play.Do("tap tapArea MainPlayerTap", "wait 0.2");
         string tab = play.Do("tap achieveButton PressAchievementsTab", "show AchievementsUI");
         Assert.Contains("achievementDesc: Reach 10 steps.", tab);
         Assert.Contains("achievementRewardAmount: +5", tab);

@@ -148,9 +148,9 @@ public class EventTests
     {
         Play play = new Play();
         // H E A D: up from A wraps to the last symbol.
-        play.Do("tap optionsButton PressOptionsTab", "tap codesButton PressCodeTab", "tap codeButton1 PressUpButton");
-        for (int i = 0; i < 4; i++) play.Do("tap codeButton2 PressDownButton");
-        for (int i = 0; i < 3; i++) play.Do("tap codeButton4 PressDownButton");
+        play.Do("tap optionsButton PressOptionsTab", "tap codesButton PressCodeTab", "tap codeUpButton1 PressUpButton");
+        for (int i = 0; i < 4; i++) play.Do("tap codeDownButton2 PressDownButton");
+        for (int i = 0; i < 3; i++) play.Do("tap codeDownButton4 PressDownButton");
         string entered = play.Do("show CodeUI");
         Assert.Contains("codeNumberText: H", entered);
 
@@ -162,7 +162,7 @@ public class EventTests
         Assert.Contains("You've already claimed this code.", again);
         Assert.Equal(150, Play.Game.GetGems());
 
-        string wrong = play.Do("tap yesButton PressYesButton", "tap codeButton3 PressDownButton", "tap checkCodeButton CheckCode", "show ConfirmUI");
+        string wrong = play.Do("tap yesButton PressYesButton", "tap codeDownButton3 PressDownButton", "tap checkCodeButton CheckCode", "show ConfirmUI");
         Assert.Contains("Not a valid code", wrong);
         Assert.Equal(150, Play.Game.GetGems());
     }
@@ -173,18 +173,18 @@ public class EventTests
         Play play = new Play();
         // F A D E
         play.Do("tap optionsButton PressOptionsTab", "tap codesButton PressCodeTab");
-        for (int i = 0; i < 5; i++) play.Do("tap codeButton1 PressDownButton");
-        for (int i = 0; i < 3; i++) play.Do("tap codeButton3 PressDownButton");
-        for (int i = 0; i < 4; i++) play.Do("tap codeButton4 PressDownButton");
+        for (int i = 0; i < 5; i++) play.Do("tap codeDownButton1 PressDownButton");
+        for (int i = 0; i < 3; i++) play.Do("tap codeDownButton3 PressDownButton");
+        for (int i = 0; i < 4; i++) play.Do("tap codeDownButton4 PressDownButton");
         play.Do("tap checkCodeButton CheckCode");
         double gold = Play.Game.GetGold();
         Assert.Equal(100 * Play.Game.CalculateBaseGoldPerEnemy(), gold, 6);
 
         play = play.Restart();
         play.Do("tap optionsButton PressOptionsTab", "tap codesButton PressCodeTab");
-        for (int i = 0; i < 5; i++) play.Do("tap codeButton1 PressDownButton");
-        for (int i = 0; i < 3; i++) play.Do("tap codeButton3 PressDownButton");
-        for (int i = 0; i < 4; i++) play.Do("tap codeButton4 PressDownButton");
+        for (int i = 0; i < 5; i++) play.Do("tap codeDownButton1 PressDownButton");
+        for (int i = 0; i < 3; i++) play.Do("tap codeDownButton3 PressDownButton");
+        for (int i = 0; i < 4; i++) play.Do("tap codeDownButton4 PressDownButton");
         Assert.Contains("You've already claimed this code.", play.Do("tap checkCodeButton CheckCode", "show ConfirmUI"));
         Assert.Equal(gold, Play.Game.GetGold(), 6);
     }

@@ -23,7 +23,7 @@ public class FightingTests
     {
         Play.Game.SetDistance(distance);
         for (int i = 0; i < 4 && !Front.indestructable; i++)
-            play.Do("tap EntityManager MainPlayerTap");
+            play.Do("tap tapArea MainPlayerTap");
     }
 
     [Fact]
@@ -32,18 +32,18 @@ public class FightingTests
         Play play = new Play();
         EnemyEntity front = Front;
         double health = front.GetTempHealth();
-        play.Do("tap EntityManager MainPlayerTap");
+        play.Do("tap tapArea MainPlayerTap");
         double tap = health - front.GetTempHealth();
         Assert.True(tap > 0);
 
         string shown = Taps(play, 24);
         Assert.Contains("mode: Double Damage", shown);
         health = Front.GetTempHealth();
-        play.Do("tap EntityManager MainPlayerTap");
+        play.Do("tap tapArea MainPlayerTap");
         Assert.Equal(2 * tap, health - Front.GetTempHealth(), 6);
 
         Play.Game.levelManager.IncreaseBonusAmount(BonusID.BonusCriticalChance, 10000, false);
-        Assert.Contains("damageText: " + Play.Game.ConvertNumberToNiceNumber(tap * 10), play.Do("tap EntityManager MainPlayerTap", "show CriticalText"));
+        Assert.Contains("damageText: " + Play.Game.ConvertNumberToNiceNumber(tap * 10), play.Do("tap tapArea MainPlayerTap", "show CriticalText"));
 
         // 16+ taps in double mode stay double until the lab's Triple Tap is researched; then they triple the taps and the DPS readout (the last second's ten taps).
         Assert.Contains("mode: Double Damage", Taps(play, 40));
@@ -56,7 +56,7 @@ public class FightingTests
         Assert.Contains("dpsText: " + Play.Game.ConvertNumberToNiceNumber(3 * 10 * tap) + " DPS", shown);
         EnemyEntity enemy = Front;
         health = enemy.GetTempHealth();
-        play.Do("tap EntityManager MainPlayerTap");
+        play.Do("tap tapArea MainPlayerTap");
         Assert.Equal(3 * tap, health - enemy.GetTempHealth(), 6);
     }
 
@@ -64,8 +64,8 @@ public class FightingTests
     static string Taps(Play play, int taps)
     {
         for (int i = 1; i < taps; i++)
-            play.Do("tap EntityManager MainPlayerTap");
-        return play.Do("tap EntityManager MainPlayerTap", "show CoreUI");
+            play.Do("tap tapArea MainPlayerTap");
+        return play.Do("tap tapArea MainPlayerTap", "show CoreUI");
     }
 
     [Fact]
@@ -79,7 +79,7 @@ public class FightingTests
 
         EnemyEntity[] wave = Entities.activeEnemies.ToArray();
         foreach (EnemyEntity enemy in wave)
-            play.Do("tap EntityManager MainPlayerTap");
+            play.Do("tap tapArea MainPlayerTap");
         double gold = Play.Game.CalculateBaseGoldPerEnemy() * wave.Length;
         play.Do("wait 1");
         Assert.All(wave, enemy => Assert.True(enemy.IsDead()));
@@ -100,7 +100,7 @@ public class FightingTests
         KillGroupAt(play, 97);
         Assert.True(Front.IsBoss());
 
-        play.Do("tap EntityManager MainPlayerTap", "wait 6");
+        play.Do("tap tapArea MainPlayerTap", "wait 6");
         Assert.False(Front.IsDead());
         Assert.False(Play.Game.IsInBossFightMode());
         play.Do("wait 8");
@@ -109,7 +109,7 @@ public class FightingTests
         Assert.Matches(@"bossTime: 2\ds", fight);
         Assert.Contains("bossName: Grug the Ogre", fight);
 
-        play.Do("tap EntityManager MainPlayerTap", "wait 1.5");
+        play.Do("tap tapArea MainPlayerTap", "wait 1.5");
         Assert.False(Play.Game.IsInBossMode());
         Assert.Equal(200, Entities.GetNextBossDistance());
         Assert.True(Play.Game.levelManager.FindLocationById(LocationID.GoodBarracks).IsLocationUnlocked());
@@ -148,13 +148,13 @@ public class FightingTests
         Item trophy = Play.Game.itemManager.GetBossKillItem();
         Entities.SaveLastBoss(1500);
         KillGroupAt(play, 1597);
-        play.Do("wait 14", "tap EntityManager MainPlayerTap", "wait 1.5");
+        play.Do("wait 14", "tap tapArea MainPlayerTap", "wait 1.5");
         Assert.Equal(0, Play.Game.saveManager.GetSaveData(trophy.itemID + "QuantityGood"));
         Assert.Contains("itemText: 17 Kills", play.Do("show BossKillUI"));
 
         play.Do("tap bossKillCloseButton ShowCoreUI");
         KillGroupAt(play, 1697);
-        play.Do("wait 14", "tap EntityManager MainPlayerTap", "wait 1.5");
+        play.Do("wait 14", "tap tapArea MainPlayerTap", "wait 1.5");
         Assert.Equal(1, Play.Game.saveManager.GetSaveData(trophy.itemID + "QuantityGood"));
         Assert.Contains("itemText: Unlocked", play.Do("show BossKillUI"));
     }
@@ -178,7 +178,7 @@ public class FightingTests
         {
             if ((int)Front.enemyID == Play.Game.questManager.GetQuestKillTarget())
                 kills++;
-            play.Do("tap EntityManager MainPlayerTap");
+            play.Do("tap tapArea MainPlayerTap");
         }
         Assert.Equal(target, kills);
         Assert.Equal(1, Play.Game.questManager.GetQuestDPSLevel() + Play.Game.questManager.GetQuestGoldLevel());
@@ -281,7 +281,7 @@ public class FightingTests
     public void KillPaysGoldToTheArmyItDroppedFor()
     {
         Play play = Strong();
-        play.Do("tap EntityManager MainPlayerTap", "wait 1");
+        play.Do("tap tapArea MainPlayerTap", "wait 1");
         double gold = Play.Game.GetGold();
         Assert.True(gold > 0);
         Assert.Equal(1, Play.Game.GetKillCount());

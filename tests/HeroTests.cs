@@ -21,17 +21,17 @@ public class HeroTests
         Assert.Contains("heroLevel: Locked", screen);
 
         // No gold yet: the level-up shows the shortage and changes nothing.
-        string refused = play.Do("tap upgradeButton1 PressButton", "show ConfirmUI");
+        string refused = play.Do("tap levelUpButton1 PressButton", "show ConfirmUI");
         Assert.Contains("coreName: Not enough Gold", refused);
         play.Do("tap yesButton PressYesButton");
         Assert.Equal(0, Hero(EntityID.GoodMain).GetLevel());
 
         Play.Game.SetGold(1000, false);
-        string levelled = play.Do("tap upgradeButton1 PressButton", "show CoreUI");
+        string levelled = play.Do("tap levelUpButton1 PressButton", "show CoreUI");
         Assert.Contains("heroLevel: Lvl 2", levelled);
         Assert.Contains("coinAmountText: 936", levelled);
 
-        string dialog = play.Do("tap upgradeButton2 PressButton", "show ConfirmUI");
+        string dialog = play.Do("tap levelUpButton2 PressButton", "show ConfirmUI");
         Assert.Contains("coreName: Sir Lance", dialog);
         Assert.Contains("confirm: Unlock?", dialog);
         string unlocked = play.Do("tap yesButton PressYesButton", "show CoreUI");
@@ -39,7 +39,7 @@ public class HeroTests
         Assert.True(Hero(EntityID.GoodKnight).IsUnlocked());
         Assert.True(Hero(EntityID.GoodKnight).gameObject.activeSelf);
 
-        string panel = play.Do("tap upgradeButton2 PressPortrait", "show PlayerUI");
+        string panel = play.Do("tap portraitButton2 PressPortrait", "show PlayerUI");
         Assert.Contains("playerName: Sir Lance", panel);
         Assert.Contains("playerClass: Knight", panel);
     }
@@ -49,13 +49,13 @@ public class HeroTests
     {
         Play play = new Play();
         Play.Game.SetGold(5000, false);
-        play.Do("tap upgradeButton1 PressButton", "tap upgradeButton1 PressButton", "tap upgradeButton1 PressButton", "tap upgradeButton1 PressButton");
+        play.Do("tap levelUpButton1 PressButton", "tap levelUpButton1 PressButton", "tap levelUpButton1 PressButton", "tap levelUpButton1 PressButton");
         Assert.Contains("rankUp: Rank up!", play.Do("show upgradeButton1"));
         double gold = Play.Game.GetGold();
         // A skin reward writes this unlock; the panel then offers the skin.
         Play.Game.saveManager.SaveData("GoodMainAltSkin1Unlocked", 1);
 
-        string ranked = play.Do("tap upgradeButton1 PressPortrait", "tap nextRankButton IncreaseRank", "show PlayerUI");
+        string ranked = play.Do("tap portraitButton1 PressPortrait", "tap nextRankButton IncreaseRank", "show PlayerUI");
         Assert.Equal(1, Hero(EntityID.GoodMain).GetRankNumber());
         Assert.Equal(gold - 1000, Play.Game.GetGold(), 6);
         Assert.Equal(10, Play.Game.levelManager.GetBonus(BonusID.BonusDPS));
@@ -166,7 +166,7 @@ public class HeroTests
     {
         Play play = new Play();
         Play.Game.SetGold(100000, false);
-        play.Do("tap upgradeButton1 PressPortrait");
+        play.Do("tap portraitButton1 PressPortrait");
         Assert.Contains("generalDesc: Your hero must be a higher level.", play.Do("tap nextRankButton IncreaseRank", "show ConfirmUI"));
         Assert.Equal(0, Hero(EntityID.GoodMain).GetRankNumber());
 

@@ -81,12 +81,12 @@ public class ResearchTests
         EnemyEntity enemy = Game.entityManager.GetFirstActiveEnemy();
 
         double health = enemy.GetTempHealth();
-        play.Do("tap EntityManager MainPlayerTap");
+        play.Do("tap tapArea MainPlayerTap");
         double tap = health - enemy.GetTempHealth();
         string screen = play.Do("tap spell2 ActivateSpell", "wait 1", "show CoreUI");
         Assert.Matches("spell2Cooldown: 1m 59s|spell2Cooldown: 2m", screen);
         health = enemy.GetTempHealth();
-        play.Do("tap EntityManager MainPlayerTap");
+        play.Do("tap tapArea MainPlayerTap");
         Assert.True(health - enemy.GetTempHealth() > tap);
 
         health = enemy.GetTempHealth();

@@ -23,7 +23,7 @@ public class ServiceTests
         Assert.Contains("title: New Player Deal", play.Do("tap previousBundleButton ShowBundlePanel", "tap previousBundleButton ShowBundlePanel", "show MTXUI"));
         play.Do("tap nextBundleButton ShowBundlePanel");
 
-        string refused = play.Do("tap BundleIAP PressBuyButton", "show MTXUI");
+        string refused = play.Do("tap BundleIAPBuyButton PressBuyButton", "show MTXUI");
         Assert.Contains("Store: gold_doubler not paid", refused);
         Assert.Contains("mtxPrice: $9.99", refused);
         Assert.Equal(100, Play.Game.GetGems());
@@ -32,12 +32,12 @@ public class ServiceTests
         StoreFront.PayForTests(true);
         try
         {
-            string paid = play.Do("tap BundleIAP PressBuyButton", "show MTXUI");
+            string paid = play.Do("tap BundleIAPBuyButton PressBuyButton", "show MTXUI");
             Assert.Contains("Store: gold_doubler paid", paid);
             Assert.Contains("mtxPrice: Owned", paid);
             Assert.Equal(200, Play.Game.GetGems());
             Assert.True(Play.Game.IsGoldDoubled());
-            Assert.Contains("BundleIAP is not interactable", play.Do("tap BundleIAP PressBuyButton"));
+            Assert.Contains("BundleIAPBuyButton is not interactable", play.Do("tap BundleIAPBuyButton PressBuyButton"));
             Assert.Equal(200, Play.Game.GetGems());
         }
         finally { StoreFront.PayForTests(false); }
@@ -47,12 +47,12 @@ public class ServiceTests
     public void RefusedPurchaseGivesNothingAndAPaidConsumableCanBeBoughtAgain()
     {
         Play play = new Play();
-        play.Do("tap mtxPanelButton ShowMTXUI", "tap GemsLarge PressBuyButton", "tap nextBundleButton ShowBundlePanel", "tap BundleIAP PressBuyButton");
+        play.Do("tap mtxPanelButton ShowMTXUI", "tap GemsLargeBuyButton PressBuyButton", "tap nextBundleButton ShowBundlePanel", "tap BundleIAPBuyButton PressBuyButton");
         Assert.Equal(100, Play.Game.GetGems());
         Assert.Equal(0, Play.Game.GetEarnedGoodBossPoints());
 
         StoreFront.PayForTests(true);
-        try { play.Do("tap GemsLarge PressBuyButton", "tap GemsLarge PressBuyButton", "tap BundleIAP PressBuyButton"); }
+        try { play.Do("tap GemsLargeBuyButton PressBuyButton", "tap GemsLargeBuyButton PressBuyButton", "tap BundleIAPBuyButton PressBuyButton"); }
         finally { StoreFront.PayForTests(false); }
         Assert.Equal(100 + 550 + 550 + 300, Play.Game.GetGems());
         Assert.Equal(20, Play.Game.GetEarnedGoodBossPoints());
@@ -71,7 +71,7 @@ public class ServiceTests
         Assert.Contains("rewardName: 10 Tokens", eventOffer);
 
         StoreFront.PayForTests(true);
-        try { play.Do("tap BundleIAP PressBuyButton", "tap nextBundleButton ShowBundlePanel", "tap BundleIAP PressBuyButton"); }
+        try { play.Do("tap BundleIAPBuyButton PressBuyButton", "tap nextBundleButton ShowBundlePanel", "tap BundleIAPBuyButton PressBuyButton"); }
         finally { StoreFront.PayForTests(false); }
         Assert.Equal(10, Play.Game.weeklyEventManager.GetWeeklyEventAmount());
         Assert.Equal(30, Play.Game.GetEarnedEvilBossPoints());

@@ -133,7 +133,7 @@ public class StartTests
 
         play.Do("wait 5");
         for (int tap = 0; tap < 5; tap++)
-            play.Do("tap EntityManager MainPlayerTap");
+            play.Do("tap tapArea MainPlayerTap");
         Assert.DoesNotContain("tutorialText", play.Do("wait 1", "show CoreUI"));
 
         // Spells open once the army holds more than 100 gold; the button pulses until pressed.
@@ -151,14 +151,17 @@ public class StartTests
     }
 
     [Fact]
-    public void AButtonsHandlerIsTappedOnlyOnTheButtonAndAHiddenButtonTakesNoClick()
+    public void ATapReachesOnlyAButtonOnTheScreenNeverAManagerOrAStoreItem()
     {
         Play play = new Play();
         // The gem powers are not open on a new save, so their buttons are hidden.
         Assert.Contains("powersButton is not on the screen", play.Do("tap powersButton PressGemTab"));
         Assert.Contains("dashButton is not on the screen", play.Do("tap dashButton Dash"));
-        Assert.Contains("tap dashButton Dash", play.Do("tap LevelManager Dash"));
-        Assert.Equal(100, Play.Game.GetGems());
+        Assert.Contains("LevelManager is no button", play.Do("tap LevelManager Dash"));
         Assert.False(Play.Game.levelManager.DashMode());
+        // A manager's method and a store item's reward are nothing a finger can touch, so nothing passes the store.
+        Assert.Contains("GameManager is no button", play.Do("tap GameManager AddGems 5000"));
+        Assert.Contains("gems_large is no button", play.Do("tap gems_large ClaimReward"));
+        Assert.Equal(100, Play.Game.GetGems());
     }
 }

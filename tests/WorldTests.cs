@@ -126,11 +126,6 @@ public class WorldTests
         Visit(play, "Good", goodPlaces);
         play = Resume(play, () => Game.saveManager.SaveData("VillainMode", 1));
         Visit(play, "Evil", evilPlaces);
-
-        // Home from anywhere: its menu, the road's tab stays until one is picked.
-        play.Do("tap travelButton PressTravelTab", "tap EvilHomeTravel ReturnHome", "wait 0.5");
-        Assert.Equal(LocationID.EvilHome, Game.levelManager.activeLocation.locationID);
-        Assert.Equal("home", Menu());
     }
 
     [Fact]

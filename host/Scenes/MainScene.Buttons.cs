@@ -6,7 +6,8 @@ using static Scene;
 /// The Main scene's button clicks, as its scene file wires them: each button that the UI scripts hold, show,
 /// hide or grey out, and each button of the menus, tabs and panels, calls its handler on a manager or a panel.
 /// A handler wired here is tapped on its button (`tap spell1 ActivateSpell`), so it is only reached while the
-/// game shows that button. The entries of a list (researchButton, upgradeButton1...) carry their own handlers.
+/// game shows that button. The entries of a list (researchButton, levelUpButton1...) are wired to their own
+/// script where each is made.
 /// </summary>
 public static partial class MainScene
 {
@@ -28,7 +29,8 @@ public static partial class MainScene
         Wire(core.achieveButtonExpand, core, nameof(CoreUI.PressAchievementsTab));
         Button("optionsButton", core.persistantMenuButtons, core, nameof(CoreUI.PressOptionsTab));
 
-        // The road: heroes, spells, gem powers, items; the spell, boost and store buttons; the top row.
+        // The road: a tap on it attacks; heroes, spells, gem powers, items; the spell, boost and store buttons; the top row.
+        Button("tapArea", core.mainPanel, game.entityManager, nameof(EntityManager.MainPlayerTap));
         Button("heroButton", core.coreMenuButtons, core, nameof(CoreUI.PressHeroTab));
         Seen(Wire(core.spellButtonExpand, core, nameof(CoreUI.PressResearchTab)), "Spell");
         Seen(Wire(core.powersButtonExpand, core, nameof(CoreUI.PressGemTab)), "Powers");
@@ -64,9 +66,6 @@ public static partial class MainScene
         Button("eventOfferButton", core.eventMenuButtons, core, nameof(CoreUI.PressEventInAppTab));
         Button("chestsButton", core.seasonalMenuButtons, core, nameof(CoreUI.PressChestTab));
         Button("seasonalTabButton", core.seasonalMenuButtons, core, nameof(CoreUI.PressSeasonalTab));
-        // The map's home buttons take the army home; like every map button, they take no click while locked.
-        Wire(core.travelUI.goodTravelButtons[1], level, nameof(LevelManager.ReturnHome));
-        Wire(core.travelUI.evilTravelButtons[1], level, nameof(LevelManager.ReturnHome));
 
         // The tabs' buttons.
         GemUI gems = core.gemUI;

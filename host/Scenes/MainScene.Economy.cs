@@ -6,8 +6,8 @@ using static Scene;
 
 /// <summary>
 /// The Main scene's items, shop offers, victory items, chests and achievements, and their tabs' entries: the item
-/// cards itemButton1-4, the shop cards shopButton1-2 and the achievement rows achievementButton1-3 (PressButton).
-/// The buttons that call a manager are wired in MainScene.Buttons.cs.
+/// cards itemButton1-4 (their use buttons useButton1-4), the shop cards shopButton1-2 and the achievement rows
+/// achievementButton1-3 (PressButton). The buttons that call a manager are wired in MainScene.Buttons.cs.
 /// </summary>
 public static partial class MainScene
 {
@@ -110,6 +110,7 @@ public static partial class MainScene
             button.itemCost = Make<Text>("itemCost", button.costHolder);
             button.boughtText = Make<Text>("boughtText", button);
             button.boughtText.text = "Bought";
+            Wire(button, button, nameof(ShopButton.PressButton));
         }
         foreach (LocationID id in new[] { LocationID.GoodShop, LocationID.EvilShop })
             Make<Shop>("Shop", FindLocation(id).locationBackground);
@@ -256,7 +257,7 @@ public static partial class MainScene
         foreach (AchievementButton button in new[] { core.achievementsUI.achievementButton1, core.achievementsUI.achievementButton2, core.achievementsUI.achievementButton3 })
         {
             button.gameObject.AddComponent<Image>();
-            button.upgradeButton = button.gameObject.AddComponent<Button>();
+            button.upgradeButton = Wire(button.gameObject.AddComponent<Button>(), button, nameof(AchievementButton.PressButton));
             button.gemIcon = Node("gemIcon", button);
             button.achievementRewardAmount = Make<Text>("achievementRewardAmount", button.gemIcon);
         }

@@ -28,6 +28,7 @@ public static partial class MainScene
             icons[i].showCost = showCost;
             icons[i].rewardNumber = i;
             Parts(icons[i], icons[i].transform);
+            Wire(icons[i], icons[i], nameof(RewardIcon.PressViewButton));
             Text claimed = Blanks(icons[i], icons[i].transform).rewardClaimed;
             claimed.text = "Claimed";
             claimed.gameObject.SetActive(false);
@@ -100,7 +101,7 @@ public static partial class MainScene
         eventUI.allPrizesClaimed.text = "All prizes claimed!";
 
         BundleIAP offer = Make<BundleIAP>("eventBundle", core.eventInAppUI.panel);
-        offer.mtxButton = offer.gameObject.AddComponent<Button>();
+        StoreButtons(offer);
         offer.rewardIcons = RewardIcons("offerIcon", offer.transform, 2, false);
         offer.rewardAnchors = offer.rewardIcons.Select(icon => (RectTransform)icon.transform).ToArray();
         core.eventInAppUI.eventBundle = offer;
@@ -160,7 +161,7 @@ public static partial class MainScene
         // hides for items.
         foreach (SeasonalRewardButton card in new[] { seasonalUI.seasonalRewardButton1, seasonalUI.seasonalRewardButton2 })
         {
-            card.claimButton = card.gameObject.AddComponent<Button>();
+            card.claimButton = Wire(card.gameObject.AddComponent<Button>(), card, nameof(SeasonalRewardButton.ClaimReward));
             card.characterPanel = Node("characterPanel", card);
             card.characterIcon.transform.SetParent(card.characterPanel, false);
             card.characterName = Make<Text>("characterName", card.characterPanel);
@@ -185,6 +186,12 @@ public static partial class MainScene
         CodeUI codeUI = core.codeUI;
         codeUI.codeNumbers = new[] { "A", "B", "C", "D", "E", "F", "G", "H" };
         codeUI.codeButtons = Enumerable.Range(1, 4).Select(i => Make<CodeButton>("codeButton" + i, codeUI.panel)).ToArray();
+        // Each symbol wheel turns with its own up and down buttons.
+        for (int i = 0; i < codeUI.codeButtons.Length; i++)
+        {
+            Button("codeUpButton" + (i + 1), codeUI.codeButtons[i], codeUI.codeButtons[i], nameof(CodeButton.PressUpButton));
+            Button("codeDownButton" + (i + 1), codeUI.codeButtons[i], codeUI.codeButtons[i], nameof(CodeButton.PressDownButton));
+        }
         codeUI.codes = new[]
         {
             Code("HEAD", RewardType.Gem, 50),
@@ -232,7 +239,7 @@ public static partial class MainScene
         // sits on a holder that hides once bought.
         foreach (CheatButton card in new[] { core.cheatUI.cheatButton1, core.cheatUI.cheatButton2 })
         {
-            card.upgradeButton = card.gameObject.AddComponent<Button>();
+            card.upgradeButton = Wire(card.gameObject.AddComponent<Button>(), card, nameof(CheatButton.PressButton));
             card.gameObject.AddComponent<Image>();
             card.cheatHolder = Node("cheatHolder", card);
             card.cheatCost = Make<Text>("cheatCost", card.cheatHolder);

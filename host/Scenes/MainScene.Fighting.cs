@@ -220,6 +220,8 @@ public static partial class MainScene
             Perk(PerkID.PerkEvilChanceOfSheep, "Shepherd", "+25% chance of the sheep curse.", BonusID.BonusChanceOfSheep, 25),
             Perk(PerkID.PerkEvilDamageToFarmers, "Farmer Bane", "+25% damage to farmers.", BonusID.BonusDamageToFarmers, 25),
         };
+        foreach (PerkButton choice in new[] { ui.perkUI.perkButton1, ui.perkUI.perkButton2 })
+            Wire(choice, choice, nameof(PerkButton.PressButton));
         perks.allPerks = new Perk[perks.perks.Length + perks.perksGood.Length + perks.perksEvil.Length];
         perks.perks.CopyTo(perks.allPerks, 0);
         perks.perksGood.CopyTo(perks.allPerks, perks.perks.Length);

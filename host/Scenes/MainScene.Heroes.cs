@@ -170,11 +170,15 @@ public static partial class MainScene
             panel.skinLocks[i] = Node("skinLock" + i, panel.skinButtons[i]);
         }
 
-        // Each hero row's rank marker, shown while a rank can be bought.
-        foreach (UpgradeButton row in new[] { core.heroUI.upgradeButton1, core.heroUI.upgradeButton2, core.heroUI.upgradeButton3 })
+        // Each hero row's rank marker, shown while a rank can be bought, and its two buttons: level up, and the portrait that opens the hero panel.
+        UpgradeButton[] rows = { core.heroUI.upgradeButton1, core.heroUI.upgradeButton2, core.heroUI.upgradeButton3 };
+        for (int i = 0; i < rows.Length; i++)
         {
-            row.rankUp = Make<Text>("rankUp", row);
-            row.rankUp.text = "Rank up!";
+            rows[i].rankUp = Make<Text>("rankUp", rows[i]);
+            rows[i].rankUp.text = "Rank up!";
+            Button("levelUpButton" + (i + 1), rows[i], rows[i], nameof(UpgradeButton.PressButton));
+            rows[i].characterIcon.gameObject.name = "portraitButton" + (i + 1);
+            Wire(rows[i].characterIcon, rows[i], nameof(UpgradeButton.PressPortrait));
         }
 
         Cages(game.levelManager.goodLocations, LocationID.GoodPrison);

@@ -69,7 +69,7 @@ public static partial class MainScene
     /// <summary>A research entry of a tab: its button, and each holder with the texts it shows or hides.</summary>
     static void ResearchEntry(ResearchButton entry)
     {
-        entry.upgradeButton = OwnButton(entry);
+        entry.upgradeButton = Wire(OwnButton(entry), entry, nameof(ResearchButton.PressButton));
         entry.speedPanel = Node("speedPanel", entry);
         entry.researchSpeedCost = Make<Text>("researchSpeedCost", entry.speedPanel);
         entry.researchTextHolder = Node("researchTextHolder", entry);
@@ -181,7 +181,7 @@ public static partial class MainScene
         ResearchEntry(core.researchUI.researchButton);
         ResearchEntry(core.homeUI.researchButton1);
         ResearchEntry(core.homeUI.researchButton2);
-        core.mineClaimUI.gemMine.mineButton = OwnButton(core.mineClaimUI.gemMine);
-        core.mineClaimUI.goldMine.mineButton = OwnButton(core.mineClaimUI.goldMine);
+        foreach (MineButton mine in new[] { core.mineClaimUI.gemMine, core.mineClaimUI.goldMine })
+            mine.mineButton = Wire(OwnButton(mine), mine, nameof(MineButton.PressButton));
     }
 }

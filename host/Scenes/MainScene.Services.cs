@@ -21,12 +21,19 @@ public static partial class MainScene
         return offer;
     }
 
+    /// <summary>A store panel's two buttons, each a child named after the panel: buy through the store, and view what the offer holds.</summary>
+    static void StoreButtons(IAPPanel panel)
+    {
+        panel.mtxButton = Button(panel.name + "BuyButton", panel, panel, nameof(IAPPanel.PressBuyButton));
+        Button(panel.name + "ViewButton", panel, panel, nameof(IAPPanel.PressViewButton));
+    }
+
     /// <summary>A store button with its price, under the store panel.</summary>
     static IAPPanel OfferButton(string name, IAPItem offer)
     {
         IAPPanel panel = Make<IAPPanel>(name, ui.mtxUI.mainPanel);
         panel.iapItem = offer;
-        panel.mtxButton = panel.gameObject.AddComponent<Button>();
+        StoreButtons(panel);
         panel.expandable = panel.gameObject.AddComponent<Expandable>();
         return panel;
     }
@@ -60,7 +67,7 @@ public static partial class MainScene
         store.prices = new[] { "$1.99", "$2.99", "$9.99", "$4.99", "$3.99", "$19.99", "$0.99", "$4.99" };
 
         BundleIAP bundle = Prefab<BundleIAP>("BundleIAP");
-        bundle.mtxButton = bundle.gameObject.AddComponent<Button>();
+        StoreButtons(bundle);
         bundle.expandable = bundle.gameObject.AddComponent<Expandable>();
         bundle.rewardAnchors = new RectTransform[3];
         bundle.rewardIcons = new RewardIcon[3];
@@ -69,6 +76,7 @@ public static partial class MainScene
             bundle.rewardAnchors[i] = Make<RectTransform>("RewardAnchor" + (i + 1), bundle);
             bundle.rewardIcons[i] = Make<RewardIcon>("RewardIcon" + (i + 1), bundle.rewardAnchors[i]);
             Parts(bundle.rewardIcons[i], bundle.rewardIcons[i].transform);
+            Wire(bundle.rewardIcons[i], bundle.rewardIcons[i], nameof(RewardIcon.PressViewButton));
         }
         store.bundleIAPTemplate = bundle;
 

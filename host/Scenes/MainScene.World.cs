@@ -72,7 +72,7 @@ public static partial class MainScene
     {
         TravelButton button = Make<TravelButton>(location.locationID + "Travel", map);
         button.locationID = location.locationID;
-        button.locationButton = button.gameObject.AddComponent<Button>();
+        button.locationButton = Wire(button.gameObject.AddComponent<Button>(), button, nameof(button.Travel));
         button.icon = button.gameObject.AddComponent<Image>();
         button.expandable = button.gameObject.AddComponent<Expandable>();
         button.locationName = Make<Text>("locationName", button);
