@@ -1090,6 +1090,8 @@ public class GameManager : GameClass
 
         CheckSeasonalEvent();
 
+        GetLevelManager().CalculateBonuses();
+
         RefreshGame();
 
         GetUIManager().HidePanels();
@@ -1102,8 +1104,6 @@ public class GameManager : GameClass
 
         GetUIManager().coreUI.UpdatePanel();
         GetUIManager().coreUI.UpdateMenuButtons();
-
-        GetLevelManager().CalculateBonuses();
 
         StartGame();
 

@@ -69,10 +69,11 @@ public class Perk : GameClass
             GetPerkManager().SaveProposedPerk(PerkID.None, 1);
             GetPerkManager().SaveProposedPerk(PerkID.None, 2);
 
-            GetEntityManager().PositionMascot(InVillainMode());
-
-            // Bonuses are recalculated last, after the unlock is saved, so the new perk counts.
+            // Bonuses are recalculated after the unlock is saved, so the new perk counts, and before the
+            // mascot is placed, which reads them.
             GetLevelManager().CalculateBonuses();
+
+            GetEntityManager().PositionMascot(InVillainMode());
         }
     }
 

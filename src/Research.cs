@@ -146,6 +146,10 @@ public class Research : GameClass
 		{
 			return "He fires rocks every " + this.GetEffectValue(true).ToString() + " seconds. A rock does 1,000% of total DPS.";
 		}
+		if (this.researchID == ResearchID.GoodArmyFireArrows)
+		{
+			return "Set the archers' arrows alight. Fire arrows do +" + this.GetEffectValue(true).ToString() + "% damage.";
+		}
 		if (this.researchID == ResearchID.GoodLabResearch)
 		{
 			return "Hire another researcher. All research and hire times are halved.";
@@ -157,6 +161,10 @@ public class Research : GameClass
 		if (this.researchID == ResearchID.GoodLabBossTime)
 		{
 			return "Develop slowness technology. Boss battles last " + this.GetGameManager().ConvertIntToTime((int)this.GetEffectValue(true), this.fontSize, true) + " longer.";
+		}
+		if (this.researchID == ResearchID.GoodLabTripleDamage)
+		{
+			return "Keep up 16 taps in 2 seconds in double damage mode to deal triple damage.";
 		}
 		if (this.researchID == ResearchID.GoodHomeGreatHall)
 		{

@@ -9,7 +9,7 @@ public class FightingTests
     static EnemyEntity Front => Entities.GetFirstActiveEnemy();
 
     /// <summary>A new game whose main hero is strong enough to kill anything with one tap; quest givers and towers held off.</summary>
-    static Play Strong(int level = 600)
+    internal static Play Strong(int level = 600)
     {
         Play play = new Play();
         Play.Game.saveManager.SaveData("GoodMainLevel", level);
@@ -19,7 +19,7 @@ public class FightingTests
     }
 
     /// <summary>Walks to the distance and taps the group in front away until the next event stands there.</summary>
-    static void KillGroupAt(Play play, double distance)
+    internal static void KillGroupAt(Play play, double distance)
     {
         Play.Game.SetDistance(distance);
         for (int i = 0; i < 4 && !Front.indestructable; i++)
@@ -49,8 +49,9 @@ public class FightingTests
         Assert.Contains("mode: Double Damage", Taps(play, 40));
         Play.Game.AddEarnedBossPoints(10);
         play.Travel(LocationID.GoodLab);
-        play.Do("tap nextPageButton ChangePageNumber", "tap nextPageButton ChangePageNumber", "tap nextPageButton ChangePageNumber", "tap researchButton PressButton", "tap researchButton PressButton", "tap yesButton PressYesButton",
-            "tap mainButton TravelToMainGame", "wait 30");
+        Assert.Contains("researchDesc: Keep up 16 taps in 2 seconds in double damage mode to deal triple damage.",
+            play.Do("tap nextPageButton ChangePageNumber", "tap nextPageButton ChangePageNumber", "tap nextPageButton ChangePageNumber", "show ResearchUI"));
+        play.Do("tap researchButton PressButton", "tap researchButton PressButton", "tap yesButton PressYesButton", "tap mainButton TravelToMainGame", "wait 30");
         shown = Taps(play, 60);
         Assert.Contains("mode: Triple Damage", shown);
         Assert.Contains("dpsText: " + Play.Game.ConvertNumberToNiceNumber(3 * 10 * tap) + " DPS", shown);

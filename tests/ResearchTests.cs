@@ -253,17 +253,27 @@ public class ResearchTests
         play.Do("tap goldRainButton RainGold");
         Assert.False(Comes(play, "Gem", 6));
 
-        // The Mascot and Midas Touch perks as a tower leaves them saved; they count from the next purchase, Fire Arrows at the barracks.
+        // The Midas Touch perk as a tower leaves it saved; it counts from the next purchase, Fire Arrows at the barracks.
         play.Travel(LocationID.GoodBarracks);
-        Game.saveManager.SaveData("PerkMascotUnlockedGood", 1);
         Game.saveManager.SaveData("PerkMidasTouchUnlockedGood", 1);
-        play.Do("tap nextPageButton ChangePageNumber", "tap nextPageButton ChangePageNumber", "tap nextPageButton ChangePageNumber", "tap researchButton PressButton", "tap mainButton TravelToMainGame");
-        Assert.True(Comes(play, "GoodMascot", 1));
+        Assert.Contains("researchDesc: Set the archers' arrows alight. Fire arrows do +25% damage.",
+            play.Do("tap nextPageButton ChangePageNumber", "tap nextPageButton ChangePageNumber", "tap nextPageButton ChangePageNumber", "show ResearchUI"));
+        play.Do("tap researchButton PressButton", "tap mainButton TravelToMainGame");
         Assert.True(Comes(play, "FireArrows", 6));
         play.Do("tap powersButton PressGemTab");
         UnityEngine.Random.InitState(14);
         play.Do("tap goldRainButton RainGold");
         Assert.True(Comes(play, "Gem", 1));
+
+        // The Mascot taken at a tower marches beside the army at once, and again after a new launch.
+        play = FightingTests.Strong();
+        Game.entityManager.SaveLastTower(-50);
+        Game.perkManager.SaveProposedPerk(PerkID.PerkMascot, 1);
+        Game.perkManager.SaveProposedPerk(PerkID.PerkMidasTouch, 2);
+        FightingTests.KillGroupAt(play, 48);
+        play.Do("wait 4", "tap perkButton1 PressButton");
+        Assert.True(Comes(play, "GoodMascot", 1));
+        Assert.True(Comes(play.Restart(), "GoodMascot", 1));
     }
 
     [Fact]
