@@ -995,18 +995,21 @@ public class CoreUI : UIMaster
     }
 
     /// <summary>
-    /// Start subscribes once; OnEnable also subscribes when the game manager already exists, and
-    /// OnDisable unsubscribes every time so a disabled HUD gets no currency updates.
+    /// Start subscribes once, replacing the subscription OnEnable made when the game manager
+    /// already existed; OnEnable subscribes again on each re-enable, and OnDisable unsubscribes
+    /// every time so a disabled HUD gets no currency updates. The refresh coroutines start on each
+    /// enable, since disabling stops them.
     /// </summary>
     private void Start()
     {
-        StartCoroutine(CoreIEnumerator());
-        StartCoroutine(CheckButtonsIEnumerator());
+        GetGameManager().updateCurrency -= UpdateCurrency;
         GetGameManager().updateCurrency += UpdateCurrency;
     }
 
     private void OnEnable()
     {
+        StartCoroutine(CoreIEnumerator());
+        StartCoroutine(CheckButtonsIEnumerator());
         if (GetGameManager() != null)
         {
             GetGameManager().updateCurrency += UpdateCurrency;

@@ -406,8 +406,6 @@ public class EntityManager : GameClass {
 		// Enemy numbers are 1-based and match list position. The save slot uses the new Count,
 		// which equals that number.
 		enemyEntity.Initialize(activeEnemies.Count + 1, false, 0);
-		// Bosses go through AddBoss, which saves no type. After a reload, a boss slot comes back
-		// as whatever type was last saved in that slot number.
 		activeEnemies.Add(enemyEntity); //Save off the enemy type so it can be correctly restored
 		SaveEnemyType(activeEnemies.Count, (int)enemyEntity.enemyID);
 	}
@@ -618,6 +616,7 @@ public class EntityManager : GameClass {
 			enemyEntity.linkedLocation2 = enemyEntity.linkedLocation.secondLocation;
 		}
 		activeEnemies.Add(enemyEntity);
+		SaveEnemyType(activeEnemies.Count, (int)enemyEntity.enemyID);
 	}
 	public void ResetPlayers() {
 		DestroyPlayers();

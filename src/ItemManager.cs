@@ -357,9 +357,7 @@ public class ItemManager : GameClass
 			itemsToCheck = evilAllItems;
 		}
 		
-		// This loop stops one short of the array end, so the last item is never counted here,
-		// unlike GetItemByOrder.
-		for(int i = 0; i < itemsToCheck.Length -1; i++)
+		for(int i = 0; i < itemsToCheck.Length; i++)
 		{
 			if(itemsToCheck[i].IsOwned(InVillainMode()))
 			{

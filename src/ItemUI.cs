@@ -9,8 +9,8 @@ public class ItemUI : UITab {
 	public Transform emptyText;
 
 	public override int GetMaxPageNumber(){
-		// Four items per page; 9 active items give a last page index of 2.
-		return GetItemManager ().GetAcitveItemNumber () / 4;
+		// Four items per page; 9 active items give a last page index of 2, and 8 give 1.
+		return (GetItemManager ().GetAcitveItemNumber () - 1) / 4;
 	}
 
 	public override void SetButtons(){

@@ -360,7 +360,7 @@ public class PlayerEntity : GameEntity
             return;
         }
 
-        if (GetEntityManager().GetFirstActiveEnemy().indestructable)
+        if (GetEntityManager().GetFirstActiveEnemy() != null && GetEntityManager().GetFirstActiveEnemy().indestructable)
         {
             if (GetEntityManager().GetFirstActiveEnemy().IsBoss())
             {
@@ -382,7 +382,7 @@ public class PlayerEntity : GameEntity
                 GetSaveManager().SaveData("Tutorial", GetSaveManager().GetSaveData("Tutorial") + 1);
             }
 
-            if (InVillainMode())
+            if (InVillainMode() && GetEntityManager().GetFirstActiveEnemy() != null)
             {
                 Research runeEvil = GetResearchManager().FindResearchByID(ResearchID.EvilCursesSheep);
                 // Each curse chance is the research value scaled by bonus percentages: a value of

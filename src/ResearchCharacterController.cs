@@ -11,8 +11,8 @@ public class ResearchCharacterController : GameClass
     public bool checkForUnlockInstead;
 
     /// <summary>
-    /// Subscribes in both Awake and OnEnable, and unsubscribes in both OnDisable and OnDestroy, so
-    /// each enable and disable pair balances out.
+    /// Subscribes in both Awake and OnEnable, and unsubscribes in both OnDisable and OnDestroy.
+    /// OnEnable drops an earlier subscription first, so there is never more than one.
     /// </summary>
     void Awake()
     {
@@ -27,6 +27,7 @@ public class ResearchCharacterController : GameClass
 
     void OnEnable()
     {
+        GetResearchManager().upgradeResearchOrSpell -= new ResearchManager.UpgradeResearchOrSpellNow(UpdateMine);
         GetResearchManager().upgradeResearchOrSpell += new ResearchManager.UpgradeResearchOrSpellNow(UpdateMine);
     }
 

@@ -233,6 +233,12 @@ public class Reward : GameClass
                     return true;
                 }
                 break;
+            case CostsType.BossPoints:
+                if (GetGameManager().GetEarnedBossPoints() >= costAmount)
+                {
+                    return true;
+                }
+                break;
             case CostsType.Wins:
                 // Wins count separately for the good and villain modes.
                 if (GetGameManager().GetVictoryCount(InVillainMode()) >= costAmount)
@@ -422,9 +428,8 @@ public class RewardIcon : GameClass
                 rewardName.text = ConvertNumberToNiceNumber(activeReward.rewardAmount) + " " + activeReward.GetRewardName();
             }
         }
-        if (showClaimed)
+        if (showClaimed && newReward != null)
         {
-            // newReward is dereferenced here, unlike the null check above.
             if (newReward.IsUnlocked())
             {
                 rewardClaimed.gameObject.SetActive(true);
@@ -434,8 +439,8 @@ public class RewardIcon : GameClass
                 rewardClaimed.gameObject.SetActive(false);
             }
         }
-        // hide or show the cost holder
-        if (!showCost)
+        // hide or show the cost holder; a cleared icon shows no cost
+        if (!showCost || activeReward == null)
         {
             if (costHolder != null)
             {

@@ -15,9 +15,11 @@ public class Shop : GameClass
 
     public void ResetSprites()
     {
-        Item itemOfTheDay1 = GetItemManager().GetRewardOfTheDay(false).rewardItem;
-        Item itemOfTheDay2 = GetItemManager().GetRewardOfTheDay(true).rewardItem;
-        // A null item leaves that renderer in whatever state it was in before.
+        Reward rewardOfTheDay1 = GetItemManager().GetRewardOfTheDay(false);
+        Reward rewardOfTheDay2 = GetItemManager().GetRewardOfTheDay(true);
+        Item itemOfTheDay1 = rewardOfTheDay1 != null ? rewardOfTheDay1.rewardItem : null;
+        Item itemOfTheDay2 = rewardOfTheDay2 != null ? rewardOfTheDay2.rewardItem : null;
+        // A missing reward or item leaves that renderer in whatever state it was in before.
         if (itemOfTheDay1 != null)
         {
             if (GetItemManager().ItemOfTheDayBought(false))

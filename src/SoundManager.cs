@@ -83,7 +83,7 @@ public class SoundManager : GameClass
   }
 
   /// <summary>
-  /// Fades the effects source out, changes the clip after half a second, then fades it back up for
+  /// Fades the music source out, changes the clip after half a second, then fades it back up for
   /// half a second. If the location has no clip, the previous one plays again.
   /// </summary>
   IEnumerator ChangeMusicIEnumerator()
@@ -139,14 +139,14 @@ public class SoundManager : GameClass
   {
     if (quiet)
     {
-      if (mainSoundAudioSource.volume > 0)
+      if (mainAudioSource.volume > 0)
       {
-        mainSoundAudioSource.volume -= Time.deltaTime;
+        mainAudioSource.volume -= Time.deltaTime;
       }
     }
-    else if (loud && IsMusicOn() && mainSoundAudioSource.volume < 1)
+    else if (loud && IsMusicOn() && mainAudioSource.volume < 1)
     {
-      mainSoundAudioSource.volume += Time.deltaTime;
+      mainAudioSource.volume += Time.deltaTime;
     }
   }
 

@@ -250,9 +250,12 @@ public class SpellManager : GameClass
 
   public void FireSoulSpell(double damage)
   {
-    Transform newProjectile = Instantiate(soul.transform, new Vector3(8 + Random.Range(0f, 2f), 1 + Random.Range(0f, 1f), 0), Quaternion.identity);
-    // Needs an active enemy on every shot. If none is left mid-volley this throws.
-    newProjectile.GetComponent<Projectile>().Initialize(GetEntityManager().GetFirstActiveEnemy().transform.position + new Vector3(Random.Range(0, -0.2f), -0.1f, 0), damage);
+    // A shot with no active enemy left to aim at is not fired.
+    if (GetEntityManager().GetFirstActiveEnemy() != null)
+    {
+      Transform newProjectile = Instantiate(soul.transform, new Vector3(8 + Random.Range(0f, 2f), 1 + Random.Range(0f, 1f), 0), Quaternion.identity);
+      newProjectile.GetComponent<Projectile>().Initialize(GetEntityManager().GetFirstActiveEnemy().transform.position + new Vector3(Random.Range(0, -0.2f), -0.1f, 0), damage);
+    }
   }
 
   public void StartGiant(Research spellToActivate)
@@ -337,8 +340,11 @@ public class SpellManager : GameClass
     {
       XPos = 8;
     }
-    Transform newProjectile = Instantiate(fireBall.transform, new Vector3(XPos + Random.Range(0f, 2f), 1 + Random.Range(0f, 1f), 0), Quaternion.identity);
-    newProjectile.GetComponent<Projectile>().Initialize(GetEntityManager().GetFirstActiveEnemy().transform.position + new Vector3(0, -0.1f, 0), newDamage);
+    if (GetEntityManager().GetFirstActiveEnemy() != null)
+    {
+      Transform newProjectile = Instantiate(fireBall.transform, new Vector3(XPos + Random.Range(0f, 2f), 1 + Random.Range(0f, 1f), 0), Quaternion.identity);
+      newProjectile.GetComponent<Projectile>().Initialize(GetEntityManager().GetFirstActiveEnemy().transform.position + new Vector3(0, -0.1f, 0), newDamage);
+    }
     StopSpell(ResearchID.GoodSpellFireBall);
   }
 

@@ -24,6 +24,8 @@ public class Temple : GameClass
 
     void OnEnable()
     {
+        // Awake has already subscribed on the first enable; one subscription is kept.
+        GetResearchManager().upgradeResearchOrSpell -= UpdateTemple;
         GetResearchManager().upgradeResearchOrSpell += UpdateTemple;
         UpdateTemple();
     }

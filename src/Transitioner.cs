@@ -113,7 +113,7 @@ public class Transitioner : GameClass
         }
 
         //Get a random wipe texture
-        SetEffect(Random.Range(1, WipeTextures.Length));
+        SetEffect(Random.Range(1, WipeTextures.Length + 1));
 
         // Battle always uses the fade, overriding the random wipe picked above.
         if (GetLevelManager().IsInBattleMode())

@@ -17,11 +17,13 @@ public class EconomyTests
         Play play = new Play();
         foreach (ItemID id in new[] { ItemID.GoodSword, ItemID.GoodShield, ItemID.GoodAmulet, ItemID.GoodRing })
             FindItem(id).Unlock(false);
-        FindItem(ItemID.GoodGoldPotion).AddItemQuantity(2, false);
         // The item button shows from 200 steps on.
         Play.Game.SetDistance(200);
+        // Four items fill one page, with no empty page after it.
+        Assert.Contains("pageNumberText: 1/1", play.Do("wait 0.2", "tap itemButton PressItemTab", "tap nextPageButton ChangePageNumber", "show CoreUI"));
+        FindItem(ItemID.GoodGoldPotion).AddItemQuantity(2, false);
 
-        string page1 = play.Do("wait 0.2", "tap itemButton PressItemTab", "show CoreUI");
+        string page1 = play.Do("tap itemButton PressItemTab", "show CoreUI");
         Assert.Contains("itemName: Sword", page1);
         Assert.Contains("itemName: Ring", page1);
         Assert.Contains("itemDesc: +5% Critical Chance", page1);

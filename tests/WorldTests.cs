@@ -126,6 +126,18 @@ public class WorldTests
         Visit(play, "Good", goodPlaces);
         play = Resume(play, () => Game.saveManager.SaveData("VillainMode", 1));
         Visit(play, "Evil", evilPlaces);
+
+        // On the way the music fades out and back in; the sound effects' volume is left alone.
+        AudioSource music = Game.soundManager.GetComponent<AudioSource>(), effects = Game.soundManager.mainSoundAudioSource;
+        float effectsVolume = effects.volume, quietest = 1;
+        play.Do("tap travelButton PressTravelTab", "tap EvilShopTravel Travel");
+        for (int i = 0; i < 25; i++)
+        {
+            play.Do("wait 0.1");
+            quietest = Math.Min(quietest, music.volume);
+        }
+        Assert.True(quietest < 0.1f && music.volume >= 0.5f);
+        Assert.Equal(effectsVolume, effects.volume);
     }
 
     [Fact]
@@ -151,10 +163,16 @@ public class WorldTests
         Assert.Contains("mode: DOOM (x25 Damage)", play.Do("tap doomButton Doom", "wait 2", "show CoreUI"));
         Assert.Equal(5, Game.GetGems());
         Assert.True(Count("FireBall") > 0);
+        // A trip away and back, with no enemy on the road meanwhile, does not stop the fireballs.
+        play.Travel(LocationID.GoodShop);
+        play.Travel(LocationID.GoodMain);
+        GameObject[] fallen = EngineLoop.SceneObjects.Where(g => g.name == "FireBall").ToArray();
+        play.Do("wait 2");
+        Assert.Contains(EngineLoop.SceneObjects, g => g.name == "FireBall" && !fallen.Contains(g));
 
-        play.Do("wait 14");
+        play.Do("wait 7");
         Assert.False(Game.levelManager.DashMode() || Game.levelManager.GoldRainMode() || Game.levelManager.DoomMode());
-        Assert.Contains("Not enough Gems", play.Do("tap dashButton Dash", "show ConfirmUI"));
+        Assert.Contains("Not enough Gems", play.Do("tap powersButton PressGemTab", "tap dashButton Dash", "show ConfirmUI"));
         Assert.Equal(5, Game.GetGems());
         Assert.False(Game.levelManager.DashMode());
     }
