@@ -1151,12 +1151,13 @@ public class CoreUI : UIMaster
         UpdateKillCount();
         tabTitle.text = activeTab.GetTabName();
         UpdateCurrency();
-        // Clamps the page before the tab redraws, so a tab whose page count shrank (for example
-        // after items were removed) never renders a page past its last one. If the maximum is 0
-        // the page becomes 0.
+        // Clamps the page and sets its buttons again before the tab redraws, so a tab whose page
+        // count shrank (for example after items were removed) never renders a page past its last
+        // one. If the maximum is 0 the page becomes 0.
         if (activeTab.pageNumber > activeTab.GetMaxPageNumber())
         {
             activeTab.pageNumber = activeTab.GetMaxPageNumber();
+            activeTab.SetButtons();
         }
         activeTab.UpdatePanel();
         UpdateDistance();

@@ -349,8 +349,9 @@ public class EntityManager : GameClass {
 		int nextTowerDistance = GetNextTowerDistance();
 		// Events fire once the target distance is 4 or fewer units ahead, or already passed. Each
 		// unit of distance is 2 world units on screen: 3 units ahead spawns at x = 6, or x = -6 in
-		// villain mode.
-		if (nextBossDistance - currentPosition <= 4) {
+		// villain mode. A boss waits while the army travels or swaps, as the refresh at the end
+		// would remove it and leave boss mode on with no boss.
+		if (nextBossDistance - currentPosition <= 4 && !GetLevelManager().IsTravelling() && !GetGameManager().IsSwapping()) {
 			// The boss is checked first and returns at once, so a quest giver or tower due at the
 			// same distance waits for a later call. The boss distance is not saved here; that
 			// happens in RemoveEnemyEntity when the boss dies.
@@ -838,7 +839,8 @@ public class EntityManager : GameClass {
 				CreateRandomGroup();
 			}
 			// This renumbers the enemies left after removal so that number 1 is again the front
-			// enemy. EnemyStopped relies on that, since only number 1 halts movement.
+			// enemy, and saves each type under its new number for a reload. EnemyStopped relies on
+			// the numbers, since only number 1 halts movement.
 			RefreshEntityNumbers();
 			if (enemyEntity.GetComponent<TowerEntity>() == null) { //Towers run off a timer instead
 				GetLevelManager().StartMoving();
@@ -849,6 +851,7 @@ public class EntityManager : GameClass {
 		int a;
 		for (a = 0; a < activeEnemies.Count; a++) {
 			activeEnemies[a].SetEntityNumber(a + 1);
+			SaveEnemyType(a + 1, (int)activeEnemies[a].enemyID);
 		}
 	}
 	public EnemyEntity GetFirstActiveEnemy() {

@@ -1405,11 +1405,11 @@ public class GameManager : GameClass
 
         if (GetLevelManager().EvilVictory())
         {
-            SetEarnedEvilBossPoints(GetEarnedEvilBossPoints() + (int)GetLevelManager().GetBonus(BonusID.WinnerBattlePoints));
+            SetEarnedEvilBossPoints(GetEarnedEvilBossPoints() + (int)GetLevelManager().GetEvilBonus(BonusID.WinnerBattlePoints));
         }
         else
         {
-            SetEarnedGoodBossPoints(GetEarnedGoodBossPoints() + (int)GetLevelManager().GetBonus(BonusID.WinnerBattlePoints));
+            SetEarnedGoodBossPoints(GetEarnedGoodBossPoints() + (int)GetLevelManager().GetGoodBonus(BonusID.WinnerBattlePoints));
         }
 
         SetUnearnedEvilBossPoints(0);

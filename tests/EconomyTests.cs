@@ -41,6 +41,11 @@ public class EconomyTests
         Assert.Contains("itemQuantity: x1", used);
         Assert.Equal(1, FindItem(ItemID.GoodGoldPotion).GetItemPower(false));
         Assert.Equal(20 + 10, Bonus(BonusID.BonusGold, false));
+
+        // The last potion used empties page 2, and the tab goes back to page 1 with its items.
+        string back = play.Do("tap useButton1 PressButton", "tap yesButton PressYesButton", "show CoreUI");
+        Assert.Contains("pageNumberText: 1/1", back);
+        Assert.Contains("itemName: Sword", back);
     }
 
     [Fact]

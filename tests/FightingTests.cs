@@ -92,12 +92,25 @@ public class FightingTests
         Assert.NotEmpty(Entities.activeEnemies);
         Assert.DoesNotContain(Front, wave);
         Assert.True(Play.Game.GetDistance() > distance);
+
+        // With the next wave's front enemy killed, a reload brings the others back as they were.
+        play.Do("wait 5", "tap tapArea MainPlayerTap", "wait 1");
+        EnemyID[] survivors = Entities.activeEnemies.Select(e => e.enemyID).ToArray();
+        play.Restart();
+        Assert.Equal(survivors, Entities.activeEnemies.Select(e => e.enemyID));
     }
 
     [Fact]
     public void BossFightWonUnlocksItsLocationAndShowsTheKillPanel()
     {
         Play play = Strong();
+        // A boss due as the army sets off home waits for its return, rather than holding it there.
+        while (Entities.activeEnemies.Count > 1)
+            play.Do("tap tapArea MainPlayerTap");
+        Play.Game.SetDistance(97);
+        Play.Game.levelManager.FindLocationById(LocationID.GoodHome).UnlockLocation();
+        play.Do("tap travelButton PressTravelTab", "tap GoodHomeTravel Travel", "tap tapArea MainPlayerTap", "wait 2.5", "tap mainButton TravelToMainGame", "wait 2.5");
+        Assert.Equal(LocationID.GoodMain, Play.Game.levelManager.activeLocation.locationID);
         KillGroupAt(play, 97);
         Assert.True(Front.IsBoss());
 

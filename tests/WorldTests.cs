@@ -250,11 +250,20 @@ public class WorldTests
         new Play();
         Game.SetUnearnedGoodBossPoints(200);
         Game.SetUnearnedEvilBossPoints(200);
+        // Good holds the Champion perk (+10 for a battle won), which Evil's win does not earn.
+        Game.saveManager.SaveData(PerkID.PerkWinnerBattlePoints + "UnlockedGood", 1);
+        Game.levelManager.CalculateBonuses();
         Assert.True(Game.levelManager.EvilVictory());
         Game.GivePermPoints();
         Assert.Equal(250, Game.GetEarnedEvilBossPoints());
         Assert.Equal(200, Game.GetEarnedGoodBossPoints());
         Assert.Equal(0, Game.GetUnearnedGoodBossPoints() + Game.GetUnearnedEvilBossPoints());
+
+        // Evil's premium hero draws on Evil's army even while Good is played, so Lance at level 4 outweighs it.
+        foreach (string key in new[] { EntityID.GoodKnight + "Unlocked", EntityID.EvilMinotaur + "Purchased", EntityID.EvilMinotaur + "Unlocked" })
+            Game.saveManager.SaveData(key, 1);
+        Game.saveManager.SaveData(EntityID.GoodKnight + "Level", 3);
+        Assert.False(Game.levelManager.EvilVictory());
     }
 
     [Fact]
