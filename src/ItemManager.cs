@@ -61,9 +61,14 @@ public class ItemManager : GameClass
 		GetSaveManager().SaveData(GetItemOfTheDayName(potion), 1);
 	}
 
+	/// <summary>
+	/// Clears the slot's purchase for both sides, since the new offers are picked for both.
+	/// </summary>
 	public void ResetItemOfTheDay(bool potion)
 	{
-		GetSaveManager().SaveData(GetItemOfTheDayName(potion), 0);
+		string slot = potion ? "Potion" : "Item";
+		GetSaveManager().SaveData("ItemOfTheDayBoughtGood" + slot, 0);
+		GetSaveManager().SaveData("ItemOfTheDayBoughtEvil" + slot, 0);
 	}
 
 	/// <summary>

@@ -89,6 +89,13 @@ public class EconomyTests
         Assert.False(Items.ItemOfTheDayBought(true));
         Assert.Equal(DateTime.Now.Date, DateTime.FromBinary(long.Parse(Play.Game.saveManager.GetSaveDataString("LastDaily"))));
         Assert.Contains(Items.GetRewardOfTheDay(true).rewardItem, Items.goodPotionsOfTheDay);
+
+        // A new day begun while Evil is played clears Good's purchase as well.
+        Items.ButItemOfTheDay(true);
+        Play.Game.saveManager.SaveData("VillainMode", 1);
+        Play.Game.saveManager.SaveDataString("LastDaily", DateTime.Now.Date.AddDays(-1).ToBinary().ToString());
+        play.Restart();
+        Assert.Equal(0, Play.Game.saveManager.GetSaveData("ItemOfTheDayBoughtGoodPotion"));
     }
 
     [Fact]
