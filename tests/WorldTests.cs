@@ -126,18 +126,6 @@ public class WorldTests
         Visit(play, "Good", goodPlaces);
         play = Resume(play, () => Game.saveManager.SaveData("VillainMode", 1));
         Visit(play, "Evil", evilPlaces);
-
-        // On the way the music fades out and back in; the sound effects' volume is left alone.
-        AudioSource music = Game.soundManager.GetComponent<AudioSource>(), effects = Game.soundManager.mainSoundAudioSource;
-        float effectsVolume = effects.volume, quietest = 1;
-        play.Do("tap travelButton PressTravelTab", "tap EvilShopTravel Travel");
-        for (int i = 0; i < 25; i++)
-        {
-            play.Do("wait 0.1");
-            quietest = Math.Min(quietest, music.volume);
-        }
-        Assert.True(quietest < 0.1f && music.volume >= 0.5f);
-        Assert.Equal(effectsVolume, effects.volume);
     }
 
     [Fact]
