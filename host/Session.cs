@@ -92,7 +92,7 @@ public class Session
         if (method == "OnMouseDown" && target.GetComponent<Collider2D>() != null)
         {
             foreach (MonoBehaviour script in target.GetComponents<MonoBehaviour>())
-                Call(script, method, null);
+                EngineLoop.Call(script, method);
             return;
         }
         Click[] clicks = target.GetComponents<Click>();
