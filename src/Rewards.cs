@@ -1,6 +1,5 @@
 using System.Linq;
 using UnityEngine;
-using DG.Tweening;
 using UnityEngine.UI;
 
 /// <summary>

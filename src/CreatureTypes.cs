@@ -1,7 +1,6 @@
 using System.Runtime;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Playables;
 
 /// <summary>
 /// Each of these enums puts None at 0, so a field left at its default value means unset.
