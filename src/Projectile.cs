@@ -44,7 +44,6 @@ public class Projectile : MonoBehaviour
 		this.fade = true;
 		yield return new WaitForSeconds(this.fadeTime);
 		UnityEngine.Object.Destroy(base.gameObject);
-		yield break;
 	}
 
 	private Vector3 GetArc(float modifier)
@@ -60,10 +59,10 @@ public class Projectile : MonoBehaviour
 	/// </summary>
 	private Vector3 CalculateBezierPoint(float t, Vector3 startPosition, Vector3 endPosition, Vector3 controlPoint)
 	{
-		float num = 1f - t;
-		float num2 = num * num;
-		Vector3 result = num2 * startPosition;
-		result += 2f * num * t * controlPoint;
+		float oneMinusT = 1f - t;
+		float oneMinusTSquared = oneMinusT * oneMinusT;
+		Vector3 result = oneMinusTSquared * startPosition;
+		result += 2f * oneMinusT * t * controlPoint;
 		return result + t * t * endPosition;
 	}
 
@@ -89,12 +88,11 @@ public class Projectile : MonoBehaviour
 				else
 				{
 					// Looks 0.1 seconds ahead on the curve to get the heading.
-					Vector3 vector = this.GetArc(0.1f) - base.transform.position;
-					// 57.29578 converts radians to degrees.
-					float z = Mathf.Atan2(vector.y, vector.x) * 57.29578f;
+					Vector3 heading = this.GetArc(0.1f) - base.transform.position;
+					float angle = Mathf.Atan2(heading.y, heading.x) * Mathf.Rad2Deg;
 					// Slerp factor deltaTime*10 eases toward the heading instead of snapping to
 					// it.
-					base.transform.rotation = Quaternion.Slerp(base.transform.rotation, Quaternion.AngleAxis(z, Vector3.forward), Time.deltaTime * 10f);
+					base.transform.rotation = Quaternion.Slerp(base.transform.rotation, Quaternion.AngleAxis(angle, Vector3.forward), Time.deltaTime * 10f);
 				}
 				base.transform.position = this.GetArc(0f);
 			}
@@ -103,13 +101,13 @@ public class Projectile : MonoBehaviour
 				// Arrives when currentDuration*speed reaches 1, so with speed 2 after 0.5 s; Lerp
 				// clamps, so it then stays at the target.
 				base.transform.position = Vector3.Lerp(this.currentDestination, this.targetDestination, this.currentDuration * this.speed);
-				Vector3 vector2 = base.gameObject.transform.position - this.currentDestination;
+				Vector3 offset = base.gameObject.transform.position - this.currentDestination;
 				// Skips the first frame, where the offset is zero and would give a meaningless
 				// angle.
-				if (vector2 != Vector3.zero)
+				if (offset != Vector3.zero)
 				{
-					float z2 = Mathf.Atan2(vector2.y, vector2.x) * 57.29578f;
-					base.transform.rotation = Quaternion.AngleAxis(z2, Vector3.forward);
+					float angle = Mathf.Atan2(offset.y, offset.x) * Mathf.Rad2Deg;
+					base.transform.rotation = Quaternion.AngleAxis(angle, Vector3.forward);
 				}
 			}
 			this.currentDuration += Time.deltaTime;
@@ -153,15 +151,15 @@ public class Projectile : MonoBehaviour
 		{
 			if (other.gameObject.layer == LayerMask.NameToLayer("Enemy"))
 			{
-				EnemyEntity component = other.gameObject.GetComponent<EnemyEntity>();
+				EnemyEntity enemy = other.gameObject.GetComponent<EnemyEntity>();
 				// Dead enemies are passed through so the shot can still reach another enemy or the
 				// ground.
-				if (component != null && !component.IsDead())
+				if (enemy != null && !enemy.IsDead())
 				{
 					// Stops and attaches before applying damage, so the projectile is already
 					// stopped if damage kills the enemy.
-					this.HitSomething(component.GetSkeleton().head.transform);
-					component.DamageEntity(this.damage, false);
+					this.HitSomething(enemy.GetSkeleton().head.transform);
+					enemy.DamageEntity(this.damage, false);
 				}
 			}
 			if (other.gameObject.layer == LayerMask.NameToLayer("Ground"))
