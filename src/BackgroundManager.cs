@@ -68,17 +68,17 @@ public class BackgroundManager : GameClass
     public Biome GetActiveBiomeByID(BiomeType biomeType)
     {
         // Only the current mode's biomes are searched; returns null if none match.
-        Biome[] hey = goodBiomes;
+        Biome[] biomes = goodBiomes;
         if (InVillainMode())
         {
-            hey = evilBiomes;
+            biomes = evilBiomes;
         }
 
-        for (int i = 0; i < hey.Length; i++)
+        for (int i = 0; i < biomes.Length; i++)
         {
-            if (hey[i].biomeType == biomeType)
+            if (biomes[i].biomeType == biomeType)
             {
-                return hey[i];
+                return biomes[i];
             }
         }
         return null;
@@ -299,7 +299,7 @@ public class BackgroundManager : GameClass
     public void AddSpecificBackground(Background backgroundToAdd, Vector3 newPosition)
     {
         // The prefab must carry a Background component.
-        Transform background = (Transform)Instantiate(backgroundToAdd.transform, newPosition, Quaternion.identity);
+        Transform background = Instantiate(backgroundToAdd.transform, newPosition, Quaternion.identity);
         Background script = background.GetComponent<Background>();
         // New pieces copy the current freeze so scrolling during a freeze stays consistent.
         if (frozen)

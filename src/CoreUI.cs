@@ -239,7 +239,6 @@ public class CoreUI : UIMaster
     /// </summary>
     public void UpdateQuestPanel()
     {
-        bool flag = true;
         UpdateQuestTarget();
         if (GetQuestManager().IsQuestActive())
         {
@@ -262,10 +261,10 @@ public class CoreUI : UIMaster
         }
         // A player who has not reached the NewPlayer unlock has no gem button, so the quest panel
         // and swap army sit 100 units further right to fill its space.
-        float num = 0f;
+        float swapArmyShift = 0f;
         if (GetButton("NewPlayer") == 0)
         {
-            num = 100f;
+            swapArmyShift = 100f;
             questPanel.anchoredPosition = new Vector2(345f, 655f);
         }
         else
@@ -276,7 +275,7 @@ public class CoreUI : UIMaster
         // below are relative, so without this reset they would drift another 100 units each time.
         mtxPanelButton.anchoredPosition = new Vector2(345f, 655f);
         eventButtonAnchor.anchoredPosition = new Vector2(245f, 655f);
-        swapArmy.anchoredPosition += new Vector2(num, 0f);
+        swapArmy.anchoredPosition += new Vector2(swapArmyShift, 0f);
         if (IsMainLocation())
         {
             dpsText.gameObject.SetActive(true);
@@ -287,7 +286,7 @@ public class CoreUI : UIMaster
         }
         // Each extra event button shifts the buttons to its left by 100 units. These checks use
         // the non-short-circuit & and |, so all operands are evaluated every time.
-        if (GetGameManager().CanPlayerPlayEvents() == flag & (GetLocation().locationID == LocationID.EvilMain | GetLocation().locationID == LocationID.GoodMain))
+        if (GetGameManager().CanPlayerPlayEvents() & (GetLocation().locationID == LocationID.EvilMain | GetLocation().locationID == LocationID.GoodMain))
         {
             questPanel.anchoredPosition -= new Vector2(100f, 0f);
             swapArmy.anchoredPosition -= new Vector2(100f, 0f);
@@ -299,7 +298,7 @@ public class CoreUI : UIMaster
         }
         // The seasonal button takes the slot left of the event button, so the event anchor moves
         // too even when the event button itself is hidden.
-        if (GetGameManager().CanPlayerPlaySeasonalEvent() == flag & (GetLocation().locationID == LocationID.EvilMain | GetLocation().locationID == LocationID.GoodMain))
+        if (GetGameManager().CanPlayerPlaySeasonalEvent() & (GetLocation().locationID == LocationID.EvilMain | GetLocation().locationID == LocationID.GoodMain))
         {
             questPanel.anchoredPosition -= new Vector2(100f, 0f);
             swapArmy.anchoredPosition -= new Vector2(100f, 0f);
@@ -612,7 +611,6 @@ public class CoreUI : UIMaster
     /// </summary>
     public void UpdateModeText()
     {
-        bool flag = true;
         if (GetLevelManager().DoomMode())
         {
             mode.text = "DOOM (x25 Damage)";
@@ -633,7 +631,7 @@ public class CoreUI : UIMaster
             mode.text = "Double Damage";
             mode.gameObject.SetActive(true);
         }
-        else if (GetGameManager().IsInBossMode() == flag & !GetGameManager().IsInBossFightMode() & GetLevelManager().IsMoving() == flag)
+        else if (GetGameManager().IsInBossMode() & !GetGameManager().IsInBossFightMode() & GetLevelManager().IsMoving())
         {
             mode.text = "Boss Approaching";
             mode.gameObject.SetActive(true);
@@ -662,12 +660,12 @@ public class CoreUI : UIMaster
 
     public void RefreshSpellCoolDown()
     {
-        int coolDown = GetSpellManager().GetSpellByOrder(0).GetCoolDown();
-        int coolDown2 = GetSpellManager().GetSpellByOrder(1).GetCoolDown();
-        int coolDown3 = GetSpellManager().GetSpellByOrder(2).GetCoolDown();
-        SetSpellTime(spell1Cooldown, coolDown, spell1);
-        SetSpellTime(spell2Cooldown, coolDown2, spell2);
-        SetSpellTime(spell3Cooldown, coolDown3, spell3);
+        int spell1Time = GetSpellManager().GetSpellByOrder(0).GetCoolDown();
+        int spell2Time = GetSpellManager().GetSpellByOrder(1).GetCoolDown();
+        int spell3Time = GetSpellManager().GetSpellByOrder(2).GetCoolDown();
+        SetSpellTime(spell1Cooldown, spell1Time, spell1);
+        SetSpellTime(spell2Cooldown, spell2Time, spell2);
+        SetSpellTime(spell3Cooldown, spell3Time, spell3);
     }
 
     /// <summary>

@@ -22,7 +22,7 @@ public class LevelManager : GameClass
 
     private int tapReward;
     private int tapCoolDown;
-    private int tempTap;
+    private int tapsThisWindow;
     private bool doubleMode;
     private bool tripleMode;
 
@@ -45,7 +45,7 @@ public class LevelManager : GameClass
     /// Sort comparer that orders locations by ascending distance, so GetNextLocation can return the
     /// first one ahead.
     /// </summary>
-    int SortByScore(Location p1, Location p2)
+    int SortByDistance(Location p1, Location p2)
     {
         return p1.GetLocationDistance().CompareTo(p2.GetLocationDistance());
     }
@@ -391,31 +391,31 @@ public class LevelManager : GameClass
 
     public void InstantiateBossPoint(Vector3 spawnPosition, int value)
     {
-        Coin newObject = goodBossPoint;
+        Coin bossPointPrefab = goodBossPoint;
         if (InVillainMode())
         {
-            newObject = evilBossPoint;
+            bossPointPrefab = evilBossPoint;
         }
-        Transform item = (Transform)Instantiate(newObject.transform, spawnPosition, Quaternion.identity);
-        if (item.GetComponent<Coin>() != null)
+        Transform bossPoint = Instantiate(bossPointPrefab.transform, spawnPosition, Quaternion.identity);
+        if (bossPoint.GetComponent<Coin>() != null)
         {
-            item.GetComponent<Coin>().Initialize(value,InVillainMode());
+            bossPoint.GetComponent<Coin>().Initialize(value,InVillainMode());
         }
     }
     public void InstantiateGem(Vector3 spawnPosition, int value)
     {
-        Transform item = (Transform)Instantiate(gem.transform, spawnPosition, Quaternion.identity);
-        if (item.GetComponent<Coin>() != null)
+        Transform newGem = Instantiate(gem.transform, spawnPosition, Quaternion.identity);
+        if (newGem.GetComponent<Coin>() != null)
         {
-            item.GetComponent<Coin>().Initialize(value, InVillainMode());
+            newGem.GetComponent<Coin>().Initialize(value, InVillainMode());
         }
     }
     public void InstantiateCoin(Vector3 spawnPosition, double value)
     {
-        Transform item = (Transform)Instantiate(coin.transform, spawnPosition, Quaternion.identity);
-        if (item.GetComponent<Coin>() != null)
+        Transform newCoin = Instantiate(coin.transform, spawnPosition, Quaternion.identity);
+        if (newCoin.GetComponent<Coin>() != null)
         {
-            item.GetComponent<Coin>().Initialize(value,InVillainMode());
+            newCoin.GetComponent<Coin>().Initialize(value,InVillainMode());
         }
     }
     /// <summary>
@@ -604,7 +604,7 @@ public class LevelManager : GameClass
         {
             newLocationsList.Add(newLocations[i]);
         }
-        newLocationsList.Sort(SortByScore);
+        newLocationsList.Sort(SortByDistance);
     }
     void UpdateLocation()
     {
@@ -852,7 +852,7 @@ public class LevelManager : GameClass
     }
     public void RegisterATap()
     {
-        tempTap++;
+        tapsThisWindow++;
     }
     public void TurnDoubleModeOff()
     {
@@ -869,7 +869,7 @@ public class LevelManager : GameClass
 
         if (tapCoolDown == 0)
         {
-            if (tempTap >= 12)
+            if (tapsThisWindow >= 12)
             {
                 tapReward = 5;
                 tapCoolDown = dashCost;
@@ -879,14 +879,14 @@ public class LevelManager : GameClass
         bool showTripleMode = false;
         if (doubleMode)
         {
-            if (tempTap >= 16)
+            if (tapsThisWindow >= 16)
             {
                 tapCoolDown = dashCost;
                 showTripleMode = true;
             }
         }
         // Falling below 12 taps ends the reward at once, so the rate has to be sustained.
-        if (tempTap < 12)
+        if (tapsThisWindow < 12)
         {
             tapReward = 0;
         }
@@ -900,7 +900,7 @@ public class LevelManager : GameClass
         }
 
         // The count is reset every window, so the thresholds are taps per 2 s.
-        tempTap = 0;
+        tapsThisWindow = 0;
         if (IsInDoubleMode())
         {
             if (!doubleMode)

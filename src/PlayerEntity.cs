@@ -336,7 +336,7 @@ public class PlayerEntity : GameEntity
     /// </summary>
     public double GetDPS()
     {
-        return GetDamage() / (double)attackSpeed;
+        return GetDamage() / attackSpeed;
     }
 
     public int GetEntityNumber()
@@ -717,7 +717,7 @@ public class PlayerEntity : GameEntity
     /// </summary>
     public double GetDPSModifierForPremium()
     {
-        return GetEntityManager().GetTotalDPSWithoutPurchase(IsEvil()) * ((50f + GetLevel()) / 100f) / (double)attackSpeed + 10d;
+        return GetEntityManager().GetTotalDPSWithoutPurchase(IsEvil()) * ((50f + GetLevel()) / 100f) / attackSpeed + 10d;
     }
 
     public override void Moving()

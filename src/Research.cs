@@ -60,19 +60,19 @@ public class Research : GameClass
 		{
 			return 0;
 		}
-		float num = 1f;
+		float timeFactor = 1f;
 		// Any positive BonusResearchHalve bonus halves the time, truncated; for example 75 becomes
 		// 37.
 		if (this.GetLevelManager().GetBonus(BonusID.BonusResearchHalve) > 0.0)
 		{
-			num = 0.5f;
+			timeFactor = 0.5f;
 		}
 		if (!this.IsUnlocked())
 		{
 			// Before unlocking, the time is the unlock time rather than a per-level one.
-			return (int)((float)this.unlockResearchTime * num);
+			return (int)(this.unlockResearchTime * timeFactor);
 		}
-		return (int)((float)this.researchTime[this.GetLevel()] * num);
+		return (int)(this.researchTime[this.GetLevel()] * timeFactor);
 	}
 
 	public int GetMaxLevel()
@@ -192,14 +192,7 @@ public class Research : GameClass
 		}
 		if (this.researchID == ResearchID.EvilSpellAutoTap)
 		{
-			return string.Concat(new object[]
-			{
-				"Max taps into his inner rage and auto attacks ",
-				this.GetEffectValue(true),
-				" times per second for ",
-				10.0 + this.GetLevelManager().GetBonus(BonusID.BonusFrenzyLength),
-				"<size=25>s</size>."
-			});
+			return "Max taps into his inner rage and auto attacks " + this.GetEffectValue(true) + " times per second for " + (10.0 + this.GetLevelManager().GetBonus(BonusID.BonusFrenzyLength)) + "<size=25>s</size>.";
 		}
 		if (this.researchID == ResearchID.EvilSpellSoulBlast)
 		{
@@ -336,25 +329,11 @@ public class Research : GameClass
 		}
 		else if (this.researchID == ResearchID.EvilPitsMineGold)
 		{
-			string text2 = text;
-			text = string.Concat(new string[]
-			{
-				text2,
-				"+",
-				((int)this.GetNextEffectValue()).ToString(),
-				"%"
-			});
+			text = text + "+" + ((int)this.GetNextEffectValue()).ToString() + "%";
 		}
 		else if (this.researchID == ResearchID.EvilPitsEnemyGold)
 		{
-			string text2 = text;
-			text = string.Concat(new string[]
-			{
-				text2,
-				"+",
-				((int)this.GetNextEffectValue()).ToString(),
-				"%"
-			});
+			text = text + "+" + ((int)this.GetNextEffectValue()).ToString() + "%";
 		}
 		else if (this.researchID == ResearchID.EvilHomeDungeons)
 		{
@@ -362,25 +341,11 @@ public class Research : GameClass
 		}
 		else if (this.researchID == ResearchID.EvilHomeCrypts)
 		{
-			string text2 = text;
-			text = string.Concat(new string[]
-			{
-				text2,
-				"+",
-				((int)this.GetNextEffectValue()).ToString(),
-				"%"
-			});
+			text = text + "+" + ((int)this.GetNextEffectValue()).ToString() + "%";
 		}
 		else if (this.researchID == ResearchID.EvilHomeAltar)
 		{
-			string text2 = text;
-			text = string.Concat(new string[]
-			{
-				text2,
-				"+",
-				((int)this.GetNextEffectValue()).ToString(),
-				"%"
-			});
+			text = text + "+" + ((int)this.GetNextEffectValue()).ToString() + "%";
 		}
 		else if (this.researchID == ResearchID.EvilHomeSecretChamber)
 		{
@@ -388,58 +353,23 @@ public class Research : GameClass
 		}
 		else if (this.researchID == ResearchID.EvilHomeSpikeTrap)
 		{
-			string text2 = text;
-			text = string.Concat(new string[]
-			{
-				text2,
-				"+",
-				((int)this.GetNextEffectValue()).ToString(),
-				"%"
-			});
+			text = text + "+" + ((int)this.GetNextEffectValue()).ToString() + "%";
 		}
 		else if (this.researchID == ResearchID.EvilHomeBattleArena)
 		{
-			string text2 = text;
-			text = string.Concat(new string[]
-			{
-				text2,
-				"+",
-				((int)this.GetNextEffectValue()).ToString(),
-				"%"
-			});
+			text = text + "+" + ((int)this.GetNextEffectValue()).ToString() + "%";
 		}
 		else if (this.researchID == ResearchID.GoodHomeGreatHall)
 		{
-			string text2 = text;
-			text = string.Concat(new string[]
-			{
-				text2,
-				"+",
-				((int)this.GetNextEffectValue()).ToString(),
-				"%"
-			});
+			text = text + "+" + ((int)this.GetNextEffectValue()).ToString() + "%";
 		}
 		else if (this.researchID == ResearchID.GoodHomeKitchens)
 		{
-			string text2 = text;
-			text = string.Concat(new string[]
-			{
-				text2,
-				"+",
-				((int)this.GetNextEffectValue()).ToString(),
-				"%"
-			});
+			text = text + "+" + ((int)this.GetNextEffectValue()).ToString() + "%";
 		}
 		else if (this.researchID == ResearchID.GoodHomeTreasury)
 		{
-			string text2 = text;
-			text = string.Concat(new string[]
-			{
-				text2,
-				"+",
-				((int)this.GetNextEffectValue()).ToString(),
-				"%"
-			});
+			text = text + "+" + ((int)this.GetNextEffectValue()).ToString() + "%";
 		}
 		else if (this.researchID == ResearchID.GoodHomeThroneRoom)
 		{
@@ -447,36 +377,15 @@ public class Research : GameClass
 		}
 		else if (this.researchID == ResearchID.GoodHomeCourtyard)
 		{
-			string text2 = text;
-			text = string.Concat(new string[]
-			{
-				text2,
-				"+",
-				((int)this.GetNextEffectValue()).ToString(),
-				"%"
-			});
+			text = text + "+" + ((int)this.GetNextEffectValue()).ToString() + "%";
 		}
 		else if (this.researchID == ResearchID.GoodHomePortal)
 		{
-			string text2 = text;
-			text = string.Concat(new string[]
-			{
-				text2,
-				"+",
-				((int)this.GetNextEffectValue()).ToString(),
-				"%"
-			});
+			text = text + "+" + ((int)this.GetNextEffectValue()).ToString() + "%";
 		}
 		else if (this.researchID == ResearchID.GoodLabSpellCooldown)
 		{
-			string text2 = text;
-			text = string.Concat(new string[]
-			{
-				text2,
-				"-",
-				((int)this.GetNextEffectValue()).ToString(),
-				"%"
-			});
+			text = text + "-" + ((int)this.GetNextEffectValue()).ToString() + "%";
 		}
 		else if (this.researchID == ResearchID.GoodLabBossTime)
 		{
@@ -545,10 +454,9 @@ public class Research : GameClass
 
 	public bool ResearchCostChecks()
 	{
-		bool flag = true;
 		// Reads as: not instant AND another linked research is active. The & operator evaluates
-		// both sides and binds tighter than ==, so the right side is the comparison with true.
-		if (!this.DoesResearchInstantly() & this.IsOtherResearching() == flag)
+		// both sides.
+		if (!this.DoesResearchInstantly() & this.IsOtherResearching())
 		{
 			this.GetUIManager().ShowNotification(NotificationType.ResearchActive, this.GetLocation());
 			return false;

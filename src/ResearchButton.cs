@@ -92,8 +92,6 @@ public class ResearchButton : GameClass
 
     public void UpdateButton()
     {
-        // Only compared with IsResearching below; it is never changed.
-        bool researching = true;
         if (activeResearch != null)
         {
             if (showLevel)
@@ -183,7 +181,7 @@ public class ResearchButton : GameClass
                 upgradeButton.interactable = true;
                 // A timed research in progress shows a blank button, because pressing it opens the
                 // speed-up prompt.
-                if (activeResearch.IsResearching() == researching && !activeResearch.DoesResearchInstantly())
+                if (activeResearch.IsResearching() && !activeResearch.DoesResearchInstantly())
                 {
                     upgradeButton.image.sprite = GetUIManager().blankSprite;
                 }

@@ -16,24 +16,24 @@ public class ResearchCharacterController : GameClass
     /// </summary>
     void Awake()
     {
-        GetResearchManager().upgradeResearchOrSpell += new ResearchManager.UpgradeResearchOrSpellNow(UpdateMine);
+        GetResearchManager().upgradeResearchOrSpell += UpdateMine;
         UpdateMine();
     }
 
     void OnDestroy()
     {
-        GetResearchManager().upgradeResearchOrSpell -= new ResearchManager.UpgradeResearchOrSpellNow(UpdateMine);
+        GetResearchManager().upgradeResearchOrSpell -= UpdateMine;
     }
 
     void OnEnable()
     {
-        GetResearchManager().upgradeResearchOrSpell -= new ResearchManager.UpgradeResearchOrSpellNow(UpdateMine);
-        GetResearchManager().upgradeResearchOrSpell += new ResearchManager.UpgradeResearchOrSpellNow(UpdateMine);
+        GetResearchManager().upgradeResearchOrSpell -= UpdateMine;
+        GetResearchManager().upgradeResearchOrSpell += UpdateMine;
     }
 
     void OnDisable()
     {
-        GetResearchManager().upgradeResearchOrSpell -= new ResearchManager.UpgradeResearchOrSpellNow(UpdateMine);
+        GetResearchManager().upgradeResearchOrSpell -= UpdateMine;
     }
 
     public void UpdateMine()

@@ -265,7 +265,7 @@ public class ResearchManager : GameClass
             {
                 arrowToUse = fireArrows;
             }
-            Transform arrow = Instantiate(arrowToUse.transform, new Vector3(-10f + Random.Range(0, 2f), 1 + Random.Range(0, 1f), 0), Quaternion.identity) as Transform;
+            Transform arrow = Instantiate(arrowToUse.transform, new Vector3(-10f + Random.Range(0, 2f), 1 + Random.Range(0, 1f), 0), Quaternion.identity);
             arrow.GetComponent<Projectile>().Initialize(GetEntityManager().GetFirstActiveEnemy().transform.position + new Vector3(Random.Range(-0.2f, 1), -0.1f, 0), arrowValue);
         }
         StartCoroutine(ArrowIEnumerator());
@@ -273,30 +273,30 @@ public class ResearchManager : GameClass
 
     IEnumerator PotionIEnumerator()
     {
-        Research archers = FindResearchByID(ResearchID.GoodArmyPotioneers);
-        yield return new WaitForSeconds((float)archers.GetEffectValue(false));
-        if ((archers.GetLevel() > 0) && (InVillainMode() == false) && GetEntityManager().GetFirstActiveEnemy() != null)
+        Research potioneers = FindResearchByID(ResearchID.GoodArmyPotioneers);
+        yield return new WaitForSeconds((float)potioneers.GetEffectValue(false));
+        if ((potioneers.GetLevel() > 0) && (InVillainMode() == false) && GetEntityManager().GetFirstActiveEnemy() != null)
         {
             // Potioneers hit for 1.5 times the total DPS and catapulteers for 10 times; both are
             // scaled the same way as arrows.
-            double arrowValue = GetEntityManager().GetTotalDPS(false) * 1.5;
-            arrowValue = arrowValue * (1 + GetLevelManager().GetBonus(BonusID.BonusArmyDamage) / 100 + GetLevelManager().GetBonus(BonusID.BonusPotioneerDamage) / 100);
-            Transform arrow = Instantiate(potion.transform, new Vector3(-10f + Random.Range(0, 2f), 1 + Random.Range(0, 1f), 0), Quaternion.identity) as Transform;
-            arrow.GetComponent<Projectile>().Initialize(GetEntityManager().GetFirstActiveEnemy().transform.position + new Vector3(Random.Range(-0f, -0.2f), -0.1f, 0), arrowValue);
+            double potionValue = GetEntityManager().GetTotalDPS(false) * 1.5;
+            potionValue = potionValue * (1 + GetLevelManager().GetBonus(BonusID.BonusArmyDamage) / 100 + GetLevelManager().GetBonus(BonusID.BonusPotioneerDamage) / 100);
+            Transform thrownPotion = Instantiate(potion.transform, new Vector3(-10f + Random.Range(0, 2f), 1 + Random.Range(0, 1f), 0), Quaternion.identity);
+            thrownPotion.GetComponent<Projectile>().Initialize(GetEntityManager().GetFirstActiveEnemy().transform.position + new Vector3(Random.Range(-0f, -0.2f), -0.1f, 0), potionValue);
         }
         StartCoroutine(PotionIEnumerator());
     }
 
     IEnumerator CatapultIEnumerator()
     {
-        Research archers = FindResearchByID(ResearchID.GoodArmyCatapulteers);
-        yield return new WaitForSeconds((float)archers.GetEffectValue(false));
-        if ((archers.GetLevel() > 0) && (InVillainMode() == false) && GetEntityManager().GetFirstActiveEnemy() != null)
+        Research catapulteers = FindResearchByID(ResearchID.GoodArmyCatapulteers);
+        yield return new WaitForSeconds((float)catapulteers.GetEffectValue(false));
+        if ((catapulteers.GetLevel() > 0) && (InVillainMode() == false) && GetEntityManager().GetFirstActiveEnemy() != null)
         {
-            double arrowValue = GetEntityManager().GetTotalDPS(false) * 10;
-            arrowValue = arrowValue * (1 + GetLevelManager().GetBonus(BonusID.BonusArmyDamage) / 100 + GetLevelManager().GetBonus(BonusID.BonusCatapulteerDamage) / 100);
-            Transform arrow = Instantiate(rocks.transform, new Vector3(-10f + Random.Range(0, 2f), 1 + Random.Range(0, 1f), 0), Quaternion.identity) as Transform;
-            arrow.GetComponent<Projectile>().Initialize(GetEntityManager().GetFirstActiveEnemy().transform.position + new Vector3(Random.Range(-0f, -0.2f), -0.1f, 0), arrowValue);
+            double rockValue = GetEntityManager().GetTotalDPS(false) * 10;
+            rockValue = rockValue * (1 + GetLevelManager().GetBonus(BonusID.BonusArmyDamage) / 100 + GetLevelManager().GetBonus(BonusID.BonusCatapulteerDamage) / 100);
+            Transform thrownRock = Instantiate(rocks.transform, new Vector3(-10f + Random.Range(0, 2f), 1 + Random.Range(0, 1f), 0), Quaternion.identity);
+            thrownRock.GetComponent<Projectile>().Initialize(GetEntityManager().GetFirstActiveEnemy().transform.position + new Vector3(Random.Range(-0f, -0.2f), -0.1f, 0), rockValue);
         }
         StartCoroutine(CatapultIEnumerator());
     }
@@ -308,9 +308,9 @@ public class ResearchManager : GameClass
         yield return new WaitForSeconds(30 + Random.Range(0, 20));
         if ((InVillainMode() == true) && GetLevelManager().GetBonus(BonusID.BonusCannonball) > 0 && GetEntityManager().GetFirstActiveEnemy() != null)
         {
-            double arrowValue = GetEntityManager().GetTotalDPS(true) * 20f;
-            Transform arrow = Instantiate(cannonball.transform, new Vector3(8f + Random.Range(0, 2f), 1 + Random.Range(0, 1f), 0), Quaternion.identity) as Transform;
-            arrow.GetComponent<Projectile>().Initialize(GetEntityManager().GetFirstActiveEnemy().transform.position + new Vector3(Random.Range(-0f, -0.2f), -0.1f, 0), arrowValue);
+            double cannonballValue = GetEntityManager().GetTotalDPS(true) * 20f;
+            Transform firedCannonball = Instantiate(cannonball.transform, new Vector3(8f + Random.Range(0, 2f), 1 + Random.Range(0, 1f), 0), Quaternion.identity);
+            firedCannonball.GetComponent<Projectile>().Initialize(GetEntityManager().GetFirstActiveEnemy().transform.position + new Vector3(Random.Range(-0f, -0.2f), -0.1f, 0), cannonballValue);
         }
         StartCoroutine(CannonIEnumerator());
     }
