@@ -106,8 +106,8 @@ public class Achievement : GameClass
         if (IsAchievementClaimed()) {
             return 0;
         }
-        int amount = GetAchievementLevel()-1;
-        return rewardAmount[amount];
+        int levelIndex = GetAchievementLevel()-1;
+        return rewardAmount[levelIndex];
     }
 
     /// <summary>

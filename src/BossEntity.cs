@@ -33,15 +33,15 @@ public class BossEntity : EnemyEntity
         GetWeeklyEventManager().UpdateEvent(0, 1, WeeklyEventType.BossKills);
         GetGameManager().IncreaseSeasonCurrency(1);
 
-        PlayerEntity[] playerEntities = GetEntityManager().goodBosses;
+        PlayerEntity[] bosses = GetEntityManager().goodBosses;
         if (InVillainMode())
         {
-            playerEntities = GetEntityManager().evilBosses;
+            bosses = GetEntityManager().evilBosses;
         }
         
         // Boss distances step by 100, so (distance - 1) / 100 counts bosses reached; the
         // conversation is closed only while that count is below the side's boss list length.
-        if ((GetEntityManager().GetNextBossDistance() - 1) / 100 < playerEntities.Length)
+        if ((GetEntityManager().GetNextBossDistance() - 1) / 100 < bosses.Length)
         {
             GetConversationManager().FinishConversation();
         }

@@ -49,20 +49,20 @@ public class BossKillUI : UIMaster
         // The boss just killed sits 100 before the next boss distance, so this looks up the
         // location that boss unlocks.
         Location newLocation = GetLevelManager ().GetLocationByDistance (GetEntityManager ().GetNextBossDistance () - 100, InVillainMode ());
-        Location newLocation2 = null;
+        Location secondLocation = null;
         string newLocationStr = string.Empty;
         if (newLocation != null) {
-            newLocation2 = newLocation.secondLocation;
+            secondLocation = newLocation.secondLocation;
             if (newLocation.IsLocationUnlocked () == false) {
                 newLocationStr = newLocation.locationName;
                 // Seasonal second locations are never listed, even when they are still locked.
                 if (
-                    newLocation2 != null
-                    && newLocation2.IsLocationUnlocked () == false
-                    && newLocation2.locationID != LocationID.EvilSeasonal
-                    && newLocation2.locationID != LocationID.GoodSeasonal
+                    secondLocation != null
+                    && secondLocation.IsLocationUnlocked () == false
+                    && secondLocation.locationID != LocationID.EvilSeasonal
+                    && secondLocation.locationID != LocationID.GoodSeasonal
                     ) {
-                    newLocationStr = newLocationStr + ", " + newLocation2.locationName;
+                    newLocationStr = newLocationStr + ", " + secondLocation.locationName;
                 }
             } else {
                 newLocationStr = "None";

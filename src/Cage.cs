@@ -11,7 +11,7 @@ public class Cage : GameClass
     public Skeleton prisoner;
     public bool purchasableCage = false;
 
-    bool purchased = false;
+    bool emptied = false;
     public PlayerEntity currentPlayerEntity;
 
     private bool IsCageUnlocked()
@@ -35,22 +35,22 @@ public class Cage : GameClass
 
     /// <summary>
     /// A non-purchasable cage that is unlocked moves on to the next unlockable character and only
-    /// empties when none remain; purchased then blocks further changes.
+    /// empties when none remain; emptied then blocks further changes.
     /// </summary>
     private void CheckForUnlock()
     {
-        if (IsCageUnlocked() && purchased == false)
+        if (IsCageUnlocked() && emptied == false)
         {
             if (purchasableCage)
             {
-                purchased = true;
+                emptied = true;
                 prisoner.gameObject.SetActive(false);
             }
             else
             {
                 if (GetEntityManager().GetNextPlayerCharacter() == null)
                 {
-                    purchased = true;
+                    emptied = true;
                     prisoner.gameObject.SetActive(false);
                 }
                 else
@@ -90,13 +90,13 @@ public class Cage : GameClass
             if (currentPlayerEntity == null)
             {
                 prisoner.gameObject.SetActive(false);
-                purchased = true;
+                emptied = true;
             }
         }
         else
         {
             prisoner.gameObject.SetActive(false);
-            purchased = true;
+            emptied = true;
         }
 
         StartCoroutine(CheckCageIEnumerator());

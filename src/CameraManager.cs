@@ -58,17 +58,17 @@ public class CameraManager : GameClass
 
         if (IsMainLocation())
         {
-            int num = GetEntityManager().GetAcitveHeroNumber();
+            int heroCount = GetEntityManager().GetAcitveHeroNumber();
             // Zoom and offset grow with the number of active heroes; example: 4 heroes give size
             // 5.2 and y offset -1.9, and villains mirror x.
-            targetSize = 4.2f + (num * 0.25f);
+            targetSize = 4.2f + (heroCount * 0.25f);
             if (InVillainMode())
             {
-                MoveMainCamera(new Vector3(-0.6f + (num * 0.2f), -1.5f + (-0.1f * num), -15));
+                MoveMainCamera(new Vector3(-0.6f + (heroCount * 0.2f), -1.5f + (-0.1f * heroCount), -15));
             }
             else
             {
-                MoveMainCamera(new Vector3(0.6f + (num * -0.2f), -1.5f + (-0.1f * num), -15));
+                MoveMainCamera(new Vector3(0.6f + (heroCount * -0.2f), -1.5f + (-0.1f * heroCount), -15));
             }
         }
         else

@@ -56,11 +56,11 @@ public class CheatManager : MonoBehaviour
     /// </summary>
     public int GetAcitveCheatNumber()
     {
-        int num = 0;
+        int cheatCount = 0;
         for (int a = 0; a < cheats.Length - 1; a++)
         {
-            num++;
+            cheatCount++;
         }
-        return num;
+        return cheatCount;
     }
 }

@@ -897,34 +897,34 @@ public class ConfirmUI : UIMaster
             currencyHolder.gameObject.SetActive(true);
             currencyIcon.sprite = GetUIManager().GetCostIcon(currencyType);
 
-            double costOfCurrency = 0;           
+            double currencyHeld = 0;           
 
             switch (currencyType)
             {
                 case CostsType.BossPoints:
-                    costOfCurrency = GetGameManager().GetEarnedBossPoints();
+                    currencyHeld = GetGameManager().GetEarnedBossPoints();
                     break;
                 case CostsType.EventTokens:
-                    costOfCurrency = GetWeeklyEventManager().GetWeeklyEventAmount();
+                    currencyHeld = GetWeeklyEventManager().GetWeeklyEventAmount();
                     break;
                 case CostsType.Gold:
-                    costOfCurrency = GetGameManager().GetGold();
+                    currencyHeld = GetGameManager().GetGold();
                     break;
                 case CostsType.Gems:
-                    costOfCurrency = GetGameManager().GetGems();
+                    currencyHeld = GetGameManager().GetGems();
                     break;
                 case CostsType.SeasonalCurrency:
-                    costOfCurrency = GetGameManager().GetSeasonalCurrency();
+                    currencyHeld = GetGameManager().GetSeasonalCurrency();
                     break;
                 case CostsType.Chests:
                     if (GetChestManager().GetActiveChest() != null)
                     {
-                        costOfCurrency = GetChestManager().GetActiveChest().GetChestAmount();
+                        currencyHeld = GetChestManager().GetActiveChest().GetChestAmount();
                     }
                     break;
             }
 
-            currencyAmount.text = ConvertNumberToNiceNumber(costOfCurrency);
+            currencyAmount.text = ConvertNumberToNiceNumber(currencyHeld);
         }
 
         if (coreSkeleton != null)

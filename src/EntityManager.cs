@@ -179,7 +179,7 @@ public class EntityManager : GameClass {
 				skeletons[a].GetComponent<GameEntity>().skeleton = skeletons[a].GetComponent<Skeleton>();
 			}
 		}
-		StartCoroutine(FlyingCoin()); //Make some coins fly across the screen. Pops 1 coin at random intervals. Used for a constant give, or with the pocket.
+		StartCoroutine(FlyingCoins()); //Make some coins fly across the screen. Pops 1 coin at random intervals. Used for a constant give, or with the pocket.
 		StartCoroutine(FlyingBombs());
 	}
 	IEnumerator FlyingBombs() {
@@ -194,18 +194,18 @@ public class EntityManager : GameClass {
 				if (InVillainMode()) {
 					xPosition = -6;
 				}
-				Transform coin = Instantiate(flyingBomb.transform, new Vector3(xPosition, 1.5f, 0), Quaternion.identity);
-				coin.eulerAngles = new Vector3(0, 0, 0);
+				Transform bomb = Instantiate(flyingBomb.transform, new Vector3(xPosition, 1.5f, 0), Quaternion.identity);
+				bomb.eulerAngles = new Vector3(0, 0, 0);
 				if (InVillainMode()) {
 					// Turning the sprite 180 degrees on y mirrors it, so in villain mode it faces
 					// the other way after spawning on the left at x = -6.
-					coin.eulerAngles = new Vector3(0, 180, 0);
+					bomb.eulerAngles = new Vector3(0, 180, 0);
 				}
 			}
 		}
 		StartCoroutine(FlyingBombs());
 	}
-	IEnumerator FlyingCoin() {
+	IEnumerator FlyingCoins() {
 		yield return new WaitForSeconds(1);
 		if (GetLevelManager().GetBonus(BonusID.BonusFlyingCoins) > 0) {
 			// The coin bonus shortens the gap from 45–75 seconds to 23–38 seconds. The extra 1
@@ -225,7 +225,7 @@ public class EntityManager : GameClass {
 				coin.eulerAngles = new Vector3(0, 180, 0);
 			}
 		}
-		StartCoroutine(FlyingCoin());
+		StartCoroutine(FlyingCoins());
 	}
 
 	public double GetTotalDPSWithoutPurchase(bool evil) {
@@ -233,30 +233,30 @@ public class EntityManager : GameClass {
 		if (evil) {
 			playerToCheck = evilPlayers;
 		}
-		double a = 0;
+		double totalDPS = 0;
 		int b;
 		for (b = 0; b < playerToCheck.Length; b++) {
 			// This reads the purchased field directly, while GetTotalDPS calls
 			// IsPlayerPurchased(); the main character is left out of both sums.
 			if (playerToCheck[b].IsMain() == false && playerToCheck[b].purchased && playerToCheck[b].IsUnlocked()) {
-				a = a + playerToCheck[b].GetDPS();
+				totalDPS = totalDPS + playerToCheck[b].GetDPS();
 			}
 		}
-		return a;
+		return totalDPS;
 	}
 	public double GetTotalDPS(bool evil) {
 		PlayerEntity[] playerToCheck = goodPlayers;
 		if (evil) {
 			playerToCheck = evilPlayers;
 		}
-		double a = 0;
+		double totalDPS = 0;
 		int b;
 		for (b = 0; b < playerToCheck.Length; b++) {
 			if (playerToCheck[b].IsMain() == false && playerToCheck[b].IsPlayerPurchased() && playerToCheck[b].IsUnlocked()) {
-				a = a + playerToCheck[b].GetDPS();
+				totalDPS = totalDPS + playerToCheck[b].GetDPS();
 			}
 		}
-		return a;
+		return totalDPS;
 	}
 	private void AddToSkeletonList(GameEntity[] entityToAdd) {
 		int a;
@@ -444,7 +444,7 @@ public class EntityManager : GameClass {
 			battleGoodPlayersPersistant.Add(battleGoodPlayers[a]);
 		}
 	}
-	private void CreateSide(ref List<PlayerEntity> list, bool evil) {
+	private void CreateSide(ref List<PlayerEntity> fighters, bool evil) {
 		PlayerEntity[] playerToCheck = goodPlayers;
 		float playerXModifier = -0.4f;
 		float xPosition = 0;
@@ -466,7 +466,7 @@ public class EntityManager : GameClass {
 				Transform newPlayer = Instantiate<Transform>(playerToCheck[a].transform, characterPosition, Quaternion.identity);
 				PlayerEntity playerScript = newPlayer.GetComponent<PlayerEntity>();
 				playerScript.InitializeForBattle(count); //No player manager required in battle
-				list.Add(playerScript);
+				fighters.Add(playerScript);
 				count++;
 			}
 		}
@@ -476,18 +476,18 @@ public class EntityManager : GameClass {
 		if (evil) {
 			playerToCheck = evilPlayers;
 		}
-		List<PlayerEntity> list = new List<PlayerEntity>();
+		List<PlayerEntity> unlockedHeroes = new List<PlayerEntity>();
 		int i;
 		for (i = 1; i < playerToCheck.Length; i++) {
 			// Index 0, the main character, is skipped. The two listed IDs are always included,
 			// even when locked.
 			if (playerToCheck[i].entityID == EntityID.EvilCyclops | playerToCheck[i].entityID == EntityID.GoodAdventurer) {
-				list.Add(playerToCheck[i]);
+				unlockedHeroes.Add(playerToCheck[i]);
 			} else if (playerToCheck[i].IsUnlocked()) {
-				list.Add(playerToCheck[i]);
+				unlockedHeroes.Add(playerToCheck[i]);
 			}
 		}
-		return list;
+		return unlockedHeroes;
 	}
 	public void StopBattleMovement() {
 		int a;
@@ -499,12 +499,11 @@ public class EntityManager : GameClass {
 		}
 	}
 	public bool BattleDie(bool evil) {
-		bool evilWin = true;
 		if (evil) {
 			if (battleEvilPlayers.Count > 0) {
 				// When this side is set to win, its last fighter is never killed. That lets the
 				// scripted outcome finish instead of leaving both sides empty.
-				if(GetLevelManager().EvilVictory() == evilWin && battleEvilPlayers.Count == 1) { //Don't let the battle get stuck, so keep as below
+				if(GetLevelManager().EvilVictory() && battleEvilPlayers.Count == 1) { //Don't let the battle get stuck, so keep as below
 					// Do nothing
 				} else {
 					PlayerEntity playerToDie = battleEvilPlayers[Random.Range(0, battleEvilPlayers.Count)];
@@ -600,8 +599,8 @@ public class EntityManager : GameClass {
 		// heroes put it at x = 1.6 and row (4 % 3) * -1 = -1.
 		yPosition = (count % 3) * -1;
 		Vector3 characterPosition = new Vector3(playerXModifier * count, yPosition, 0);
-		Transform newPlayer = Instantiate<Transform>(mascotToCheck.transform, characterPosition, Quaternion.identity);
-		activeMascot = newPlayer.GetComponent<Mascot>();
+		Transform newMascot = Instantiate<Transform>(mascotToCheck.transform, characterPosition, Quaternion.identity);
+		activeMascot = newMascot.GetComponent<Mascot>();
 		activeMascot.Initialize();
 	}
 	public void AddBoss(Vector3 newPosition, int nextEventDistance) {
@@ -705,7 +704,7 @@ public class EntityManager : GameClass {
 		GetSaveManager().SaveData(goodPlayers[0].entityID + "Unlocked", 1);
 	}
 	public void Initialize() {
-		GetGameManager().refreshGame += new GameManager.RefreshGameNow(RefreshGame);
+		GetGameManager().refreshGame += RefreshGame;
 		// After a reload with distance ahead of the saved boss, this steps the save forward in 100
 		// steps until the next boss is ahead. Example: save 200 and distance 450 go to 300, then
 		// 400; the next boss is then at 500.
@@ -769,8 +768,7 @@ public class EntityManager : GameClass {
 		}
 	}
 	public void RestoreEnemy(int number) {
-		int restoreType = 0;
-		restoreType = GetEnemyType(number);
+		int restoreType = GetEnemyType(number);
 		float xPosition = GetEnemyPosition(number);
 		// A position of exactly 0 marks an empty slot, as written by LateUpdate. An enemy really
 		// standing at x = 0 would not be restored.
@@ -796,19 +794,19 @@ public class EntityManager : GameClass {
 	}
 	public void CreateRandomGroup() {
 		// The upper bound of Random.Range is exclusive for ints, so this gives 1 to 3 enemies.
-		// That makes the random > 0 branch always true.
-		int random = Random.Range(1, 4);
+		// That makes the enemyCount > 0 branch always true.
+		int enemyCount = Random.Range(1, 4);
 		int modifier = 1;
 		if (InVillainMode()) {
 			modifier = -1;
 		}
-		if (random > 0) {
+		if (enemyCount > 0) {
 			AddEnemy(new Vector3(5 * modifier, 0, 0), false, 0);
 		}
-		if (random > 1) {
+		if (enemyCount > 1) {
 			AddEnemy(new Vector3(6 * modifier, 0, 0), false, 0);
 		}
-		if (random > 2) {
+		if (enemyCount > 2) {
 			AddEnemy(new Vector3(7 * modifier, 0, 0), false, 0);
 		}
 	}

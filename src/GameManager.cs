@@ -296,15 +296,15 @@ public class GameManager : GameClass
         // The price scales with the chosen army's distance in steps of 5, using the same growth
         // curve as enemy gold. It is multiplied by prestige and by the doubling item, then by
         // 10000.
-        double base1 = 1.0 * GetModifier((int)distanceNumber / 5, 1.33f);
+        double basePrice = 1.0 * GetModifier((int)distanceNumber / 5, 1.33f);
 
-        base1 *= GetPrestigeGoldBonus();
+        basePrice *= GetPrestigeGoldBonus();
         
         if (IsGoldDoubled())
         {
-            base1 *= 2;
+            basePrice *= 2;
         }
-        return base1 * 10000;
+        return basePrice * 10000;
     }
 
     public double CalculateBaseGoldPerEnemy()
@@ -312,21 +312,21 @@ public class GameManager : GameClass
         // Base gold grows with the current army's distance in steps of 5. It is then multiplied by
         // the prestige bonus, the gold bonus percent plus the quest boost, 1.5 while an advert
         // boost runs, and 2 with the doubling item.
-        double base1 = 1.0 * GetModifier((int)GetGameManager().GetDistance() / 5, 1.33f);
+        double baseGold = 1.0 * GetModifier((int)GetGameManager().GetDistance() / 5, 1.33f);
 
-        base1 = base1 * GetPrestigeGoldBonus() * (1 + ((GetLevelManager().GetBonus(BonusID.BonusGold) / 100) + GetQuestManager().GetQuestGoldBoost()));
+        baseGold = baseGold * GetPrestigeGoldBonus() * (1 + ((GetLevelManager().GetBonus(BonusID.BonusGold) / 100) + GetQuestManager().GetQuestGoldBoost()));
 
         if (GetAdvertManager().GetGoldBoostTime() > 0)
         {
-            base1 *= 1.5f;
+            baseGold *= 1.5f;
         }
 
         if (IsGoldDoubled())
         {
-            base1 *= 2;
+            baseGold *= 2;
         }
 
-        return base1;
+        return baseGold;
     }
 
     public int GetEarnedBossPoints()
@@ -379,9 +379,9 @@ public class GameManager : GameClass
         }
     }
 
-    public void AddEarnedBossPoints(int gemAmount)
+    public void AddEarnedBossPoints(int bossPointAmount)
     {
-        SetEarnedBossPoints(GetEarnedBossPoints() + gemAmount);
+        SetEarnedBossPoints(GetEarnedBossPoints() + bossPointAmount);
         GetUIManager().coreUI.PulseAmount(2);
     }
 
@@ -728,9 +728,9 @@ public class GameManager : GameClass
     /// Pausing stamps both the per-army and the general offline time. Resuming pays out and adjusts
     /// timers for the time away.
     /// </summary>
-    void OnApplicationPause(bool state)
+    void OnApplicationPause(bool paused)
     {
-        if (state)
+        if (paused)
         {
             MarkOffline();
 
@@ -760,7 +760,7 @@ public class GameManager : GameClass
         }
     }
 
-    public void CalculateGoldOfflineWithMessage(bool state)
+    public void CalculateGoldOfflineWithMessage(bool armySwapped)
     {
         double goldToAdd = CalculateGoldOffline();
 
@@ -768,7 +768,7 @@ public class GameManager : GameClass
         {
             offlineGoldMessage = goldToAdd;
             lastOfflineGoldAmount = goldToAdd;
-            armySwappedMessage = state;
+            armySwappedMessage = armySwapped;
         }
     }
 
@@ -851,24 +851,24 @@ public class GameManager : GameClass
 
         if (GetSaveManager().GetSaveDataString(offlineName) != string.Empty)
         {
-            long temp = System.Convert.ToInt64(GetSaveManager().GetSaveDataString(offlineName));
+            long binaryTime = System.Convert.ToInt64(GetSaveManager().GetSaveDataString(offlineName));
 
             // Convert the old time from binary to a DateTime variable
-            System.DateTime oldDate = System.DateTime.FromBinary(temp);
+            System.DateTime oldDate = System.DateTime.FromBinary(binaryTime);
 
             // Use the Subtract method and store the result as a timespan variable
 
             System.TimeSpan difference = current.Subtract(oldDate);
 
-            double val = difference.TotalSeconds;
+            double secondsOffline = difference.TotalSeconds;
 
             // Offline rewards never count more than two days, however long the player was away.
-            if (val > 172800)
+            if (secondsOffline > 172800)
             {
-                val = 172800;
+                secondsOffline = 172800;
             }
 
-            timer = val;
+            timer = secondsOffline;
         }
 
         GetSaveManager().SaveDataString(offlineName, string.Empty);
@@ -911,10 +911,8 @@ public class GameManager : GameClass
     /// </summary>
     IEnumerator BossCountdownIEnumerator()
     {
-        bool trueBool = true;
-
         yield return new WaitForSeconds(1);
-        if (IsInBossFightMode() == trueBool & IsInBossMode() == trueBool)
+        if (IsInBossFightMode() & IsInBossMode())
         {
             if (bossCountDown > 0) bossCountDown--;
 
@@ -1149,9 +1147,9 @@ public class GameManager : GameClass
         System.DateTime current = System.DateTime.Now;
 
         // Seconds until local midnight. For example, at 23:59:30 this gives 0 + 0 + 30 = 30.
-        int secondsToAdd = (23 - current.Hour) * 3600 + (59 - current.Minute) * 60 + (60 - current.Second);
+        int secondsToMidnight = (23 - current.Hour) * 3600 + (59 - current.Minute) * 60 + (60 - current.Second);
 
-        return secondsToAdd;
+        return secondsToMidnight;
     }
 
     public bool CanDailyRefresh()
@@ -1163,10 +1161,10 @@ public class GameManager : GameClass
 
         // Reads the value back through PlayerPrefs directly rather than the save manager, so both
         // must use the same key.
-        long temp = System.Convert.ToInt64(PlayerPrefs.GetString("LastDaily"));
+        long binaryTime = System.Convert.ToInt64(PlayerPrefs.GetString("LastDaily"));
 
         // Convert the old time from binary to a DateTime variable
-        System.DateTime oldDate = System.DateTime.FromBinary(temp);
+        System.DateTime oldDate = System.DateTime.FromBinary(binaryTime);
 
         if (oldDate.Date != System.DateTime.Now.Date)
         {

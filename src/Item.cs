@@ -112,12 +112,12 @@ public class Item : GameClass {
 
 	public void SetItemQuantity(int amount, bool evil){
 		
-		string evilString = "Good";
+		string side = "Good";
 		if (evil) {
-			evilString = "Evil";
+			side = "Evil";
 		}
 
-		GetSaveManager ().SaveData (itemID + "Quantity" + evilString, amount);
+		GetSaveManager ().SaveData (itemID + "Quantity" + side, amount);
 	}
 
 	public int GetItemQuantity(bool evil){
@@ -126,21 +126,21 @@ public class Item : GameClass {
 			return 0;
 		}
 
-		string evilString = "Good";
+		string side = "Good";
 		if (evil) {
-			evilString = "Evil";
+			side = "Evil";
 		}
 
-		return GetSaveManager ().GetSaveData (itemID + "Quantity" + evilString);
+		return GetSaveManager ().GetSaveData (itemID + "Quantity" + side);
 	}
 
 	public bool IsUnlocked(bool evil){
-		string evilString = "Good";
+		string side = "Good";
 		if (evil) {
-			evilString = "Evil";
+			side = "Evil";
 		}
 
-		if (GetSaveManager ().GetSaveData (itemID + "Unlocked" + evilString) == 1) {
+		if (GetSaveManager ().GetSaveData (itemID + "Unlocked" + side) == 1) {
 			return true;
 		}
 
@@ -148,12 +148,12 @@ public class Item : GameClass {
 	}
 
 	public void Unlock(bool evil){
-		string evilString = "Good";
+		string side = "Good";
 		if (evil) {
-			evilString = "Evil";
+			side = "Evil";
 		}
 
-		GetSaveManager ().SaveData (itemID + "Unlocked" + evilString, 1);
+		GetSaveManager ().SaveData (itemID + "Unlocked" + side, 1);
 	}
 
 	public bool IsOwned(bool evil){
@@ -198,12 +198,12 @@ public class Item : GameClass {
 
 	public void SetItemPower(int amount, bool evil){
 
-		string evilString = "Good";
+		string side = "Good";
 		if (evil) {
-			evilString = "Evil";
+			side = "Evil";
 		}
 
-		GetSaveManager ().SaveData (itemID + "Power" + evilString, amount);
+		GetSaveManager ().SaveData (itemID + "Power" + side, amount);
 	}
 
 	public int GetItemPower(bool evil){
@@ -211,12 +211,12 @@ public class Item : GameClass {
 		if (itemType != ItemType.Consumable) {
 			return 0;
 		}
-		string evilString = "Good";
+		string side = "Good";
 		if (evil) {
-			evilString = "Evil";
+			side = "Evil";
 		}
 
-		return GetSaveManager ().GetSaveData (itemID + "Power" + evilString);
+		return GetSaveManager ().GetSaveData (itemID + "Power" + side);
 	}
 
 	/// <summary>

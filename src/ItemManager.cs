@@ -107,26 +107,26 @@ public class ItemManager : GameClass
 	/// </summary>
 	public double GetItemOfTheDayGoldCost(bool evil)
 	{
-		string itemOfTheDayName = "Good";
+		string side = "Good";
 		
 		if(evil)
 		{
-			itemOfTheDayName = "Evil";
+			side = "Evil";
 		}
 		
-		return GetSaveManager().GetSaveDataDouble("ItemOfTheDayGoldCost" + itemOfTheDayName);
+		return GetSaveManager().GetSaveDataDouble("ItemOfTheDayGoldCost" + side);
 	}
 
 	public void SetItemOfTheDayGoldCost(bool evil)
 	{
-		string itemOfTheDayName = "Good";
+		string side = "Good";
 		
 		if(evil)
 		{
-			itemOfTheDayName = "Evil";
+			side = "Evil";
 		}
 
-		GetSaveManager().SaveDataDouble("ItemOfTheDayGoldCost" + itemOfTheDayName, GetGameManager().CalculateItemOfTheDayPrice(evil));
+		GetSaveManager().SaveDataDouble("ItemOfTheDayGoldCost" + side, GetGameManager().CalculateItemOfTheDayPrice(evil));
 	}
 
 	/// <summary>
@@ -271,7 +271,7 @@ public class ItemManager : GameClass
 	{
 		int maxChanceValue = 0;
 		int chosenNumber = 0;
-		int chosenEpisodeNumber = 0;
+		int runningTotal = 0;
 
 		for(int i = 0; i < itemsToCheck.Length; i++)
 		{
@@ -285,9 +285,9 @@ public class ItemManager : GameClass
 
 		for(int i = 0; i < itemsToCheck.Length; i++)
 		{
-			chosenEpisodeNumber += GetRarityValue(itemsToCheck[i].GetItemRarity());
+			runningTotal += GetRarityValue(itemsToCheck[i].GetItemRarity());
 
-			if( chosenEpisodeNumber > chosenNumber)
+			if( runningTotal > chosenNumber)
 			{
 				return itemsToCheck[i];
 			}
@@ -318,7 +318,7 @@ public class ItemManager : GameClass
 
 	public Item GetItemByOrder(int number)
 	{
-		ArrayList itemsNumber = new ArrayList();
+		ArrayList ownedItems = new ArrayList();
 
 		Item[] itemsToCheck = goodAllItems;
 
@@ -331,15 +331,15 @@ public class ItemManager : GameClass
 		{
 			if(itemsToCheck[i].IsOwned(InVillainMode()))
 			{
-				itemsNumber.Add(itemsToCheck[i]);
+				ownedItems.Add(itemsToCheck[i]);
 			}
 		}	
 
 		// number indexes only owned items, in array order; out of range gives null. A negative
 		// number is not guarded.
-		if(number < itemsNumber.Count && (Item)(itemsNumber[number]) != null)
+		if(number < ownedItems.Count && (Item)(ownedItems[number]) != null)
 		{
-			return (Item)(itemsNumber[number]);
+			return (Item)(ownedItems[number]);
 		}
 		else
 		{
@@ -350,9 +350,9 @@ public class ItemManager : GameClass
 
 	public int GetAcitveItemNumber()
 	{
-		ArrayList itemsNumber = new ArrayList();
+		ArrayList ownedItems = new ArrayList();
 
-		int margin = 0;
+		int ownedCount = 0;
 
 		
 		Item[] itemsToCheck = goodAllItems;
@@ -366,16 +366,16 @@ public class ItemManager : GameClass
 		{
 			if(itemsToCheck[i].IsOwned(InVillainMode()))
 			{
-				itemsNumber.Add(itemsToCheck[i]);
+				ownedItems.Add(itemsToCheck[i]);
 			}
 		}	
 		
-		for(int i = 0; i < itemsNumber.Count; i++)
+		for(int i = 0; i < ownedItems.Count; i++)
 		{
-			margin++;
+			ownedCount++;
 		}
 
-		return margin;
+		return ownedCount;
 	}
 
 	/// <summary>

@@ -20,14 +20,14 @@ public class Perk : GameClass
     /// </summary>
     public bool IsUnlocked(bool evil)
     {
-        string extraText = "Good";
+        string side = "Good";
 
         if (evil)
         {
-            extraText = "Evil";
+            side = "Evil";
         }
 
-        if (GetSaveManager().GetSaveData(perkID.ToString() + "Unlocked" + extraText) == 1)
+        if (GetSaveManager().GetSaveData(perkID.ToString() + "Unlocked" + side) == 1)
         {
             return true;
         }
@@ -37,30 +37,30 @@ public class Perk : GameClass
 
     public void ReLock(bool evil)
     {
-        string extraText = "Good";
+        string side = "Good";
 
         if (evil)
         {
-            extraText = "Evil";
+            side = "Evil";
         }
 
-        GetSaveManager().SaveData(perkID.ToString() + "Unlocked" + extraText, 0);
+        GetSaveManager().SaveData(perkID.ToString() + "Unlocked" + side, 0);
     }
 
     public void Unlock(bool evil)
     {
         if (IsMainLocation())
         {
-            string extraText = "Good";
+            string side = "Good";
 
             if (evil)
             {
-                extraText = "Evil";
+                side = "Evil";
             }
 
             // Picking a perk ends the perk stop: the enemy dies, movement resumes and both
             // proposed slots clear so the next stop rolls a fresh pair.
-            GetSaveManager().SaveData(perkID.ToString() + "Unlocked" + extraText, 1);
+            GetSaveManager().SaveData(perkID.ToString() + "Unlocked" + side, 1);
             GetUIManager().ShowCoreUI();
 
             GetLevelManager().StartMoving();

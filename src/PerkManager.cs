@@ -93,26 +93,26 @@ public class PerkManager : GameClass
     /// </summary>
     public void SaveProposedPerk(PerkID newPerkID, int number)
     {
-        string extraText = "Good";
+        string side = "Good";
 
         if (InVillainMode())
         {
-            extraText = "Evil";
+            side = "Evil";
         }
 
-        GetSaveManager().SaveData(extraText + "ProposedPerk" + number, (int)newPerkID);
+        GetSaveManager().SaveData(side + "ProposedPerk" + number, (int)newPerkID);
     }
 
     public int GetProposedPerk(int number)
     {
-        string extraText = "Good";
+        string side = "Good";
 
         if (InVillainMode())
         {
-            extraText = "Evil";
+            side = "Evil";
         }
 
-        return GetSaveManager().GetSaveData(extraText + "ProposedPerk" + number);
+        return GetSaveManager().GetSaveData(side + "ProposedPerk" + number);
     }
 
     public void RefreshPerks()
@@ -184,9 +184,9 @@ public class PerkManager : GameClass
         for (int i = 0; i < perkList.Count; i++)
         {
             var tmp = perkList[i];
-            var rand = Random.Range(i, perkList.Count);
-            perkList[i] = perkList[rand];
-            perkList[rand] = tmp;
+            var swapIndex = Random.Range(i, perkList.Count);
+            perkList[i] = perkList[swapIndex];
+            perkList[swapIndex] = tmp;
         }
 
         return perkList;

@@ -66,9 +66,9 @@ public class PlayerUI : UIMaster
 
             AltSkin[] skins = activePlayer.altSkins;
 
-            foreach (var item in skinButtons)
+            foreach (var skinButton in skinButtons)
             {
-                item.gameObject.SetActive(false);
+                skinButton.gameObject.SetActive(false);
             }
 
             // Every skin adds 120 of width to both panels; the outer panel is always 30 wider than

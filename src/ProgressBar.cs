@@ -8,15 +8,15 @@ public class ProgressBar : GameClass
 
     public void UpdateProgressBar(double currentProgress, double maxProgress)
     {
-        progressBar.sizeDelta = new Vector2(GetProgressPercentage(currentProgress, maxProgress), progressBar.sizeDelta.y);
+        progressBar.sizeDelta = new Vector2(GetBarWidth(currentProgress, maxProgress), progressBar.sizeDelta.y);
     }
 
     /// <summary>
-    /// Returns a width from 0 to barlength, not a percentage. Zero max gives an empty bar and
+    /// Returns a width from 0 to barlength. Zero max gives an empty bar and
     /// overflow gives a full one; the ratio is rounded to two places, so 0.456 of a 200 bar gives
     /// 92.
     /// </summary>
-    private float GetProgressPercentage(double currentProgress, double maxProgress)
+    private float GetBarWidth(double currentProgress, double maxProgress)
     {
         if (maxProgress==0)
         {

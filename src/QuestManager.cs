@@ -33,42 +33,42 @@ public class QuestManager : GameClass
 
 	public int GetQuestDPSLevel()
 	{
-		string quest = "Good";
+		string side = "Good";
 		if (this.InVillainMode())
 		{
-			quest = "Evil";
+			side = "Evil";
 		}
-		return this.GetSaveManager().GetSaveData(quest + "QuestDPSBoost");
+		return this.GetSaveManager().GetSaveData(side + "QuestDPSBoost");
 	}
 
 	public int GetQuestGoldLevel()
 	{
-		string quest = "Good";
+		string side = "Good";
 		if (this.InVillainMode())
 		{
-			quest = "Evil";
+			side = "Evil";
 		}
-		return this.GetSaveManager().GetSaveData(quest + "QuestGoldBoost");
+		return this.GetSaveManager().GetSaveData(side + "QuestGoldBoost");
 	}
 
 	public void SetQuestDPSLevel(int amount, bool evil)
 	{
-		string quest = "Good";
+		string side = "Good";
 		if (evil)
 		{
-			quest = "Evil";
+			side = "Evil";
 		}
-		this.GetSaveManager().SaveData(quest + "QuestDPSBoost", amount);
+		this.GetSaveManager().SaveData(side + "QuestDPSBoost", amount);
 	}
 
 	public void SetQuestGoldLevel(int amount, bool evil)
 	{
-		string quest = "Good";
+		string side = "Good";
 		if (evil)
 		{
-			quest = "Evil";
+			side = "Evil";
 		}
-		this.GetSaveManager().SaveData(quest + "QuestGoldBoost", amount);
+		this.GetSaveManager().SaveData(side + "QuestGoldBoost", amount);
 	}
 
 	public void CompleteQuest()
@@ -95,55 +95,55 @@ public class QuestManager : GameClass
 
 	public void ResetQuest(bool evil)
 	{
-		string quest = "Good";
+		string side = "Good";
 		if (evil)
 		{
-			quest = "Evil";
+			side = "Evil";
 		}
 		// Only the evil flag selects the keys here, but SetQuestCurrent below writes the current
 		// mode's counter, so resetting the other mode clears this mode's progress instead.
-		this.GetSaveManager().SaveData(quest + "QuestType", 0);
-		this.GetSaveManager().SaveData(quest + "QuestTarget", 0);
-		this.GetSaveManager().SaveData(quest + "QuestKillTarget", 0);
+		this.GetSaveManager().SaveData(side + "QuestType", 0);
+		this.GetSaveManager().SaveData(side + "QuestTarget", 0);
+		this.GetSaveManager().SaveData(side + "QuestKillTarget", 0);
 		this.SetQuestCurrent(0);
 	}
 
 	public void SetRandomQuest(bool evil)
 	{
-		string quest = "Good";
+		string side = "Good";
 		if (evil)
 		{
-			quest = "Evil";
+			side = "Evil";
 		}
-		this.GetSaveManager().SaveData(quest + "QuestType", 1);
+		this.GetSaveManager().SaveData(side + "QuestType", 1);
 		// Quests get shorter the further the player has gone: Random.Range(4, 6) on ints gives 4
 		// or 5, so 20 or 25 kills below 200, 12 or 15 below 400, otherwise 8 or 10.
 		if (this.GetGameManager().GetDistance() < 200.0)
 		{
-			this.GetSaveManager().SaveData(quest + "QuestTarget", UnityEngine.Random.Range(4, 6) * 5);
+			this.GetSaveManager().SaveData(side + "QuestTarget", UnityEngine.Random.Range(4, 6) * 5);
 		}
 		else if (this.GetGameManager().GetDistance() < 400.0)
 		{
-			this.GetSaveManager().SaveData(quest + "QuestTarget", UnityEngine.Random.Range(4, 6) * 3);
+			this.GetSaveManager().SaveData(side + "QuestTarget", UnityEngine.Random.Range(4, 6) * 3);
 		}
 		else
 		{
-			this.GetSaveManager().SaveData(quest + "QuestTarget", UnityEngine.Random.Range(4, 6) * 2);
+			this.GetSaveManager().SaveData(side + "QuestTarget", UnityEngine.Random.Range(4, 6) * 2);
 		}
-		this.GetSaveManager().SaveData(quest + "QuestKillTarget", (int)this.GetEntityManager().enemyBase.GetEnemySkinBasedOnDistance(0).enemyID);
+		this.GetSaveManager().SaveData(side + "QuestKillTarget", (int)this.GetEntityManager().enemyBase.GetEnemySkinBasedOnDistance(0).enemyID);
 		// The int Range upper bound is exclusive, so this gives 0 (DPS) or 1 (gold).
-		this.GetSaveManager().SaveData(quest + "QuestReward", UnityEngine.Random.Range(0, 2));
+		this.GetSaveManager().SaveData(side + "QuestReward", UnityEngine.Random.Range(0, 2));
 		this.SetQuestCurrent(0);
 	}
 
 	public int GetQuestReward()
 	{
-		string quest = "Good";
+		string side = "Good";
 		if (this.InVillainMode())
 		{
-			quest = "Evil";
+			side = "Evil";
 		}
-		return this.GetSaveManager().GetSaveData(quest + "QuestReward");
+		return this.GetSaveManager().GetSaveData(side + "QuestReward");
 	}
 
 	public bool IsQuestComplete()
@@ -154,32 +154,32 @@ public class QuestManager : GameClass
 
 	public int GetQuestCurrent()
 	{
-		string quest = "Good";
+		string side = "Good";
 		if (this.InVillainMode())
 		{
-			quest = "Evil";
+			side = "Evil";
 		}
-		return this.GetSaveManager().GetSaveData(quest + "QuestCurrent");
+		return this.GetSaveManager().GetSaveData(side + "QuestCurrent");
 	}
 
 	public void SetQuestCurrent(int amount)
 	{
-		string quest = "Good";
+		string side = "Good";
 		if (this.InVillainMode())
 		{
-			quest = "Evil";
+			side = "Evil";
 		}
-		this.GetSaveManager().SaveData(quest + "QuestCurrent", amount);
+		this.GetSaveManager().SaveData(side + "QuestCurrent", amount);
 	}
 
 	public int GetQuestType()
 	{
-		string quest = "Good";
+		string side = "Good";
 		if (this.InVillainMode())
 		{
-			quest = "Evil";
+			side = "Evil";
 		}
-		return this.GetSaveManager().GetSaveData(quest + "QuestType");
+		return this.GetSaveManager().GetSaveData(side + "QuestType");
 	}
 
 	public bool IsQuestActive()
@@ -198,22 +198,22 @@ public class QuestManager : GameClass
 
 	public int GetQuestKillTarget()
 	{
-		string quest = "Good";
+		string side = "Good";
 		if (this.InVillainMode())
 		{
-			quest = "Evil";
+			side = "Evil";
 		}
-		return this.GetSaveManager().GetSaveData(quest + "QuestKillTarget");
+		return this.GetSaveManager().GetSaveData(side + "QuestKillTarget");
 	}
 
 	public int GetQuestTarget()
 	{
-		string quest = "Good";
+		string side = "Good";
 		if (this.InVillainMode())
 		{
-			quest = "Evil";
+			side = "Evil";
 		}
-		return this.GetSaveManager().GetSaveData(quest + "QuestTarget");
+		return this.GetSaveManager().GetSaveData(side + "QuestTarget");
 	}
 
 	public EnemySkin GetQuestSkin()

@@ -289,10 +289,10 @@ public class Skeleton : GameClass
 
   public SpriteRenderer GetChildGameObject(string withName)
   {
-    Transform[] ts = transform.GetComponentsInChildren<Transform>();
+    Transform[] childTransforms = transform.GetComponentsInChildren<Transform>();
     // Returns the first name match anywhere under this object, the root included, so duplicate
     // names resolve to the one found first.
-    foreach (Transform t in ts) if (t.gameObject.name == withName) return t.gameObject.GetComponent<SpriteRenderer>();
+    foreach (Transform child in childTransforms) if (child.gameObject.name == withName) return child.gameObject.GetComponent<SpriteRenderer>();
     return null;
   }
 }

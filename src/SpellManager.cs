@@ -20,11 +20,8 @@ public class SpellManager : GameClass
   public Transform cloud;
   public Vector3 cloudDestination;
 
-  /// <summary>
-  /// The Soul Blast spell maps to this flag.
-  /// </summary>
   bool spellAutoTap = false;
-  bool spellCrit = false;
+  bool spellSoulBlast = false;
   bool spellGiant = false;
   bool spellFireBall = false;
   bool spellFrost = false;
@@ -50,7 +47,7 @@ public class SpellManager : GameClass
         spellAutoTap = state;
         break;
       case ResearchID.EvilSpellSoulBlast:
-        spellCrit = state;
+        spellSoulBlast = state;
         break;
       case ResearchID.EvilSpellGiant:
         spellGiant = state;
@@ -76,7 +73,7 @@ public class SpellManager : GameClass
       case ResearchID.EvilSpellAutoTap:
         return spellAutoTap;
       case ResearchID.EvilSpellSoulBlast:
-        return spellCrit;
+        return spellSoulBlast;
       case ResearchID.EvilSpellGiant:
         return spellGiant;
       case ResearchID.GoodSpellFireBall:
@@ -288,9 +285,9 @@ public class SpellManager : GameClass
       float tapTotal = 0f;
       while (tapTotal < 1f)
       {
-        float amount = 1f / length;
-        yield return new WaitForSeconds(amount);
-        tapTotal += amount;
+        float tapInterval = 1f / length;
+        yield return new WaitForSeconds(tapInterval);
+        tapTotal += tapInterval;
         GetEntityManager().MainPlayerTap();
       }
     }
@@ -390,7 +387,7 @@ public class SpellManager : GameClass
 
   public int GetAcitveSpellNumber()
   {
-    int number = 0;
+    int unlockedCount = 0;
     Research[] allSpells = goodSpells;
     if (InVillainMode())
     {
@@ -402,10 +399,10 @@ public class SpellManager : GameClass
     {
       if (allSpells[i].IsUnlocked())
       {
-        number += 1;
+        unlockedCount += 1;
       }
     }
 
-    return number;
+    return unlockedCount;
   }
 }

@@ -69,17 +69,17 @@ public class Transitioner : GameClass
             transitionTexture = evilTextures[Random.Range(0, evilTextures.Length)];
         }
 
-        Texture2D transitionTexture2 = _showTexture ? transitionTexture : null;
+        Texture2D shownTexture = _showTexture ? transitionTexture : null;
 
-        WipeCamera.InConfig.Texture = transitionTexture2;
-        WipeCamera.OutConfig.Texture = transitionTexture2;
-        WipeScreen.InConfig.Texture = transitionTexture2;
-        WipeScreen.OutConfig.Texture = transitionTexture2;
+        WipeCamera.InConfig.Texture = shownTexture;
+        WipeCamera.OutConfig.Texture = shownTexture;
+        WipeScreen.InConfig.Texture = shownTexture;
+        WipeScreen.OutConfig.Texture = shownTexture;
 
-        FadeCamera.InConfig.Texture = transitionTexture2;
-        FadeCamera.OutConfig.Texture = transitionTexture2;
-        FadeScreen.InConfig.Texture = transitionTexture2;
-        FadeScreen.OutConfig.Texture = transitionTexture2;
+        FadeCamera.InConfig.Texture = shownTexture;
+        FadeCamera.OutConfig.Texture = shownTexture;
+        FadeScreen.InConfig.Texture = shownTexture;
+        FadeScreen.OutConfig.Texture = shownTexture;
     }
 
     /// <summary>

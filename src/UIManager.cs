@@ -207,14 +207,14 @@ public class UIManager : GameClass
         } 
     }
 
-    public void ShowPlayerUI(PlayerEntity playerID)
+    public void ShowPlayerUI(PlayerEntity player)
     {
         // Chat is hidden over every overlay except the core UI. The perk panel leaves it as it
         // was.
         chatUI.gameObject.SetActive(false);
 
-        if (playerID != null)
-            playerUI.SetActivePlayer(playerID);
+        if (player != null)
+            playerUI.SetActivePlayer(player);
 
         SetActivePanel(playerUI);
         // Starts at half scale after SetActivePanel, so the expand grows from there.
