@@ -123,13 +123,13 @@ public class Session
         MethodInfo handler = script.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
             .FirstOrDefault(m => m.Name == method && m.GetParameters().Length == (arg == null ? 0 : 1));
         if (handler == null) return;
-        object[] args = arg == null ? new object[0] : new[] { Convert(arg, handler.GetParameters()[0].ParameterType) };
+        object[] args = arg == null ? new object[0] : new[] { ParseArgument(arg, handler.GetParameters()[0].ParameterType) };
         try { handler.Invoke(script, args); }
         catch (TargetInvocationException e) { Console.Error.WriteLine(e.InnerException); }
     }
 
-    static object Convert(string arg, Type type) =>
-        type.IsEnum ? Enum.Parse(type, arg) : System.Convert.ChangeType(arg, type, System.Globalization.CultureInfo.InvariantCulture);
+    static object ParseArgument(string arg, Type type) =>
+        type.IsEnum ? Enum.Parse(type, arg) : Convert.ChangeType(arg, type, System.Globalization.CultureInfo.InvariantCulture);
 
     /// <summary>Prints the text of every active Text under the named object, or on the whole screen.</summary>
     static void Show(string objectName)

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>GameManager's rules that the jobs rest on.</summary>
+/// <summary>GameManager's rules that the rest of the game depends on.</summary>
 public class GameRulesTests
 {
     [Fact]

@@ -125,10 +125,10 @@ public class HeroTests
         Assert.Contains("coinAmountText: 0", evil);
         Assert.Contains("killCountTarget: 0/80", evil);
 
-        double good = Play.Game.GetGoodDistance();
+        double goodDistance = Play.Game.GetGoodDistance();
         Play.Game.AddGold(77);
         play.Do("wait 3");
-        Assert.Equal(good, Play.Game.GetGoodDistance());
+        Assert.Equal(goodDistance, Play.Game.GetGoodDistance());
         double evilDistance = Play.Game.GetEvilDistance();
 
         // Back for 50 gems, before the next target (offered once the gem counter is shown).

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The start's jobs: boot, save and resume, offline earnings, messages and hints.</summary>
+/// <summary>What the start does: boot, save and resume, offline earnings, messages and hints.</summary>
 public class StartTests
 {
     static UIManager UI => Play.Game.uiManager;

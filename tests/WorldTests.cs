@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The world's jobs (walking and unlocks, travel, gem powers, the final battle and prestige) and the rules they rest on.</summary>
+/// <summary>What the world does (walking and unlocks, travel, gem powers, the final battle and prestige) and the rules it rests on.</summary>
 public class WorldTests
 {
     static GameManager Game => Play.Game;

@@ -116,7 +116,7 @@ public static partial class MainScene
             Make<Shop>("Shop", FindLocation(id).locationBackground);
     }
 
-    static Item FindItem(ItemID id) => System.Array.Find(game.itemManager.evilAllItems, i => i.itemID == id);
+    static Item FindEvilItem(ItemID id) => System.Array.Find(game.itemManager.evilAllItems, i => i.itemID == id);
 
     static Location FindLocation(LocationID id) =>
         System.Array.Find(game.levelManager.goodLocations, l => l.locationID == id) ?? System.Array.Find(game.levelManager.evilLocations, l => l.locationID == id);
@@ -163,8 +163,8 @@ public static partial class MainScene
         chest.rewards = new[]
         {
             gems, hearts, skulls,
-            ItemReward(FindItem(ItemID.LuckyCharm), "ChestLuckyCharm", CostsType.None, 0, 5),
-            ItemReward(FindItem(ItemID.EvilAmulet), "ChestDarkAmulet", CostsType.None, 0, 5),
+            ItemReward(FindEvilItem(ItemID.LuckyCharm), "ChestLuckyCharm", CostsType.None, 0, 5),
+            ItemReward(FindEvilItem(ItemID.EvilAmulet), "ChestDarkAmulet", CostsType.None, 0, 5),
             skin,
         };
 

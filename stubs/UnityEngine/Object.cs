@@ -213,9 +213,9 @@ namespace UnityEngine
                     map[t] = target;
                     continue;
                 }
-                Component n = (Component)Activator.CreateInstance(c.GetType(), true);
-                copy.Attach(n);
-                map[c] = n;
+                Component componentCopy = (Component)Activator.CreateInstance(c.GetType(), true);
+                copy.Attach(componentCopy);
+                map[c] = componentCopy;
             }
             foreach (Transform child in source.transform.children.ToList())
             {
@@ -244,21 +244,21 @@ namespace UnityEngine
                 case Object o: return map.TryGetValue(o, out Object copy) ? copy : o;
                 case string _: return value;
                 case Array a:
-                    Array arr = Array.CreateInstance(a.GetType().GetElementType(), a.Length);
-                    for (int i = 0; i < a.Length; i++) arr.SetValue(Map(a.GetValue(i), map), i);
-                    return arr;
+                    Array arrayCopy = Array.CreateInstance(a.GetType().GetElementType(), a.Length);
+                    for (int i = 0; i < a.Length; i++) arrayCopy.SetValue(Map(a.GetValue(i), map), i);
+                    return arrayCopy;
                 case IList list when value.GetType().IsGenericType:
-                    IList l = (IList)Activator.CreateInstance(value.GetType());
-                    foreach (object item in list) l.Add(Map(item, map));
-                    return l;
+                    IList listCopy = (IList)Activator.CreateInstance(value.GetType());
+                    foreach (object item in list) listCopy.Add(Map(item, map));
+                    return listCopy;
             }
             Type t = value.GetType();
             if (t.IsClass && t.IsSerializable && !typeof(Delegate).IsAssignableFrom(t))
             {
-                object n = RuntimeHelpers.GetUninitializedObject(t);
+                object objectCopy = RuntimeHelpers.GetUninitializedObject(t);
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-                    f.SetValue(n, Map(f.GetValue(value), map));
-                return n;
+                    f.SetValue(objectCopy, Map(f.GetValue(value), map));
+                return objectCopy;
             }
             return value;
         }
