@@ -526,11 +526,11 @@ public class EntityManager : GameClass {
 		}
 		if (evil) {
 			if (battleEvilPlayers.Count == 0) { //Return when all players are dead
-				return true;;
+				return true;
 			}
 		} else {
 			if (battleGoodPlayers.Count == 0) {
-				return true;;
+				return true;
 			}
 		}
 		return false;
